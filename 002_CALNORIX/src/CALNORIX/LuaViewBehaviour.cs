@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using LuaInterface;
+
+namespace CALNORIX
+{
+	public class LuaViewBehaviour : LuaBehaviour
+	{
+		public LuaViewBehaviour ()
+		{
+			
+		}
+			
+		protected override void Start ()
+		{
+			base.Start();
+		}
+
+	}
+}
