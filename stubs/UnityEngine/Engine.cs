@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour mb, string method, float time)> s_Invokes = new List<(MonoBehaviour, string, float)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string s_PendingScene;
+        static AsyncOperation s_PendingSceneOp;
         static bool s_Started;
 
         public static int frameCount { get; private set; }
@@ -72,11 +73,15 @@ namespace UnityEngine
             LoadSceneNow(firstScene);
         }
 
-        internal static void RequestScene(string name)
+        internal static void RequestScene(string name, AsyncOperation op)
         {
             if (!s_Scenes.ContainsKey(name))
-                throw new ArgumentException("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+                return;
+            }
             s_PendingScene = name;
+            s_PendingSceneOp = op;
         }
 
         internal static void LoadSceneNow(string name)
@@ -103,7 +108,13 @@ namespace UnityEngine
             foreach (Component c in LiveBehaviours()) if (IsLive(c) && c.m_Started) Message(c, "LateUpdate");
             RunCoroutines(true);
             RunDestroys();
-            if (s_PendingScene != null) { string s = s_PendingScene; s_PendingScene = null; LoadSceneNow(s); }
+            if (s_PendingScene != null)
+            {
+                string s = s_PendingScene; AsyncOperation op = s_PendingSceneOp;
+                s_PendingScene = null; s_PendingSceneOp = null;
+                LoadSceneNow(s);
+                op?.Complete();
+            }
         }
 
         /// <summary>Runs frames until Application.Quit() or until maxFrames have passed (0: no limit).</summary>

@@ -130,6 +130,17 @@ namespace UnityEngine
         protected internal void Complete() { isDone = true; progress = 1; completed?.Invoke(this); }
     }
 
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
+
+    public static class Resources
+    {
+        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
+    }
+
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
@@ -174,7 +185,19 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName); }
+        public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName, null); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null); }
+        /// <summary>Loads at the end of the frame; null (with an error logged) for a scene the host did not register.</summary>
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            if (!Engine.HasScene(sceneName))
+            {
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                return null;
+            }
+            var op = new AsyncOperation();
+            Engine.RequestScene(sceneName, op);
+            return op;
+        }
     }
 }

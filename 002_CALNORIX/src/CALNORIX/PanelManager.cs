@@ -6,11 +6,8 @@
  */
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using WelveZo;
 using Nirvana;
-using Debug = NirvanaRuntime.Debug;
-using NirvanaRuntime;
 
 namespace CALNORIX
 {

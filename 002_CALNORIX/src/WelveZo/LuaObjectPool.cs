@@ -225,7 +225,7 @@ namespace WelveZo
         {
             return NewGameObject(obj, parent);
         }
-        public int NewGameObject(GameObject obj, int parent)
+        public int NewGameObject(GameObject obj, int parent = 0)
         {
             int handle = addToPool(obj, parent);            
             return handle;

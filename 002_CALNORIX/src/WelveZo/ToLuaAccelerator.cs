@@ -3,13 +3,13 @@ using LuaInterface;
 
 namespace WelveZo
 {
-	class ToLuaAccelerator {
+	static class ToLuaAccelerator {
         public static readonly int NULL = 0;
 
-        public static int boolToInt(bool b) {
+        public static int boolToInt(this bool b) {
             return (b==true?1:0);
         }
-        public static bool intToBool(int i) {
+        public static bool intToBool(this int i) {
             return (i==0?false:true);
         }
 
