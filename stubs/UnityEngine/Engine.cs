@@ -59,9 +59,8 @@ namespace UnityEngine
             if (!s_Started)
             {
                 s_Started = true;
-                foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                foreach (Assembly a in GameAssemblies())
                 {
-                    if (a.IsDynamic || a.GetName().Name.StartsWith("System") || a.GetName().Name.StartsWith("Microsoft")) continue;
                     Type[] types;
                     try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
                     foreach (Type t in types)
@@ -71,6 +70,26 @@ namespace UnityEngine
                 }
             }
             LoadSceneNow(firstScene);
+        }
+
+        // The loaded assemblies that use the engine, and those they reference (loaded here if needed).
+        static List<Assembly> GameAssemblies()
+        {
+            var found = new List<Assembly>();
+            var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            var seen = new HashSet<string>();
+            string engine = typeof(Engine).Assembly.GetName().Name;
+            while (queue.Count > 0)
+            {
+                Assembly a = queue.Dequeue();
+                if (a.IsDynamic || !seen.Add(a.GetName().Name)) continue;
+                AssemblyName[] refs = a.GetReferencedAssemblies();
+                if (a.GetName().Name != engine && !refs.Any(r => r.Name == engine)) continue;
+                found.Add(a);
+                foreach (AssemblyName r in refs)
+                    if (!seen.Contains(r.Name)) try { queue.Enqueue(Assembly.Load(r)); } catch (Exception) { }
+            }
+            return found;
         }
 
         internal static void RequestScene(string name, AsyncOperation op)
