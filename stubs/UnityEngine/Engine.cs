@@ -35,7 +35,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Roots.ToArray()) if (go) go.DestroyNow();
             s_Roots.Clear(); s_Scenes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
             s_PendingScene = null; s_Started = false; activeScene = ""; frameCount = 0; quitRequested = false; BeforeUpdate = null;
-            Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset();
+            Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); Application.isPlaying = true;
             Application.logMessageReceived = null;
         }
 
@@ -48,6 +48,9 @@ namespace UnityEngine
             Application.persistentDataPath = dataPath + "/Persistent";
             Application.temporaryCachePath = dataPath + "/Persistent/Temp";
         }
+
+        /// <summary>Edit mode: Application.isPlaying is false, as when the editor runs a tool (until Reset).</summary>
+        public static void SetEditMode(bool edit) { Application.isPlaying = !edit; }
 
         /// <summary>Registers how a scene is built: the objects that loading it creates.</summary>
         public static void RegisterScene(string name, Action build) { s_Scenes[name] = build; }
@@ -127,6 +130,7 @@ namespace UnityEngine
             foreach (Component c in LiveBehaviours()) if (IsLive(c) && c.m_Started) Message(c, "LateUpdate");
             RunCoroutines(true);
             RunDestroys();
+            Input.EndFrame();
             if (s_PendingScene != null)
             {
                 string s = s_PendingScene; AsyncOperation op = s_PendingSceneOp;
@@ -316,7 +320,7 @@ namespace UnityEngine
         }
 
         /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null.</summary>
-        internal static void InitFields(object o)
+        internal static void InitFields(object o, int depth = 0)
         {
             if (o is Component && !(o is MonoBehaviour)) return;
             foreach (FieldInfo f in Fields(o.GetType()))
@@ -326,6 +330,14 @@ namespace UnityEngine
                 if (t == typeof(string)) f.SetValue(o, "");
                 else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
+                else if (t.IsClass && !t.IsAbstract && t.IsSerializable && !t.FullName.StartsWith("System.") && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
+                         && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null && depth < 7)
+                {
+                    // A serializable class field holds an instance (Unity caps the nesting depth).
+                    object v = Activator.CreateInstance(t, true);
+                    InitFields(v, depth + 1);
+                    f.SetValue(o, v);
+                }
             }
         }
 

@@ -54,7 +54,8 @@ namespace UnityEngine
         public static string streamingAssetsPath { get; internal set; } = "";
         public static string persistentDataPath { get; internal set; } = "";
         public static string temporaryCachePath { get; internal set; } = "";
-        public static bool isPlaying => true;
+        /// <summary>False while the host runs editor-time code (Engine.SetEditMode).</summary>
+        public static bool isPlaying { get; internal set; } = true;
         public static bool isEditor => false;
         public static bool isMobilePlatform => true;
         public static RuntimePlatform platform => RuntimePlatform.Android;
@@ -87,6 +88,16 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        /// <summary>The display's mode and the modes it offers, as the host sets them.</summary>
+        public static Resolution currentResolution { get; set; } = new Resolution { width = 1280, height = 720, refreshRate = 60 };
+        public static Resolution[] resolutions { get; set; } = new Resolution[0];
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
     }
 
     public static class Input
@@ -96,7 +107,15 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => s_Down[button];
         public static bool GetMouseButtonUp(int button) => s_Up[button];
         public static bool GetMouseButton(int button) => s_Held[button];
-        internal static void Reset() { Array.Clear(s_Down); Array.Clear(s_Up); Array.Clear(s_Held); mousePosition = Vector3.zero; }
+        /// <summary>Host or test: presses or releases a button; Down/Up hold for the next frame only.</summary>
+        public static void SetMouseButton(int button, bool pressed)
+        {
+            if (pressed == s_Held[button]) return;
+            s_Held[button] = pressed;
+            (pressed ? s_Down : s_Up)[button] = true;
+        }
+        internal static void EndFrame() { Array.Clear(s_Down); Array.Clear(s_Up); }
+        internal static void Reset() { EndFrame(); Array.Clear(s_Held); mousePosition = Vector3.zero; }
     }
 
     // ---- yield instructions ----

@@ -1,0 +1,115 @@
+using System.Xml;
+using CALNORIX;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+public class SC_SceneTests
+{
+    static GameObject Obj(string name, Vector3 pos, Vector3 scale, Transform parent = null)
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent);
+        go.transform.position = pos;
+        go.transform.localScale = scale;
+        return go;
+    }
+
+    // A holder filled as the scene file holds it, then woken.
+    static SceneDataHolder Holder(params (string key, GameObject obj)[] objects)
+    {
+        var go = new GameObject("SceneData");
+        go.SetActive(false);
+        var holder = go.AddComponent<SceneDataHolder>();
+        foreach (var (key, obj) in objects) holder.AddGameObjectData(key, obj);
+        holder.AddVector3Data("born", new Vector3(1, 2, 3));
+        go.SetActive(true);
+        return holder;
+    }
+
+    [Fact]
+    public void SC1_scene_data_answers_by_key_and_heights_come_from_grid_boxes_or_terrain_size()
+    {
+        Engine.Reset();
+        LayerMask.SetLayerName(Layers.ColliderScene, "ColliderScene");
+        var terSize = Obj("TerSize", new Vector3(0, 2.5f, 0), new Vector3(4, 1, 4));
+        terSize.tag = "TerSize";
+        var terHeight = Obj("TerHeight", Vector3.zero, Vector3.one);
+        Obj("box", new Vector3(1, 3, 1), new Vector3(2, 1, 2), terHeight.transform);
+
+        // The editor bakes the nav grid from a slope y = x / 2 over the terrain.
+        Engine.SetEditMode(true);
+        NavMesh.Triangulation = new NavMeshTriangulation
+        {
+            vertices = new[] { new Vector3(0, 0, 0), new Vector3(4, 2, 0), new Vector3(4, 2, 4), new Vector3(0, 0, 4) },
+            indices = new[] { 0, 2, 1, 0, 3, 2 },
+        };
+        var nav = Obj("TerNavData", new Vector3(5, 5, 5), Vector3.one).AddComponent<TerrainNavData>();
+        nav.CollectData();
+        Engine.SetEditMode(false);
+
+        var withGrid = Holder(("TerSize", terSize), ("TerHeight", terHeight), ("TerNavData", nav.gameObject));
+        Assert.Equal(new Vector3(1, 2, 3), withGrid.GetVector3Data("born"));
+        Assert.Same(terHeight, withGrid.GetGameObjectData("TerHeight"));
+        Assert.Null(withGrid.GetGameObjectData("missing"));
+        Assert.Equal(1f, withGrid.GetSceneHeight(2.4f, 0.6f), 4);
+        Assert.Equal(0f, withGrid.GetSceneHeight(9, 9));
+
+        var withBoxes = Holder(("TerSize", terSize), ("TerHeight", terHeight));
+        Assert.Same(withBoxes, SceneDataHolder.singleton());
+        Assert.Equal(3f, withBoxes.GetSceneHeight(0.5f, 1.5f));
+        Assert.Equal(2.5f, withBoxes.GetSceneHeight(3, 3));
+    }
+
+    [Fact]
+    public void SC3_EditorSceneObjDataHolder_writes_properties_to_xml_and_reads_them_back()
+    {
+        Engine.Reset();
+        EditorSceneObjDataHolder Make(out int[] notified)
+        {
+            var h = new GameObject("door").AddComponent<EditorSceneObjDataHolder>();
+            var count = notified = new int[1];
+            h.Init(default, () => count[0]++, null, null);
+            h.AddProperty("hp", "HP", typeof(int), 5);
+            h.AddProperty("name", "Name", typeof(string), "");
+            h.AddProperty("open", "Open", typeof(bool), false);
+            h.AddProperty("gui", "Gui", typeof(EditorSceneObjDataHolder.GuiType), EditorSceneObjDataHolder.GuiType.NotShow);
+            return h;
+        }
+        string[] keys = { "hp", "name", "open", "gui" };
+        var a = Make(out int[] aNotified);
+        a.SetData("hp", 7);
+        a.SetData("name", "gate");
+        a.SetData("open", true);
+        a.SetData("gui", EditorSceneObjDataHolder.GuiType.EditDisable);
+        Engine.Step();
+        Assert.Equal(1, aNotified[0]);
+
+        var doc = new XmlDocument();
+        XmlNode node = doc.AppendChild(doc.CreateElement("door"));
+        foreach (string k in keys) a.WriteProperty(k, node);
+        Assert.Equal("<door><hp>7</hp><name>gate</name><open>1</open><gui>2</gui></door>", node.OuterXml);
+
+        var b = Make(out int[] bNotified);
+        foreach (string k in keys) b.ReadProperty(k, node);
+        Assert.Equal(7, b.GetInt("hp"));
+        Assert.Equal("gate", b.GetString("name"));
+        XmlNode copy = doc.CreateElement("door");
+        foreach (string k in keys) b.WriteProperty(k, copy);
+        Assert.Equal(node.OuterXml, copy.OuterXml);
+    }
+
+    [Fact]
+    public void EditorSceneObjDataHolder_keeps_the_first_definition_and_rejects_values_of_another_type()
+    {
+        Engine.Reset();
+        var h = new GameObject("door").AddComponent<EditorSceneObjDataHolder>();
+        h.AddProperty("hp", "HP", typeof(int), 5);
+        h.AddProperty("hp", "Other", typeof(string), "x");
+        h.SetData("hp", "7");
+        Assert.Equal(5, h.GetInt("hp"));
+        Assert.Equal("HP", h.GetDisplayName("hp"));
+        Assert.Null(h.GetString("hp"));
+        Assert.Equal(0, h.GetInt("none"));
+    }
+}
