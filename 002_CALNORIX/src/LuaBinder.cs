@@ -1,0 +1,26 @@
+// Registers the C# bindings (the *Wrap classes) with a Lua state, each inside the module of its
+// namespace, so that classes of the same name in two namespaces stay apart.
+using LuaInterface;
+
+public static class LuaBinder
+{
+    public static void Bind(LuaState L)
+    {
+        L.BeginModule(null);
+        L.BeginModule("CALNORIX");
+        CALNORIX_RunTimeDetailsWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Nirvana");
+        Nirvana_StreamingAssetsWrap.Register(L);
+        Nirvana_BehaviourTypeWrap.Register(L);
+        Nirvana_ChargeDataWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("WelveZo");
+        WelveZo_MonoBehaviourToLuaWrap.Register(L);
+        WelveZo_TransformByTargetToLuaWrap.Register(L);
+        WelveZo_TransformLockerToLuaWrap.Register(L);
+        WelveZo_ComponentToLua_UIBasicSpriteWrap.Register(L);
+        L.EndModule();
+        L.EndModule();
+    }
+}
