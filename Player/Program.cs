@@ -20,8 +20,20 @@ public static class Program
             return 2;
         }
         Setup(args[0]);
+        // Closing the program (Ctrl+C) quits the game as closing the player window does.
+        Console.CancelKeyPress += (sender, e) => { e.Cancel = true; Application.Quit(); };
         Engine.Start(BootScene);
-        Engine.Run(args.Length > 1 ? int.Parse(args[1]) : 0);
+        int frames = args.Length > 1 ? int.Parse(args[1]) : 0;
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int frame = 1; !Engine.quitRequested && (frames <= 0 || frame <= frames); frame++)
+        {
+            Engine.Step();
+            int ahead = (int)(frame * Engine.FrameStep * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0)
+            {
+                System.Threading.Thread.Sleep(ahead);
+            }
+        }
         Engine.Reset();
         return 0;
     }
