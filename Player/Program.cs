@@ -71,6 +71,7 @@ public static class Program
             Deserialize<ResourceManager>("ResourceManager").gameObject,
             Deserialize<LuaManager>("LuaManager").gameObject,
             Deserialize<NetworkManager>("NetworkManager").gameObject,
+            Deserialize<DevHelper>("DevHelper").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)

@@ -2,6 +2,7 @@ using System.Xml;
 using CALNORIX;
 using UnityEngine;
 using UnityEngine.AI;
+using WelveZo;
 using Xunit;
 
 public class SC_SceneTests
@@ -49,9 +50,9 @@ public class SC_SceneTests
         Engine.SetEditMode(false);
 
         var withGrid = Holder(("TerSize", terSize), ("TerHeight", terHeight), ("TerNavData", nav.gameObject));
-        Assert.Equal(new Vector3(1, 2, 3), withGrid.GetVector3Data("born"));
-        Assert.Same(terHeight, withGrid.GetGameObjectData("TerHeight"));
-        Assert.Null(withGrid.GetGameObjectData("missing"));
+        Assert.Equal(new Vector3(1, 2, 3), SceneDataHolderToLua.GetVector3Data("born"));
+        Assert.Same(terHeight, LuaObjectPool.singleton().GetGameObject(SceneDataHolderToLua.GetGameObjectData("TerHeight")));
+        Assert.Equal(0, SceneDataHolderToLua.GetGameObjectData("missing"));
         Assert.Equal(1f, withGrid.GetSceneHeight(2.4f, 0.6f), 4);
         Assert.Equal(0f, withGrid.GetSceneHeight(9, 9));
 
@@ -59,6 +60,77 @@ public class SC_SceneTests
         Assert.Same(withBoxes, SceneDataHolder.singleton());
         Assert.Equal(3f, withBoxes.GetSceneHeight(0.5f, 1.5f));
         Assert.Equal(2.5f, withBoxes.GetSceneHeight(3, 3));
+    }
+
+    const string TouchLua = @"
+events = {}
+local function log(kind) return function(p) events[#events + 1] = string.format('%s %.1f %.1f %.1f', kind, p.x, p.y, p.z) end end
+Touch = { down = log('down'), move = log('move'), up = log('up') }";
+
+    // The game's touch callbacks, a scene holder, and a wall 10 units in front of the main camera.
+    static GameObject TouchScene()
+    {
+        GameHost.Start(TouchLua);
+        LuaManager lua = LuaManager.Singleton();
+        SceneTouchDelegate.RegisterLuaEvent(lua.GetFunction("Touch.up"), lua.GetFunction("Touch.down"), lua.GetFunction("Touch.move"));
+        Holder(("TerSize", null), ("TerHeight", null), ("TerNavData", null));
+        var wall = Obj("wall", new Vector3(0, 0, 10), Vector3.one);
+        wall.layer = Layers.ColliderScene;
+        wall.AddComponent<BoxCollider>().size = new Vector3(40, 40, 1);
+        return wall;
+    }
+
+    static void Press(float x, bool down, int frames = 1)
+    {
+        Input.mousePosition = new Vector3(x, 360, 0);
+        Input.SetMouseButton(0, down);
+        for (int i = 0; i < frames; i++) Engine.Step();
+    }
+
+    [Fact]
+    public void SC2_touch_down_move_and_up_over_a_collider_reach_lua_with_world_positions()
+    {
+        GameObject wall = TouchScene();
+        Press(640, true);
+        Press(1280, true, 8);
+        Press(1280, false);
+        Assert.Equal("down 0.0 0.0 9.5;move 9.8 0.0 9.5;up 9.8 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
+        int handle = SceneTouchDelegate.GetTouchObjectToLua();
+        Assert.Same(wall, LuaObjectPool.singleton().GetGameObject(handle));
+        Assert.Empty(GameHost.Errors);
+        SceneTouchDelegate.RegisterLuaEvent(null, null, null);
+    }
+
+    [Fact]
+    public void SceneTouch_ignores_ui_presses_short_moves_and_releases_off_the_scene()
+    {
+        TouchScene();
+        var uiRoot = new GameObject("UI Root");
+        Obj("Camera", Vector3.zero, Vector3.one, uiRoot.transform).tag = "GuiCamera";
+        new GameObject("PanelManager").AddComponent<PanelManager>();
+        UICamera.hoveredObject = new GameObject("button");
+        Press(640, true);
+        Press(640, false);
+        UICamera.hoveredObject = uiRoot;    // the UI root itself is not UI
+        Press(640, true);
+        Press(700, true, 8);      // under 2 units from the down point
+        Press(4000, false);       // released off the wall: the touch goes on
+        Assert.Equal(0, SceneTouchDelegate.GetTouchObjectToLua());
+        Press(640, true);
+        Press(640, false);
+        Assert.Equal("down 0.0 0.0 9.5;up 0.0 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
+        UICamera.hoveredObject = null;
+        SceneTouchDelegate.RegisterLuaEvent(null, null, null);
+    }
+
+    [Fact]
+    public void SC3_DevHelper_SendGM_calls_lua_DevHelper_sendGM_with_the_command()
+    {
+        GameHost.Start("DevHelper = { sendGM = function(cmd) gm = cmd end }");
+        DevHelper.Singleton().SendGM("additem 1001 5");
+        Assert.Equal("additem 1001 5", GameHost.Eval("gm"));
+        DevHelper.Singleton().SendLeaveFB();
+        Assert.Contains(GameHost.Errors, e => e.Contains("SendLeaveFB"));
     }
 
     [Fact]
