@@ -315,8 +315,10 @@ namespace UnityEngine
                     yield return f;
         }
 
-        /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null.</summary>
-        internal static void InitFields(object o)
+        /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null,
+        /// and fields of a [Serializable] class of the game holding an instance (to a depth of 10).</summary>
+        internal static void InitFields(object o) => InitFields(o, 0);
+        static void InitFields(object o, int depth)
         {
             if (o is Component && !(o is MonoBehaviour)) return;
             foreach (FieldInfo f in Fields(o.GetType()))
@@ -326,6 +328,14 @@ namespace UnityEngine
                 if (t == typeof(string)) f.SetValue(o, "");
                 else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
+                else if (depth < 10 && t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.IsDefined(typeof(SerializableAttribute), false)
+                         && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly)
+                {
+                    object v = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                        ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+                    InitFields(v, depth + 1);
+                    f.SetValue(o, v);
+                }
             }
         }
 
