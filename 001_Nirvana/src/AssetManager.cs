@@ -10,7 +10,8 @@
  * one zip file of its folder at <url>/<bundle name>?v=<hash>. A downloaded bundle is checked against
  * the md5 of the file info, unpacked into CachePath/<bundle name>/ and its hash written beside it in
  * <bundle name>.hash. A cached bundle wins over the one under StreamingAssets when its hash is the
- * manifest's, or always when IgnoreHashCheck is set.
+ * manifest's, or always when IgnoreHashCheck is set. An async load first downloads the bundles it
+ * needs that are found nowhere at the manifest's version.
  */
 using System;
 using System.Collections;
@@ -901,9 +902,32 @@ namespace Nirvana
             LoadObject(assetID.BundleName, assetID.AssetName, type, complete);
         }
 
+        /// <summary>
+        /// Downloads, when a DownloadingURL is set, the bundle and the dependencies of it that are
+        /// neither loaded nor found in the cache or under StreamingAssets.
+        /// </summary>
+        private static IEnumerator DownloadMissing(string bundleName)
+        {
+            var all = new List<string>();
+            CollectDependencies(ResolveName(bundleName), all);
+            foreach (string name in all)
+            {
+                bool fromCache;
+                if (!string.IsNullOrEmpty(DownloadingURL) && !loadedBundles.ContainsKey(name) && FindBundle(name, out fromCache) == null)
+                {
+                    Download download = StartUpdate(name, null, null, null);
+                    while (!download.done)
+                    {
+                        yield return null;
+                    }
+                }
+            }
+        }
+
         private static IEnumerator LoadObjectAsync(WaitLoadObject wait, string bundleName, string assetName, Type type, Action<Object, string> complete)
         {
             yield return null;
+            yield return DownloadMissing(bundleName);
             wait.asset = LoadObjectSync(bundleName, assetName, type);
             if (wait.asset == null)
             {
@@ -940,6 +964,7 @@ namespace Nirvana
 
         private static IEnumerator LoadLevelAsync(WaitLoadLevel wait, string bundleName, string levelName, LoadSceneMode mode, Action<string> complete)
         {
+            yield return DownloadMissing(bundleName);
             AssetBundle bundle = LoadBundleSync(bundleName);
             if (bundle == null)
             {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using LuaInterface;
 using System;
-using CALNORIX.Network;
-using CALNORIX.Network.Command;
 using System.Collections.Generic;
 using WelveZo;
 using Nirvana;
