@@ -71,6 +71,8 @@ public static class Program
             Deserialize<ResourceManager>("ResourceManager").gameObject,
             Deserialize<LuaManager>("LuaManager").gameObject,
             Deserialize<NetworkManager>("NetworkManager").gameObject,
+            Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
+            Deserialize<GameObjectPool>("GameObjectPool").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)

@@ -187,12 +187,14 @@ namespace Nirvana
         }
 
         /// <summary>
-        /// Releases the bundles that have not been used for UnusedBundleAutoReleaseTime seconds.
+        /// Drives the downloads and releases the bundles that have not been used for
+        /// UnusedBundleAutoReleaseTime seconds.
         /// </summary>
         private class Updater : MonoBehaviour
         {
             private void Update()
             {
+                PollDownloads();
                 AutoRelease();
             }
         }
@@ -205,7 +207,7 @@ namespace Nirvana
         private static readonly Dictionary<string, Download> downloads = new Dictionary<string, Download>();
         private static readonly Queue<Download> pendingDownloads = new Queue<Download>();
         private static readonly List<string> residentPrefixes = new List<string>();
-        private static int runningDownloads;
+        private static readonly List<Download> runningDownloads = new List<Download>();
         private static string manifestName = string.Empty;
         private static string defaultUrlVariant;
         private static BundleManifest localManifest;
@@ -741,53 +743,69 @@ namespace Nirvana
 
         private static void StartDownloads()
         {
-            while (pendingDownloads.Count > 0 && runningDownloads < Math.Max(1, DownloadWorkerCount))
+            while (pendingDownloads.Count > 0 && runningDownloads.Count < Math.Max(1, DownloadWorkerCount))
             {
-                runningDownloads++;
-                Scheduler.RunCoroutine(RunDownload(pendingDownloads.Dequeue()));
+                Download download = pendingDownloads.Dequeue();
+                string url = Url(download.bundleName);
+                download.fetch = Fetch(url == null ? null : url + "?v=" + Uri.EscapeDataString(download.hash));
+                runningDownloads.Add(download);
+                Report(() => DownloadStartEvent?.Invoke(download.bundleName));
             }
+            EnsureUpdater();
         }
 
-        private static IEnumerator RunDownload(Download download)
+        /// <summary>
+        /// Tells the running downloads' progress, and installs and reports those that have ended.
+        /// </summary>
+        private static void PollDownloads()
         {
-            if (DownloadStartEvent != null)
+            foreach (Download download in runningDownloads.ToArray())
             {
-                DownloadStartEvent(download.bundleName);
-            }
-            string url = Url(download.bundleName);
-            download.fetch = Fetch(url == null ? null : url + "?v=" + Uri.EscapeDataString(download.hash));
-            while (!download.fetch.task.IsCompleted)
-            {
-                foreach (UpdateDelegate update in download.updates)
+                if (!download.fetch.task.IsCompleted)
                 {
-                    update(download.Progress);
+                    foreach (UpdateDelegate update in download.updates)
+                    {
+                        Report(() => update(download.Progress));
+                    }
+                    continue;
                 }
-                yield return null;
-            }
-            download.error = download.fetch.error ?? Install(download);
-            download.done = true;
-            downloads.Remove(download.bundleName);
-            runningDownloads--;
-            if (DownloadFinishEvent != null)
-            {
-                DownloadFinishEvent(download.bundleName);
-            }
-            if (download.error == null)
-            {
-                foreach (UpdateDelegate update in download.updates)
+                runningDownloads.Remove(download);
+                downloads.Remove(download.bundleName);
+                download.error = download.fetch.error ?? Install(download);
+                download.done = true;
+                Report(() => DownloadFinishEvent?.Invoke(download.bundleName));
+                if (download.error == null)
                 {
-                    update(1f);
+                    foreach (UpdateDelegate update in download.updates)
+                    {
+                        Report(() => update(1f));
+                    }
                 }
-            }
-            else
-            {
-                Debug.LogError("Update bundle failed: " + download.error);
-            }
-            foreach (Action<string> complete in download.completes)
-            {
-                complete(download.error);
+                else
+                {
+                    Debug.LogError("Update bundle failed: " + download.error);
+                }
+                foreach (Action<string> complete in download.completes)
+                {
+                    Report(() => complete(download.error));
+                }
             }
             StartDownloads();
+        }
+
+        /// <summary>
+        /// Calls a listener; what it throws is logged and keeps the other downloads going.
+        /// </summary>
+        private static void Report(Action call)
+        {
+            try
+            {
+                call();
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
+            }
         }
 
         /// <summary>
@@ -859,6 +877,12 @@ namespace Nirvana
                 return null;
             }
             loadedBundles.Add(bundleName, new LoadedBundle { bundle = bundle, fromCache = fromCache, lastUsed = Time.time });
+            EnsureUpdater();
+            return bundle;
+        }
+
+        private static void EnsureUpdater()
+        {
             if (updater == null)
             {
                 var go = new GameObject("AssetManager");
@@ -866,13 +890,15 @@ namespace Nirvana
                 Object.DontDestroyOnLoad(go);
                 updater = go.AddComponent<Updater>();
             }
-            return bundle;
         }
 
+        /// <summary>
+        /// Loads an asset of the type, or of any type when none is given.
+        /// </summary>
         public static Object LoadObjectSync(string bundleName, string assetName, Type type)
         {
             AssetBundle bundle = LoadBundleSync(bundleName);
-            return bundle == null ? null : bundle.LoadAsset(assetName, type);
+            return bundle == null ? null : bundle.LoadAsset(assetName, type ?? typeof(Object));
         }
 
         public static Object LoadObjectSync(AssetID assetID, Type type)
@@ -903,8 +929,8 @@ namespace Nirvana
         }
 
         /// <summary>
-        /// Downloads, when a DownloadingURL is set, the bundle and the dependencies of it that are
-        /// neither loaded nor found in the cache or under StreamingAssets.
+        /// Downloads, when a DownloadingURL is set, the bundle and the dependencies of it that the
+        /// manifest lists and that are neither loaded nor found in the cache or under StreamingAssets.
         /// </summary>
         private static IEnumerator DownloadMissing(string bundleName)
         {
@@ -913,7 +939,8 @@ namespace Nirvana
             foreach (string name in all)
             {
                 bool fromCache;
-                if (!string.IsNullOrEmpty(DownloadingURL) && !loadedBundles.ContainsKey(name) && FindBundle(name, out fromCache) == null)
+                if (!string.IsNullOrEmpty(DownloadingURL) && Manifest != null && Manifest.Contains(name)
+                    && !loadedBundles.ContainsKey(name) && FindBundle(name, out fromCache) == null)
                 {
                     Download download = StartUpdate(name, null, null, null);
                     while (!download.done)

@@ -9,9 +9,12 @@ public static class LuaBinder
         L.BeginModule(null);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_ResourceManagerToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
+        Nirvana_AssetManagerWrap.Register(L);
+        Nirvana_AssetBundleInfoWrap.Register(L);
         Nirvana_BehaviourTypeWrap.Register(L);
         Nirvana_ChargeDataWrap.Register(L);
         L.EndModule();

@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string s_PendingScene;
         static AsyncOperation s_PendingSceneOp;
+        static bool s_PendingAdditive;
         static bool s_Started;
 
         public static int frameCount { get; private set; }
@@ -92,7 +93,7 @@ namespace UnityEngine
             return found;
         }
 
-        internal static void RequestScene(string name, AsyncOperation op)
+        internal static void RequestScene(string name, AsyncOperation op, bool additive = false)
         {
             if (!s_Scenes.ContainsKey(name))
             {
@@ -101,13 +102,18 @@ namespace UnityEngine
             }
             s_PendingScene = name;
             s_PendingSceneOp = op;
+            s_PendingAdditive = additive;
         }
 
-        internal static void LoadSceneNow(string name)
+        /// <summary>Builds a scene; a single (not additive) load first destroys every object not kept on load.</summary>
+        internal static void LoadSceneNow(string name, bool additive = false)
         {
-            foreach (GameObject go in s_Roots.ToArray())
-                if (go && !go.m_DontDestroy) go.DestroyNow();
-            activeScene = name;
+            if (!additive)
+            {
+                foreach (GameObject go in s_Roots.ToArray())
+                    if (go && !go.m_DontDestroy) go.DestroyNow();
+                activeScene = name;
+            }
             if (s_Scenes.TryGetValue(name, out Action build)) build();
         }
 
@@ -131,7 +137,7 @@ namespace UnityEngine
             {
                 string s = s_PendingScene; AsyncOperation op = s_PendingSceneOp;
                 s_PendingScene = null; s_PendingSceneOp = null;
-                LoadSceneNow(s);
+                LoadSceneNow(s, s_PendingAdditive);
                 op?.Complete();
             }
         }

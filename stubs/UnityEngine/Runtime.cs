@@ -186,7 +186,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName, null); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null, mode == LoadSceneMode.Additive); }
         /// <summary>Loads at the end of the frame; null (with an error logged) for a scene the host did not register.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
@@ -196,7 +196,7 @@ namespace UnityEngine.SceneManagement
                 return null;
             }
             var op = new AsyncOperation();
-            Engine.RequestScene(sceneName, op);
+            Engine.RequestScene(sceneName, op, mode == LoadSceneMode.Additive);
             return op;
         }
     }

@@ -13,7 +13,7 @@ using UnityEngine;
 using Xunit;
 using Timer = CALNORIX.Timer;
 
-public class A_AssetsTests
+public class A_AssetsTests : IDisposable
 {
     // A data folder whose StreamingAssets/AssetBundle/ holds the manifest and the bundles given as
     // "bundle/file" => text; the manifest line of each bundle is "name hash deps...".
@@ -94,6 +94,38 @@ public class A_AssetsTests
         public void Dispose() => listener.Close();
     }
 
+    // The real program started on Player/Data with these bundles added to its manifest and files.
+    static void StartGame(string[] manifest, params (string path, string text)[] files)
+    {
+        GameHost.Setup();
+        string root = Path.Combine(Application.streamingAssetsPath, "AssetBundle");
+        File.AppendAllText(Path.Combine(root, "AssetBundle"), "\n" + string.Join("\n", manifest) + "\n");
+        foreach (var f in files)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, f.path)));
+            File.WriteAllText(Path.Combine(root, f.path), f.text);
+        }
+        Engine.RegisterScene("Extra", () => new GameObject("ExtraRoot"));
+        Engine.Start(Program.BootScene);
+        Assert.True(Engine.RunUntil(() => LuaManager.Singleton() != null && LuaManager.Singleton().GetFunction("print") != null, 300));
+    }
+
+    // Lua values (whole numbers come back as int).
+    static object[] Luas(params string[] expressions) => Array.ConvertAll(expressions, Lua);
+    static object Lua(string expression) => GameHost.Eval(expression);
+
+    // The settings are process-wide: each test starts and ends with the defaults.
+    public A_AssetsTests() => Dispose();
+    public void Dispose()
+    {
+        AssetManager.DownloadingURL = null;
+        AssetManager.IgnoreHashCheck = AssetManager.ReleaseDependenciesBundle = false;
+        AssetManager.UnusedBundleAutoReleaseTime = 0;
+        AssetManager.DownloadWorkerCount = 4;
+        AssetManager.ActiveVariants = new string[0];
+        AssetManager.DefualtUrlVariant = null;
+    }
+
     static GameObject Scene(params Type[] managers)
     {
         var go = new GameObject("Main");
@@ -102,53 +134,149 @@ public class A_AssetsTests
     }
 
     [Fact]
-    public void A2_UpdateBundle_fetches_a_changed_bundle_into_the_cache_and_loads_it_from_there()
+    public void A1_Lua_loads_bundles_objects_and_levels_and_unloads_them()
     {
-        NewData(new[] { "ui h1", "fx h1" }, ("ui/label.txt", "old"), ("fx/a.txt", "fx"));
-        Engine.Start("none");
-        Assert.Equal("old", ((TextAsset)AssetManager.LoadObjectSync("ui", "label", typeof(TextAsset))).text);
+        StartGame(new[] { "common c1", "ui u1 common", "levels/extra e1", "tex.hd t1", "tex.sd t1" },
+            ("common/font.txt", "F"), ("ui/label.txt", "hello"), ("levels/extra/Extra.unity", ""),
+            ("tex.hd/x.txt", "hd"), ("tex.sd/x.txt", "sd"), ("AssetBundle.fileinfo", "ui 5 5d41402abc4b2a76b9719d911017c592\n"));
+        GameHost.Lua(@"
+            local AM = Nirvana.AssetManager
+            bundle = AM.LoadBundleSync('ui')
+            count = AM.ABCount
+            label = AM.LoadObjectSync('ui', 'label', nil)
+            AM.LoadObject('ui', 'label', nil, function(obj, err) async = obj end)
+            AM.LoadObject('ui', 'nothing', nil, function(obj, err) missing = err end)
+            AM.LoadLevel('levels/extra', 'Extra', 1, false, function(err) level = err or 'loaded' end)
+            size, md5 = AM.GetBundleSize('ui'), AM.GetBundleMd5('ui')
+            info = AM.GetBundleInfo('ui')
+            cached, infoCount = info.IsCached, #info.CachedBundles
+            AM.ActiveVariants = { 'hd' }
+            hd = AM.LoadObjectSync('tex', 'x', nil)
+            AM.ActiveVariants = {}
+            AM.DefualtUrlVariant = 'sd'
+            sd = AM.LoadObjectSync('tex', 'x', nil)");
+        Assert.True(Engine.RunUntil(() => Lua("level") != null && Lua("missing") != null, 10));
+        Assert.Equal(3, Lua("count"));
+        Assert.Equal("hello", ((TextAsset)Lua("label")).text);
+        Assert.Same(Lua("label"), Lua("async"));
+        Assert.Contains("nothing", (string)Lua("missing"));
+        Assert.Equal("loaded", Lua("level"));
+        Assert.NotNull(GameObject.Find("ExtraRoot"));
+        Assert.Equal(new object[] { 5, "5d41402abc4b2a76b9719d911017c592" }, Luas("size", "md5"));
+        Assert.Equal(new object[] { true, 2 }, Luas("cached", "infoCount"));
+        Assert.Equal(new[] { "hd", "sd" }, new[] { ((TextAsset)Lua("hd")).text, ((TextAsset)Lua("sd")).text });
 
+        GameHost.Lua(@"
+            local AM = Nirvana.AssetManager
+            AM.ReleaseDependenciesBundle = true
+            first, again = AM.UnloadAsseBundleImmediate('ui'), AM.UnloadAsseBundle('ui')
+            count = AM.ABCount");
+        Assert.Equal(new object[] { true, false }, Luas("first", "again"));
+        Assert.True((TextAsset)Lua("label") == null);
+        Assert.Equal(4, Lua("count"));
+    }
+
+    [Fact]
+    public void A2_Lua_updates_a_changed_bundle_into_the_cache_and_loads_it_from_there()
+    {
+        StartGame(new[] { "ui h1", "fx h1" }, ("ui/label.txt", "old"), ("fx/a.txt", "fx"));
         using var server = new Server();
         byte[] ui = Pack(("label.txt", "new")), fx = Pack(("a.txt", "fx2"));
-        server.Files["AssetBundle"] = System.Text.Encoding.UTF8.GetBytes("ui h2\nfx h2\n");
+        server.Files["AssetBundle"] = System.Text.Encoding.UTF8.GetBytes("levels/main 0\nui h2\nfx h2\n");
         server.Files["AssetBundle.fileinfo"] = System.Text.Encoding.UTF8.GetBytes($"ui {ui.Length} {Md5(ui)}\nfx {fx.Length} 0123\n");
         server.Files["ui"] = ui;
         server.Files["fx"] = fx;
-        AssetManager.DownloadingURL = server.Url;
-        string oldVersion = AssetManager.CalculateVersion();
-        string manifestError = "pending", infoError = "pending";
-        AssetManager.LoadRemoteManifest("AssetBundle", e => manifestError = e);
-        AssetManager.LoadBundleFileInfo(e => infoError = e);
-        Assert.True(Pump(() => manifestError != "pending" && infoError != "pending"));
-        Assert.Null(manifestError);
-        Assert.NotEqual(oldVersion, AssetManager.CalculateVersion());
-        Assert.Equal(ui.Length, AssetManager.GetBundleSize("ui"));
-        Assert.False(AssetManager.IsVersionCached("ui"));
-        Assert.True(AssetManager.IsVersionCached("ui", "h1"));
-        Assert.Equal(new[] { "ui" }, AssetManager.GetBundleInfo("ui").UnCachedBundles);
+        GameHost.Lua(@"
+            local AM = Nirvana.AssetManager
+            AM.DownloadingURL = '" + server.Url + @"'
+            AM.IgnoreHashCheck = false
+            AM.DownloadWorkerCount = 1
+            old = AM.LoadObjectSync('ui', 'label', nil)
+            AM.SaveVersion(AM.CalculateVersion())
+            events = {}
+            function onStart(name) events[#events + 1] = 'start ' .. name end
+            function onFinish(name) events[#events + 1] = 'finish ' .. name end
+            AM.DownloadStartEvent = AM.DownloadStartEvent + onStart
+            AM.DownloadFinishEvent = AM.DownloadFinishEvent + onFinish
+            AM.LoadRemoteManifest('AssetBundle', function(err) manifestErr = err or 'ok' end)
+            AM.LoadBundleFileInfo(function(err) infoErr = err or 'ok' end)");
+        Assert.True(Pump(() => Lua("manifestErr") != null && Lua("infoErr") != null));
+        GameHost.Lua(@"
+            local AM = Nirvana.AssetManager
+            changed = AM.CalculateVersion() ~= AM.LoadVersion()
+            size, before, shipped = AM.GetBundleSize('ui'), AM.IsVersionCached('ui'), AM.IsVersionCached('ui', 'h1')
+            AM.UpdateBundle('ui', function(p) progress = p end, function(err) uiErr = err or 'ok' end)
+            AM.UpdateBundle('fx', nil, function(err) fxErr = err end)");
+        Assert.Equal(new object[] { "ok", "ok", true }, Luas("manifestErr", "infoErr", "changed"));
+        Assert.Equal(new object[] { ui.Length, false, true }, Luas("size", "before", "shipped"));
+        Assert.True(Pump(() => Lua("uiErr") != null && Lua("fxErr") != null));
+        GameHost.Lua(@"
+            local AM = Nirvana.AssetManager
+            after, fxCached = AM.IsVersionCached('ui'), AM.IsVersionCached('fx')
+            unloaded = AM.UnloadAsseBundle('ui')
+            text = AM.LoadObjectSync('ui', 'label', nil)
+            details = AM.GetABItemDetails()
+            events = table.concat(events, ',')
+            cache = AM.CachePath
+            AM.ClearCache()
+            AM.DownloadStartEvent = AM.DownloadStartEvent - onStart
+            AM.DownloadFinishEvent = AM.DownloadFinishEvent - onFinish");
+        Assert.Equal(new object[] { "ok", 1 }, Luas("uiErr", "progress"));
+        Assert.Contains("md5", (string)Lua("fxErr"));
+        Assert.Equal("start ui,finish ui,start fx,finish fx", Lua("events"));
+        Assert.Equal(new object[] { true, false, true }, Luas("after", "fxCached", "unloaded"));
+        Assert.Equal(new[] { "old", "new" }, new[] { ((TextAsset)Lua("old")).text, ((TextAsset)Lua("text")).text });
+        Assert.Contains("ui cache", (string)Lua("details"));
+        Assert.False(Directory.Exists((string)Lua("cache")));
+    }
 
-        var events = new List<string>();
-        var progress = new List<float>();
-        AssetManager.DownloadStartEvent += n => events.Add("start " + n);
-        AssetManager.DownloadFinishEvent += n => events.Add("finish " + n);
-        string uiError = "pending";
-        AssetManager.UpdateBundle("ui", p => progress.Add(p), e => uiError = e);
-        WaitUpdateAssetBundle fxWait = AssetManager.UpdateBundle("fx");
-        Assert.Equal(new[] { "ui" }, AssetManager.GetBundleInfo("ui").DownloadingBundles);
-        Assert.True(Pump(() => uiError != "pending" && !fxWait.keepWaiting));
-        Assert.Null(uiError);
-        Assert.Equal(1f, progress[progress.Count - 1]);
-        Assert.Contains("md5", fxWait.Error);
-        Assert.Contains("start ui", events);
-        Assert.Contains("finish fx", events);
-        Assert.True(AssetManager.IsVersionCached("ui"));
-        Assert.False(AssetManager.IsVersionCached("fx"));
+    [Fact]
+    public void A3_Lua_reads_and_finds_files_under_StreamingAssets()
+    {
+        StartGame(new string[0], ("../cfg/a2.txt", "two"), ("../cfg/a1.txt", "one"), ("../cfg/b.txt", "b"));
+        GameHost.Lua(@"
+            local SA = Nirvana.StreamingAssets
+            exists, missing = SA.Existed('cfg/a1.txt'), SA.Existed('cfg/none.txt')
+            bytes, found = SA.ReadAllBytes('cfg/a2.txt'), SA.FindFileStartWith('cfg/a')
+            path, offset = SA.GetPhysicPath('cfg/b.txt'), SA.FileByteOffset");
+        Assert.Equal(new object[] { true, false }, Luas("exists", "missing"));
+        Assert.Equal(new object[] { "two", "cfg/a1.txt" }, Luas("bytes", "found"));
+        Assert.Equal("b", File.ReadAllText((string)Lua("path")));
+        Assert.Equal(0, Lua("offset"));
+    }
 
-        Assert.True(AssetManager.UnloadAsseBundle("ui"));
-        Assert.Equal("new", ((TextAsset)AssetManager.LoadObjectSync("ui", "label", typeof(TextAsset))).text);
-        Assert.StartsWith("ui cache", AssetManager.GetABItemDetails());
-        AssetManager.ClearCache();
-        Assert.False(Directory.Exists(AssetManager.CachePath));
+    [Fact]
+    public void A4_Lua_ResourceManagerToLua_loads_objects_game_objects_and_levels()
+    {
+        StartGame(new[] { "ui/hero h1", "levels/extra e1" }, ("ui/hero/hero.prefab", ""), ("levels/extra/Extra.unity", ""));
+        // The level replaces the main level: the managers stay, as the game's scripts keep them.
+        foreach (MonoBehaviour m in new MonoBehaviour[] { GameManager.Singleton(), LuaManager.Singleton(), ResourceManager.Singleton() })
+            UnityEngine.Object.DontDestroyOnLoad(m);
+        GameHost.Lua(@"
+            local R = CALNORIX.ResourceManagerToLua
+            R.LoadObject('ui/hero', function(o) obj = o end)
+            R.LoadGameObject('ui/hero', function(h) copy = h end, 1)
+            R.LoadGameObjectByAssetBundleNameFree('ui/hero', 'hero', function(h) raw = h end, 0)
+            R.LoadMutiObject({ 'ui/hero', 'ui/none' }, function(a, b) m1, m2 = a, b or 'none' end)
+            R.LoadMutiGameObjectFree({ 'ui/hero', 'ui/none' }, function(hs) handles = hs end, 1)
+            sync = R.LoadGameObjectSync('ui/hero', 0)
+            syncObj = R.LoadObjectSyncByAssetBundleName('ui/hero', 'hero')
+            R.LoadLevel('Extra', function() level = true end)
+            R.UnloadUnusedAssets()
+            editor, full = CALNORIX.RunTimeDetails.IsEditor, CALNORIX.RunTimeDetails.FullResPlayer()");
+        Assert.True(Engine.RunUntil(() => Lua("level") != null && Lua("handles") != null && Lua("m2") != null, 30));
+        var prefab = (GameObject)Lua("syncObj");
+        Assert.Same(prefab, Lua("obj"));
+        Assert.Same(prefab, Lua("m1"));
+        Assert.Equal("none", Lua("m2"));
+        GameObject Handle(string name) => WelveZo.LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(Lua(name)));
+        Assert.Same(prefab, Handle("raw"));
+        Assert.Same(prefab, Handle("sync"));
+        Assert.NotSame(prefab, Handle("copy"));
+        Assert.Equal("hero", Handle("copy").name);
+        Assert.Equal(new object[] { 2, 0 }, Luas("#handles", "handles[2]"));
+        Assert.NotNull(GameObject.Find("ExtraRoot"));
+        Assert.Equal(new object[] { false, false }, Luas("editor", "full"));
     }
 
     [Fact]
@@ -201,32 +329,47 @@ public class A_AssetsTests
     [Fact]
     public void A5_GameObjectPool_hands_out_caches_and_releases_pooled_objects_on_its_timers()
     {
-        NewData(new[] { "actors h1" }, ("actors/hero.prefab", ""));
-        Engine.RegisterScene("Main", () => Scene(typeof(ResourceManager), typeof(ResidentObjectManager), typeof(GameObjectPool)));
-        Engine.Start("Main");
-        GameObjectPool pool = GameObjectPool.Singleton();
-        var id = new AssetID("actors", "hero");
-        string registered = null;
-        GameObject got = null;
-        pool.RegisterPool(id, true, e => registered = e ?? "ok");
-        pool.SetPoolStrategy(id, new GameObjectPool.PoolStrategy(1, 0, 2));
-        pool.Get(id, go => got = go);
-        Assert.True(Engine.RunUntil(() => got != null, 30));
-        Assert.Equal("ok", registered);
+        StartGame(new[] { "actors h1" }, ("actors/hero.prefab", ""));
+        GameHost.Lua("function registered(e) reg = e or 'ok' end function got(h) handle = h end");
+        GameObjectPoolToLua.RegisterPoolByAssetBundleName("actors", "hero", LuaManager.Singleton().GetFunction("registered"));
+        GameObjectPool.Singleton().SetPoolStrategy(new AssetID("actors", "hero"), new GameObjectPool.PoolStrategy(1, 0, 2));
+        GameObjectPoolToLua.GetByAssetBundleNameSmart("actors", "hero", LuaManager.Singleton().GetFunction("got"));
+        Assert.True(Engine.RunUntil(() => Lua("handle") != null, 30));
+        Assert.Equal("ok", Lua("reg"));
+        GameObject got = WelveZo.LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(Lua("handle")));
         Assert.Equal("hero", got.name);
         Assert.Same(ResidentObjectManager.Singleton().transform, got.transform.parent);
 
-        pool.Release(got);
+        GameObjectPoolToLua.Release(Convert.ToInt32(Lua("handle")));
         Assert.False(got.activeSelf);
-        Assert.Same(got, pool.Get(id));
-        pool.Release(got);
+        int again = GameObjectPoolToLua.GetByAssetBundleName("actors", "hero");
+        Assert.Same(got, WelveZo.LuaObjectPool.singleton().GetGameObject(again));
+        GameObjectPoolToLua.Release(again);
         Engine.Run(31);
         Assert.True(got == null);
 
-        pool.UnregisterPool(id);
-        Assert.NotNull(pool.Get(id));
+        GameObjectPoolToLua.UnregisterPoolByAssetBundleName("actors", "hero");
+        Assert.NotEqual(0, GameObjectPoolToLua.GetByAssetBundleName("actors", "hero"));
         Engine.Run(61);
-        Assert.Null(pool.Get(id));
+        Assert.Equal(0, GameObjectPoolToLua.GetByAssetBundleName("actors", "hero"));
+    }
+
+    [Fact]
+    public void Unused_bundles_are_released_after_the_auto_release_time_unless_resident_or_needed()
+    {
+        NewData(new[] { "a h1 b", "b h1", "r1 h1" }, ("a/x.txt", "a"), ("b/x.txt", "b"), ("r1/x.txt", "r"));
+        Engine.Start("none");
+        AssetManager.AddResidentBundlePrefix("r");
+        AssetManager.LoadBundleSync("a");
+        AssetManager.LoadBundleSync("r1");
+        AssetManager.UnusedBundleAutoReleaseTime = 1;
+        Engine.Run(20);
+        AssetManager.LoadBundleSync("a");
+        Engine.Run(20);
+        Assert.Equal(3, AssetManager.ABCount);
+        Engine.Run(20);
+        Assert.Equal(1, AssetManager.ABCount);
+        Assert.StartsWith("r1 local", AssetManager.GetABItemDetails());
     }
 
     [Fact]
