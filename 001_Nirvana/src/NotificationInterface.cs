@@ -63,7 +63,7 @@ namespace Nirvana
             for (int i = 0; i < len; i++)
             {
                 bool flag = singleton().add(data[i]);
-                if (flag)
+                if (!flag)
                 {
                     failCount++;
                 }
