@@ -14,6 +14,13 @@ public static class LuaBinder
         Nirvana_StreamingAssetsWrap.Register(L);
         Nirvana_BehaviourTypeWrap.Register(L);
         Nirvana_ChargeDataWrap.Register(L);
+        Nirvana_ChannelAgentWrap.Register(L);
+        Nirvana_PayDataWrap.Register(L);
+        Nirvana_PayRequestWrap.Register(L);
+        Nirvana_SdkInfoWrap.Register(L);
+        Nirvana_DeviceToolWrap.Register(L);
+        Nirvana_DialogManagerWrap.Register(L);
+        Nirvana_PlatformNativeWrap.Register(L);
         L.EndModule();
         L.BeginModule("WelveZo");
         WelveZo_MonoBehaviourToLuaWrap.Register(L);

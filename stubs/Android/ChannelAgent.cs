@@ -32,7 +32,7 @@ namespace com.nirvana.channelagent
 
         // ---- what the SDK was told ----
         public static readonly List<string> Calls = new List<string>();
-        public static UserInfo LastUserInfo { get; internal set; }
+        public static UserInfo LastUserInfo;
 
         static readonly Agent s_Agent = new Agent();
         public static Agent Singleton() => s_Agent;

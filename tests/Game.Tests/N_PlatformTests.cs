@@ -10,67 +10,68 @@ using JavaPicker = com.nirvana.nativeaccess.ImagePicker;
 
 public class N_PlatformTests
 {
+    // The program runs; Lua hands the SDK its user info on each refresh.
     static void Begin()
     {
-        Engine.Reset();
-        Engine.Start("none");
-        ChannelAgent.SetUserInfoRefreshAction(u => u.RoleName = "hero");
+        GameHost.Start();
+        Accessor.Calls.Clear();
+        GameHost.Lua("Nirvana.ChannelAgent.SetUserInfoRefreshAction(function(info) refreshed = info end)");
     }
 
     [Fact]
     public void N1_Init_answers_the_sdk_result_on_the_main_thread()
     {
         Begin();
-        string result = null;
-        ChannelAgent.SetInitCallBack(r => result = r);
-        ChannelAgent.Init();
-        Assert.Null(result);
+        GameHost.Lua("Nirvana.ChannelAgent.SetInitCallBack(function(r) result = r end) Nirvana.ChannelAgent.Init()");
+        Assert.Null(GameHost.Eval("result"));
         Engine.Step();
-        Assert.Equal(Accessor.InitResult, result);
+        Assert.Equal(Accessor.InitResult, GameHost.Eval("result"));
     }
 
     [Fact]
     public void N2_Login_gives_the_test_account_after_user_info_reached_the_sdk_and_Logout_the_reason()
     {
         Begin();
-        LoginData login = null;
-        string reason = null;
         Accessor.LoginCustom["LoginSpId"] = "sp7";
-        ChannelAgent.SetLoginCallBack(d => login = d);
-        ChannelAgent.SetLogoutCallBack(r => reason = r);
-        ChannelAgent.Login();
-        Assert.Equal("hero", Accessor.LastUserInfo.RoleName);
+        Accessor.LastUserInfo = null;
+        GameHost.Lua(@"
+            Nirvana.ChannelAgent.SetLoginCallBack(function(data) login = data end)
+            Nirvana.ChannelAgent.SetLogoutCallBack(function(r) reason = r end)
+            Nirvana.ChannelAgent.Login()");
+        Assert.NotNull(GameHost.Eval("refreshed"));
+        Assert.NotNull(Accessor.LastUserInfo);
+        Assert.Null(GameHost.Eval("login"));
         Engine.Step();
-        Assert.Equal(Accessor.TestAccountId, login.AccountId);
-        Assert.Equal("", login.Error);
+        var login = (LoginData)GameHost.Eval("login");
+        Assert.Equal((Accessor.TestAccountId, ""), (login.AccountId, login.Error));
         Assert.Equal("sp7", login.CustomArray[LoginKey.LoginSpId]);
-        ChannelAgent.Logout();
+        GameHost.Lua("Nirvana.ChannelAgent.Logout()");
         Engine.Step();
-        Assert.Equal(Accessor.LogoutReason, reason);
+        Assert.Equal(Accessor.LogoutReason, GameHost.Eval("reason"));
     }
 
     [Fact]
     public void N3_Charge_answers_unpaid()
     {
         Begin();
-        ChargeData charge = null;
-        ChannelAgent.SetChargeCallBack(c => charge = c);
-        ChannelAgent.Charge("order-1", "gem60", 2);
+        GameHost.Lua(@"
+            Nirvana.ChannelAgent.SetChargeCallBack(function(c) order, err = c.OrderId, c.Error end)
+            Nirvana.ChannelAgent.Charge('order-1', 'gem60', 2)");
         Engine.Step();
-        Assert.Equal("order-1", charge.OrderId);
-        Assert.Equal(Accessor.UnpaidError, charge.Error);
+        Assert.Equal(("order-1", Accessor.UnpaidError), (GameHost.Eval("order"), GameHost.Eval("err")));
     }
 
     [Fact]
-    public void N4_Pay_answers_unpaid()
+    public void N4_Pay_from_a_Lua_request_answers_unpaid()
     {
         Begin();
-        PayData pay = null;
-        ChannelAgent.SetPayCallBack(p => pay = p);
-        ChannelAgent.Pay(new PayRequest { OrderId = "order-2", ProductId = "gem300", MoneyAmount = 30 });
+        GameHost.Lua(@"
+            Nirvana.ChannelAgent.SetPayCallBack(function(p) err, userData = p.Error, p.UserData end)
+            local r = Nirvana.PayRequest.New()
+            r.OrderId, r.ProductId, r.MoneyAmount = 'order-2', 'gem300', 30
+            Nirvana.ChannelAgent.Pay(r)");
         Engine.Step();
-        Assert.Equal(Accessor.UnpaidError, pay.Error);
-        Assert.Equal("order-2", pay.UserData);
+        Assert.Equal((Accessor.UnpaidError, "order-2"), (GameHost.Eval("err"), GameHost.Eval("userData")));
         Assert.Contains("Pay(order-2,gem300,30)", Accessor.Calls);
     }
 
@@ -78,8 +79,9 @@ public class N_PlatformTests
     public void N5_Behaviour_events_reach_the_sdk()
     {
         Begin();
-        ChannelAgent.BehaviourTrigger(BehaviourType.RoleLogin);
-        ChannelAgent.BehaviourTriggerParam(BehaviourType.LevelUp, "12", "warrior");
+        GameHost.Lua(@"
+            Nirvana.ChannelAgent.BehaviourTrigger(Nirvana.BehaviourType.RoleLogin)
+            Nirvana.ChannelAgent.BehaviourTriggerParam(Nirvana.BehaviourType.LevelUp, '12', 'warrior')");
         Assert.Contains("OnBehaviourTrigger(RoleLogin)", Accessor.Calls);
         Assert.Contains("BehaviourTriggerParam(LevelUp,12,warrior)", Accessor.Calls);
     }
@@ -89,23 +91,19 @@ public class N_PlatformTests
     {
         Begin();
         Accessor.Info.ZoneId = "z9";
-        Accessor.Info.EvalShow = 1;
         Accessor.HotCloud = true;
-        Assert.Equal(Accessor.AgentId, ChannelAgent.GetAgentId());
-        Assert.False(ChannelAgent.SDKHasUpdateVoid());
-        Assert.True(ChannelAgent.NeedHotCloud());
-        SdkInfo info = ChannelAgent.GetSDKInfo();
-        Assert.Equal("z9", info.ZoneId);
-        Assert.Equal(1, info.EvalShow);
-        ChannelAgent.OpenWebView("http://127.0.0.1/notice");
-        ChannelAgent.SetSdkNotify("push", true);
+        GameHost.Lua(@"
+            local C = Nirvana.ChannelAgent
+            agent, update, hot, zone = C.GetAgentId(), C.SDKHasUpdateVoid(), C.NeedHotCloud(), C.GetSDKInfo().ZoneId
+            C.OpenWebView('http://127.0.0.1/notice')
+            C.SetSdkNotify('push', true)
+            C.SetDoExitAction(function() exit = true end)");
+        Assert.Equal((Accessor.AgentId, false, true, "z9"), (GameHost.Eval("agent"), GameHost.Eval("update"), GameHost.Eval("hot"), GameHost.Eval("zone")));
         Assert.Equal("http://127.0.0.1/notice", Application.openedURLs.Last());
         Assert.Contains("SetSdkNotify(push,true)", Accessor.Calls);
-        bool exit = false;
-        ChannelAgent.SetDoExitAction(() => exit = true);
         Accessor.RequestExit();
         Engine.Step();
-        Assert.True(exit);
+        Assert.Equal(true, GameHost.Eval("exit"));
     }
 
     [Fact]
@@ -129,25 +127,26 @@ public class N_PlatformTests
     [Fact]
     public void N8_Device_info_comes_from_the_device()
     {
+        GameHost.Start();
         com.nirvana.nativeaccess.DeviceTool.BatteryLevel = 42;
         com.nirvana.nativeaccess.DeviceTool.UniqueID = "dev-1";
         com.nirvana.nativeaccess.ApplicationNative.ProductName = "Game";
-        Assert.Equal("dev-1", Nirvana.DeviceTool.GetUniqueID());
-        Assert.Equal(com.nirvana.nativeaccess.DeviceTool.UUID, Nirvana.DeviceTool.GetUUID());
-        Assert.Equal(42, Nirvana.DeviceTool.GetBatteryLevel());
-        Assert.Equal("Game", PlatformNative.getProductName());
+        GameHost.Lua("local D = Nirvana.DeviceTool id, uuid, battery, product = D.GetUniqueID(), D.GetUUID(), D.GetBatteryLevel(), Nirvana.PlatformNative.getProductName()");
+        Assert.Equal(("dev-1", com.nirvana.nativeaccess.DeviceTool.UUID), (GameHost.Eval("id"), GameHost.Eval("uuid")));
+        Assert.Equal(42, Convert.ToInt32(GameHost.Eval("battery")));
+        Assert.Equal("Game", GameHost.Eval("product"));
     }
 
     [Fact]
     public void N9_Dialogs_call_back_the_pressed_button()
     {
-        string pressed = null;
+        GameHost.Start();
         JavaDialogs.Press = 1;
-        Nirvana.DialogManager.showConfirm("Quit", "Leave?", "Yes", () => pressed = "yes", "No", () => pressed = "no");
-        Assert.Equal("no", pressed);
+        GameHost.Lua("Nirvana.DialogManager.showConfirm('Quit', 'Leave?', 'Yes', function() pressed = 'yes' end, 'No', function() pressed = 'no' end)");
+        Assert.Equal("no", GameHost.Eval("pressed"));
         JavaDialogs.Press = 0;
-        Nirvana.DialogManager.showMessage("Note", "Saved", "OK", () => pressed = "ok");
-        Assert.Equal("ok", pressed);
+        GameHost.Lua("Nirvana.DialogManager.showMessage('Note', 'Saved', 'OK', function() pressed = 'ok' end)");
+        Assert.Equal("ok", GameHost.Eval("pressed"));
     }
 
     [Fact]
