@@ -109,6 +109,7 @@ public class N_PlatformTests
     [Fact]
     public void N7_Notifications_roll_past_times_forward_count_failures_and_come_back_from_query()
     {
+        Engine.Reset();
         NotificationInterface.clear();
         DateTime now = DateTime.Now, daily = now.AddDays(-10).AddHours(-5);
         var data = new[]
@@ -152,6 +153,7 @@ public class N_PlatformTests
     [Fact]
     public void N10_Image_picker_answers_picked_and_scaled_paths_or_nulls_when_cancelled()
     {
+        Engine.Reset();
         string picked = "x", scaled = "x";
         JavaPicker.PickedPath = "/sdcard/a.jpg";
         JavaPicker.ScaledPath = "/sdcard/a_small.jpg";
