@@ -21,6 +21,10 @@ public class UIBasicSprite : UIWidget
 {
 }
 
+public class UISprite : UIBasicSprite
+{
+}
+
 public class UITexture : UIBasicSprite
 {
     public Texture mainTexture { get; set; }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using LuaInterface;
 
 namespace CALNORIX
@@ -37,7 +36,7 @@ namespace CALNORIX
 
 				transform.localPosition=Vector3.Slerp(riseRelCenter, setRelCenter, fracComplete);
 				transform.localPosition+=center;
-				if(Vector3.Magnitude(transform.localPosition)-Vector3.Magnitude(sunset.localPosition)<=10f){
+				if(Vector3.Magnitude(transform.localPosition-sunset.localPosition)<=10f){
 					startMove=false;
 					if(func!=null)
 							func.Call();

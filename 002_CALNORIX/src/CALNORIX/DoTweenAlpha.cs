@@ -1,4 +1,3 @@
-using ObjectPool;
 using WelveZo;
 using UnityEngine;
 using DG.Tweening;

@@ -3,7 +3,6 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using LuaInterface;
 using WelveZo;
-using ObjectPool;
 
 namespace CALNORIX
 {
