@@ -20,6 +20,7 @@ public static class LuaBinder
         WelveZo_TransformByTargetToLuaWrap.Register(L);
         WelveZo_TransformLockerToLuaWrap.Register(L);
         WelveZo_ComponentToLua_UIBasicSpriteWrap.Register(L);
+        WelveZo_DoTweenToLuaWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

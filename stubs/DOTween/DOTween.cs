@@ -240,7 +240,7 @@ namespace DG.Tweening
                     float d = Mathf.Clamp01(f) * total;
                     int i = 0;
                     while (i < len.Length - 1 && d > len[i]) d -= len[i++];
-                    t.localPosition = len.Length == 0 ? p[0] : at(i, len[i] > 0 ? Mathf.Clamp01(d / len[i]) : 1);
+                    t.localPosition = f >= 1 || len.Length == 0 ? p[p.Count - 1] : at(i, len[i] > 0 ? Mathf.Clamp01(d / len[i]) : 1);
                 };
             });
 
