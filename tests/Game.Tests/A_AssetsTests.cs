@@ -355,6 +355,22 @@ public class A_AssetsTests : IDisposable
     }
 
     [Fact]
+    public void A6_ShaderHolder_finds_shaders_in_the_shader_bundle_by_its_map_else_with_Shader_Find()
+    {
+        NewData(new[] { "shaders h1" }, ("shaders/bloom.shader", "Shader \"Crystal/PostEffectBloom\" { }"),
+            ("shaders/ShaderBundleMap.json", "{\"data\":[{\"assetName\":\"bloom\",\"shaderName\":\"Crystal/PostEffectBloom\"}]}"));
+        Engine.Start("none");
+        CALNORIX.ShaderHolder holder = CALNORIX.ShaderHolder.Singleton();
+        holder.Clean();
+        Shader included = Shader.Include("Unlit/Color");
+        Shader bloom = holder.Find("Crystal/PostEffectBloom");
+        Assert.Equal("Crystal/PostEffectBloom", bloom.name);
+        Assert.Same(AssetManager.LoadObjectSync("shaders", "bloom", typeof(Shader)), bloom);
+        Assert.Same(included, holder.Find("Unlit/Color"));
+        Assert.Null(holder.Find("Missing/Shader"));
+    }
+
+    [Fact]
     public void Unused_bundles_are_released_after_the_auto_release_time_unless_resident_or_needed()
     {
         NewData(new[] { "a h1 b", "b h1", "r1 h1" }, ("a/x.txt", "a"), ("b/x.txt", "b"), ("r1/x.txt", "r"));
