@@ -15,24 +15,27 @@ using Timer = CALNORIX.Timer;
 
 public class A_AssetsTests : IDisposable
 {
-    // A data folder whose StreamingAssets/AssetBundle/ holds the manifest and the bundles given as
-    // "bundle/file" => text; the manifest line of each bundle is "name hash deps...".
-    static string NewData(string[] manifest, params (string path, string text)[] files)
+    // A data folder whose StreamingAssets/AssetBundle/ holds the manifest ("name hash deps..." lines)
+    // and the bundles' files ("bundle/file" => text); the manifest is loaded.
+    static void NewData(string[] manifest, params (string path, string text)[] files)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "a-" + Path.GetRandomFileName());
         Engine.Reset();
-        Engine.SetDataPath(dir);
+        Engine.SetDataPath(Path.Combine(Path.GetTempPath(), "a-" + Path.GetRandomFileName()));
+        AddBundles(manifest, files);
+        Drain(AssetManager.Dispose());
+        Drain(AssetManager.LoadLocalManifest("AssetBundle"));
+    }
+
+    static void AddBundles(string[] manifest, (string path, string text)[] files)
+    {
         string root = Path.Combine(Application.streamingAssetsPath, "AssetBundle");
         Directory.CreateDirectory(root);
-        File.WriteAllText(Path.Combine(root, "AssetBundle"), string.Join("\n", manifest));
+        File.AppendAllText(Path.Combine(root, "AssetBundle"), "\n" + string.Join("\n", manifest) + "\n");
         foreach (var f in files)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, f.path)));
             File.WriteAllText(Path.Combine(root, f.path), f.text);
         }
-        Drain(AssetManager.Dispose());
-        Drain(AssetManager.LoadLocalManifest("AssetBundle"));
-        return dir;
     }
 
     static void Drain(IEnumerator e) { while (e.MoveNext()) { } }
@@ -98,13 +101,7 @@ public class A_AssetsTests : IDisposable
     static void StartGame(string[] manifest, params (string path, string text)[] files)
     {
         GameHost.Setup();
-        string root = Path.Combine(Application.streamingAssetsPath, "AssetBundle");
-        File.AppendAllText(Path.Combine(root, "AssetBundle"), "\n" + string.Join("\n", manifest) + "\n");
-        foreach (var f in files)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(root, f.path)));
-            File.WriteAllText(Path.Combine(root, f.path), f.text);
-        }
+        AddBundles(manifest, files);
         Engine.RegisterScene("Extra", () => new GameObject("ExtraRoot"));
         Engine.Start(Program.BootScene);
         Assert.True(Engine.RunUntil(() => LuaManager.Singleton() != null && LuaManager.Singleton().GetFunction("print") != null, 300));
@@ -124,13 +121,6 @@ public class A_AssetsTests : IDisposable
         AssetManager.DownloadWorkerCount = 4;
         AssetManager.ActiveVariants = new string[0];
         AssetManager.DefualtUrlVariant = null;
-    }
-
-    static GameObject Scene(params Type[] managers)
-    {
-        var go = new GameObject("Main");
-        foreach (Type t in managers) go.AddComponent(t);
-        return go;
     }
 
     [Fact]
@@ -283,7 +273,7 @@ public class A_AssetsTests : IDisposable
     public void ResourceManager_caps_its_queues_lets_free_loads_wait_and_frees_a_slot_on_timeout()
     {
         NewData(new[] { "slow1 h1", "slow2 h1", "slow3 h1", "a h1", "b h1" }, ("a/x.txt", "a"), ("b/x.txt", "b"));
-        Engine.RegisterScene("Main", () => Scene(typeof(ResourceManager)));
+        Engine.RegisterScene("Main", () => new GameObject("Main", typeof(ResourceManager)));
         Engine.Start("Main");
         ResourceManager rm = ResourceManager.Singleton();
         void Set(string field, object value) => typeof(ResourceManager).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(rm, value);
