@@ -9,17 +9,28 @@ public static class LuaBinder
         L.BeginModule(null);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_ResourceManagerToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
+        Nirvana_AssetManagerWrap.Register(L);
+        Nirvana_AssetBundleInfoWrap.Register(L);
         Nirvana_BehaviourTypeWrap.Register(L);
         Nirvana_ChargeDataWrap.Register(L);
+        Nirvana_ChannelAgentWrap.Register(L);
+        Nirvana_PayDataWrap.Register(L);
+        Nirvana_PayRequestWrap.Register(L);
+        Nirvana_SdkInfoWrap.Register(L);
+        Nirvana_DeviceToolWrap.Register(L);
+        Nirvana_DialogManagerWrap.Register(L);
+        Nirvana_PlatformNativeWrap.Register(L);
         L.EndModule();
         L.BeginModule("WelveZo");
         WelveZo_MonoBehaviourToLuaWrap.Register(L);
         WelveZo_TransformByTargetToLuaWrap.Register(L);
         WelveZo_TransformLockerToLuaWrap.Register(L);
         WelveZo_ComponentToLua_UIBasicSpriteWrap.Register(L);
+        WelveZo_DoTweenToLuaWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string s_PendingScene;
         static AsyncOperation s_PendingSceneOp;
+        static bool s_PendingAdditive;
         static bool s_Started;
 
         public static int frameCount { get; private set; }
@@ -95,7 +96,7 @@ namespace UnityEngine
             return found;
         }
 
-        internal static void RequestScene(string name, AsyncOperation op)
+        internal static void RequestScene(string name, AsyncOperation op, bool additive = false)
         {
             if (!s_Scenes.ContainsKey(name))
             {
@@ -104,13 +105,18 @@ namespace UnityEngine
             }
             s_PendingScene = name;
             s_PendingSceneOp = op;
+            s_PendingAdditive = additive;
         }
 
-        internal static void LoadSceneNow(string name)
+        /// <summary>Builds a scene; a single (not additive) load first destroys every object not kept on load.</summary>
+        internal static void LoadSceneNow(string name, bool additive = false)
         {
-            foreach (GameObject go in s_Roots.ToArray())
-                if (go && !go.m_DontDestroy) go.DestroyNow();
-            activeScene = name;
+            if (!additive)
+            {
+                foreach (GameObject go in s_Roots.ToArray())
+                    if (go && !go.m_DontDestroy) go.DestroyNow();
+                activeScene = name;
+            }
             if (s_Scenes.TryGetValue(name, out Action build)) build();
         }
 
@@ -135,7 +141,7 @@ namespace UnityEngine
             {
                 string s = s_PendingScene; AsyncOperation op = s_PendingSceneOp;
                 s_PendingScene = null; s_PendingSceneOp = null;
-                LoadSceneNow(s);
+                LoadSceneNow(s, s_PendingAdditive);
                 op?.Complete();
             }
         }
@@ -319,8 +325,10 @@ namespace UnityEngine
                     yield return f;
         }
 
-        /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null.</summary>
-        internal static void InitFields(object o, int depth = 0)
+        /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null,
+        /// and fields of a [Serializable] class of the game holding an instance (to a depth of 10).</summary>
+        internal static void InitFields(object o) => InitFields(o, 0);
+        static void InitFields(object o, int depth)
         {
             if (o is Component && !(o is MonoBehaviour)) return;
             foreach (FieldInfo f in Fields(o.GetType()))
@@ -330,11 +338,11 @@ namespace UnityEngine
                 if (t == typeof(string)) f.SetValue(o, "");
                 else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
-                else if (t.IsClass && !t.IsAbstract && t.IsSerializable && !t.FullName.StartsWith("System.") && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t)
-                         && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null && depth < 7)
+                else if (depth < 10 && t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.IsDefined(typeof(SerializableAttribute), false)
+                         && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly)
                 {
-                    // A serializable class field holds an instance (Unity caps the nesting depth).
-                    object v = Activator.CreateInstance(t, true);
+                    object v = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                        ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
                     InitFields(v, depth + 1);
                     f.SetValue(o, v);
                 }

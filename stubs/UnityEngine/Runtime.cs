@@ -46,7 +46,7 @@ namespace UnityEngine
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
-    public static class Application
+    public static partial class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static LogCallback logMessageReceived;
@@ -205,7 +205,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName, null); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null, mode == LoadSceneMode.Additive); }
         /// <summary>Loads at the end of the frame; null (with an error logged) for a scene the host did not register.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
@@ -215,7 +215,7 @@ namespace UnityEngine.SceneManagement
                 return null;
             }
             var op = new AsyncOperation();
-            Engine.RequestScene(sceneName, op);
+            Engine.RequestScene(sceneName, op, mode == LoadSceneMode.Additive);
             return op;
         }
     }

@@ -184,4 +184,14 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         Assert.Null(h.GetString("hp"));
         Assert.Equal(0, h.GetInt("none"));
     }
+
+    [Fact]
+    public void CheckMethodTool_finds_methods_and_members_of_the_classes_lua_uses()
+    {
+        Assert.True(CheckMethodTool.CheckHasMethodInClass("nirvana.channelagent", "Login", null));
+        Assert.True(CheckMethodTool.CheckHasMethodInClassByIndex(1, "showConfirm", null));
+        Assert.False(CheckMethodTool.CheckHasMethodInClassByIndex(8, "Login", null));
+        Assert.False(CheckMethodTool.CheckHasMemberInClass("Nirvana.Missing", "Login"));
+        Assert.True(CheckMethodTool.CheckHasMemberNameInClassByIndex(0, "LoginCallBack"));
+    }
 }
