@@ -162,7 +162,7 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         foreach (string k in keys) a.WriteProperty(k, node);
         Assert.Equal("<door><hp>7</hp><name>gate</name><open>1</open><gui>2</gui></door>", node.OuterXml);
 
-        var b = Make(out int[] bNotified);
+        var b = Make(out _);
         foreach (string k in keys) b.ReadProperty(k, node);
         Assert.Equal(7, b.GetInt("hp"));
         Assert.Equal("gate", b.GetString("name"));
