@@ -330,18 +330,51 @@ namespace UnityEngine
         }
 
         static readonly MethodInfo s_Clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-        /// <summary>A copy of an object's fields, with serialized arrays and lists copied, not shared.</summary>
+        /// <summary>A copy of an object's fields, with arrays, lists and [Serializable] class values copied, not shared.</summary>
         internal static object CloneObject(object o)
         {
             object copy = s_Clone.Invoke(o, null);
-            foreach (FieldInfo f in Fields(o.GetType()))
-            {
-                object v = f.GetValue(o);
-                if (v is Array a) f.SetValue(copy, a.Clone());
-                else if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                    f.SetValue(copy, Activator.CreateInstance(v.GetType(), l));
-            }
+            foreach (FieldInfo f in Fields(o.GetType())) f.SetValue(copy, CopyValue(f.GetValue(o), 0));
             return copy;
+        }
+
+        // A plain class that Unity serializes by value (not an engine object, not a system type).
+        static bool IsPlain(object v) => v != null && !(v is Object) && v.GetType().IsClass && v.GetType().IsSerializable
+            && !(v.GetType().Namespace ?? "").StartsWith("System");
+        static bool IsList(object v) => v is IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>);
+        static bool IsWalked(object v) => v is Array a ? !a.GetType().GetElementType().IsValueType && a.GetType().GetElementType() != typeof(string)
+            : IsList(v) || IsPlain(v);
+
+        static object CopyValue(object v, int depth)
+        {
+            if (depth > 10 || !(v is Array || IsList(v) || IsPlain(v))) return v;
+            if (v is Array a)
+            {
+                var c = (Array)a.Clone();
+                if (IsWalked(a)) for (int i = 0; i < c.Length; i++) c.SetValue(CopyValue(c.GetValue(i), depth + 1), i);
+                return c;
+            }
+            if (v is IList l)
+            {
+                var c = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object e in l) c.Add(CopyValue(e, depth + 1));
+                return c;
+            }
+            object copy = s_Clone.Invoke(v, null);
+            foreach (FieldInfo f in Fields(v.GetType())) f.SetValue(copy, CopyValue(f.GetValue(v), depth + 1));
+            return copy;
+        }
+
+        // Points engine-object references held in the value (directly or inside copied arrays, lists and
+        // plain classes) at their copies.
+        static object Remap(object v, Dictionary<object, object> map, int depth)
+        {
+            if (v is Object) return map.TryGetValue(v, out object m) ? m : v;
+            if (depth > 10 || !IsWalked(v)) return v;
+            if (v is Array a) for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map, depth + 1), i);
+            else if (v is IList l) for (int i = 0; i < l.Count; i++) l[i] = Remap(l[i], map, depth + 1);
+            else foreach (FieldInfo f in Fields(v.GetType())) f.SetValue(v, Remap(f.GetValue(v), map, depth + 1));
+            return v;
         }
 
         /// <summary>Points references to objects inside the original hierarchy at their copies.</summary>
@@ -359,14 +392,7 @@ namespace UnityEngine
             foreach (Component c in copy.GetComponentsInChildren<Component>(true))
             {
                 if (c is Transform) continue;
-                foreach (FieldInfo f in Fields(c.GetType()))
-                {
-                    object v = f.GetValue(c);
-                    if (v is Object && map.TryGetValue(v, out object m)) f.SetValue(c, m);
-                    else if (v is Object[] arr)
-                        for (int i = 0; i < arr.Length; i++)
-                            if (arr[i] is object e && map.TryGetValue(e, out object me)) arr.SetValue(me, i);
-                }
+                foreach (FieldInfo f in Fields(c.GetType())) f.SetValue(c, Remap(f.GetValue(c), map, 0));
             }
         }
     }

@@ -23,7 +23,7 @@ namespace FishAnimation
 			if (timer >= move_time)
 			{
 				sp.spriteName = type + "-" + cur_idx;
-				cur_idx = (cur_idx + 1) % pic_num + 1;
+				cur_idx = cur_idx % pic_num + 1;
 				timer = 0;
 			}
 		}
