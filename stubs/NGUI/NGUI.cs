@@ -365,7 +365,7 @@ public class UIPanel : UIRect
     public void removeUISort(MonoBehaviour sorter) { mSorts.Remove(sorter); }
 
     /// <summary>Rebuilds every panel's draw calls and render queues now.</summary>
-    public void Refresh() { UpdateAll(); }
+    public new void Refresh() { UpdateAll(); }
 
     void OnEnable() { if (!list.Contains(this)) list.Add(this); }
     void OnDisable() { list.Remove(this); }

@@ -339,7 +339,7 @@ namespace UnityEngine
         }
 
         // A plain class that Unity serializes by value (not an engine object, not a system type).
-        static bool IsPlain(object v) => v != null && !(v is Object) && v.GetType().IsClass && v.GetType().IsSerializable
+        static bool IsPlain(object v) => v != null && !(v is Object) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false)
             && !(v.GetType().Namespace ?? "").StartsWith("System");
         static bool IsList(object v) => v is IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>);
         static bool IsWalked(object v) => v is Array a ? !a.GetType().GetElementType().IsValueType && a.GetType().GetElementType() != typeof(string)
