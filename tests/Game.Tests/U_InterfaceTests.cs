@@ -19,13 +19,6 @@ public class U_InterfaceTests
         return go.AddComponent<T>();
     }
 
-    // Screen point of a world point as the UI camera's local position (UI camera: one unit per pixel).
-    static Vector3 UiPoint(Camera scene, Vector3 world)
-    {
-        Vector3 s = scene.WorldToScreenPoint(world);
-        return new Vector3(s.x - Screen.width / 2f, s.y - Screen.height / 2f, 0f);
-    }
-
     [Fact]
     public void U1_Lua_sets_and_reads_a_label_and_gives_a_texture_its_image_and_uvRect()
     {
@@ -247,7 +240,9 @@ public class U_InterfaceTests
             F.SetTarget(f, {Handle(target)})
             offsetY = F.GetOffset(f).y");
         Assert.Equal(1, Num("offsetY"));
-        Vector3 expected = UiPoint(Camera.main, new Vector3(2, 2, 10));
+        // The screen point from the centre, in UI units (one per pixel at screen scale 1).
+        Vector3 expected = Camera.main.WorldToScreenPoint(new Vector3(2, 2, 10)) - new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+        expected.z = 0;
         Assert.True((follow.transform.localPosition - expected).magnitude < 0.01f, follow.transform.localPosition + " " + expected);
         GameHost.Lua($"WelveZo.NGUIFollowTargetToLua.SyncPosition({f}, {{x = 0, y = 0, z = 5}})");
         Assert.Equal(Vector3.zero, follow.transform.localPosition);
