@@ -79,6 +79,8 @@ public static class Program
             Deserialize<LuaManager>("LuaManager").gameObject,
             Deserialize<NetworkManager>("NetworkManager").gameObject,
             Deserialize<PanelManager>("PanelManager", ("uiCamera", uiCamera.GetComponent<Camera>())).gameObject,
+            Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
+            Deserialize<GameObjectPool>("GameObjectPool").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)
