@@ -66,11 +66,19 @@ public static class Program
     {
         var mainCamera = new GameObject("Main Camera", typeof(Camera));
         mainCamera.tag = "MainCamera";
+        // The interface: NGUI's root and its camera (one unit per pixel at screen scale 1).
+        var uiRoot = new GameObject("UI Root", typeof(UIRoot));
+        var uiCamera = new GameObject("Camera", typeof(Camera), typeof(UICamera));
+        uiCamera.tag = "GuiCamera";
+        uiCamera.transform.SetParent(uiRoot.transform, false);
+        uiCamera.GetComponent<Camera>().orthographic = true;
+        uiCamera.GetComponent<Camera>().orthographicSize = 1f;
         GameObject[] managers =
         {
             Deserialize<ResourceManager>("ResourceManager").gameObject,
             Deserialize<LuaManager>("LuaManager").gameObject,
             Deserialize<NetworkManager>("NetworkManager").gameObject,
+            Deserialize<PanelManager>("PanelManager", ("uiCamera", uiCamera.GetComponent<Camera>())).gameObject,
             Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
             Deserialize<GameObjectPool>("GameObjectPool").gameObject,
             Deserialize<DevHelper>("DevHelper").gameObject,

@@ -9,6 +9,7 @@ public static class LuaBinder
         L.BeginModule(null);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
@@ -31,6 +32,23 @@ public static class LuaBinder
         WelveZo_TransformLockerToLuaWrap.Register(L);
         WelveZo_ComponentToLua_UIBasicSpriteWrap.Register(L);
         WelveZo_DoTweenToLuaWrap.Register(L);
+        WelveZo_UILabelToLuaWrap.Register(L);
+        WelveZo_UISpriteToLuaWrap.Register(L);
+        WelveZo_UIBasicSpriteToLuaWrap.Register(L);
+        WelveZo_UITextureToLuaWrap.Register(L);
+        WelveZo_UIWidgetToLuaWrap.Register(L);
+        WelveZo_UIPanelToLuaWrap.Register(L);
+        WelveZo_UIRichLabelToLuaWrap.Register(L);
+        WelveZo_TweenAlphaToluaWrap.Register(L);
+        WelveZo_TweenPostionToluaWrap.Register(L);
+        WelveZo_TweenRotationToluaWrap.Register(L);
+        WelveZo_TweenScaleToluaWrap.Register(L);
+        WelveZo_NGUIFollowTargetToLuaWrap.Register(L);
+        WelveZo_ComponentToLua_Nirvana_UINameBindWrap.Register(L);
+        WelveZo_ComponentToLua_TweenAlphaWrap.Register(L);
+        WelveZo_ComponentToLua_TweenPositionWrap.Register(L);
+        WelveZo_ComponentToLua_TweenRotationWrap.Register(L);
+        WelveZo_ComponentToLua_TweenScaleWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }
