@@ -81,6 +81,7 @@ public static class Program
             Deserialize<PanelManager>("PanelManager", ("uiCamera", uiCamera.GetComponent<Camera>())).gameObject,
             Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
             Deserialize<GameObjectPool>("GameObjectPool").gameObject,
+            Deserialize<EffectManager>("EffectManager", ("m_ResPath", "effect/{0}")).gameObject,
             Deserialize<DevHelper>("DevHelper").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));

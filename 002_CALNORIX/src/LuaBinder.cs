@@ -7,10 +7,13 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UIEffectPanelWrap.Register(L);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
+        CALNORIX_UIEffectPanelToLuaWrap.Register(L);
+        CALNORIX_UIEffectToolToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
@@ -49,6 +52,8 @@ public static class LuaBinder
         WelveZo_ComponentToLua_TweenPositionWrap.Register(L);
         WelveZo_ComponentToLua_TweenRotationWrap.Register(L);
         WelveZo_ComponentToLua_TweenScaleWrap.Register(L);
+        WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
+        WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

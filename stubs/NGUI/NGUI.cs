@@ -355,9 +355,9 @@ public class UIPanel : UIRect
     public Vector2 GetViewSize() =>
         clipping != UIDrawCall.Clipping.None ? new Vector2(baseClipRegion.z, baseClipRegion.w) : new Vector2(Screen.width, Screen.height);
 
-    /// <summary>The camera that draws this panel's layer.</summary>
+    /// <summary>The camera that draws this panel's layer, a UI camera (with UICamera) first.</summary>
     public Camera anchorCamera =>
-        FindObjectsOfType<Camera>().FirstOrDefault(c => c.isActiveAndEnabled && (c.cullingMask & (1 << gameObject.layer)) != 0);
+        FindObjectsOfType<Camera>().OrderBy(c => c.GetComponent<UICamera>() == null).FirstOrDefault(c => c.isActiveAndEnabled && (c.cullingMask & (1 << gameObject.layer)) != 0);
 
     /// <summary>Registers a component whose UpdateSortUI is called when the panel's render queue or
     /// draw call count changes (effects drawn between panels).</summary>

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's asset bundles, textures and fonts. A bundle is a folder; an asset is
 // a file in it: text/json/bytes/lua/xml/csv files load as TextAsset, png/jpg as Texture2D (decoded with
-// StbImageSharp), .prefab as a blank GameObject of that name (no art), and "<level>.unity" marks a
-// level that the host registered with Engine.RegisterScene.
+// StbImageSharp), .prefab as a blank GameObject of that name (no art; what Engine.RegisterPrefab says
+// it holds), and "<level>.unity" marks a level that the host registered with Engine.RegisterScene.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,6 +69,7 @@ namespace UnityEngine
                 case ".prefab":
                     var go = new GameObject(Path.GetFileNameWithoutExtension(file));
                     Engine.RemoveRoot(go);
+                    Engine.BuildPrefab(go);
                     return go;
                 default:
                     return new TextAsset(File.ReadAllBytes(file));

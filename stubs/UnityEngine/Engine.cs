@@ -15,6 +15,7 @@ namespace UnityEngine
 
         static readonly List<GameObject> s_Roots = new List<GameObject>();
         static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
+        static readonly Dictionary<string, Action<GameObject>> s_Prefabs = new Dictionary<string, Action<GameObject>>();
         static readonly List<CoroutineState> s_Coroutines = new List<CoroutineState>();
         static readonly List<(Object obj, float time)> s_Destroys = new List<(Object, float)>();
         static readonly List<(MonoBehaviour mb, string method, float time)> s_Invokes = new List<(MonoBehaviour, string, float)>();
@@ -34,7 +35,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in s_Roots.ToArray()) if (go) go.DestroyNow();
-            s_Roots.Clear(); s_Scenes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
+            s_Roots.Clear(); s_Scenes.Clear(); s_Prefabs.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
             s_PendingScene = null; s_Started = false; activeScene = ""; frameCount = 0; quitRequested = false; BeforeUpdate = null;
             Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); Application.isPlaying = true;
             Application.logMessageReceived = null;
@@ -56,6 +57,18 @@ namespace UnityEngine
         /// <summary>Registers how a scene is built: the objects that loading it creates.</summary>
         public static void RegisterScene(string name, Action build) { s_Scenes[name] = build; }
         public static bool HasScene(string name) => s_Scenes.ContainsKey(name);
+
+        /// <summary>Registers what a prefab holds: a bundle's "name.prefab" then loads as a blank object that
+        /// build fills with components and children (parent a child before adding behaviours to it), none
+        /// of them awake, as in a prefab asset.</summary>
+        public static void RegisterPrefab(string name, Action<GameObject> build) { s_Prefabs[name] = build; }
+        internal static void BuildPrefab(GameObject prefab)
+        {
+            if (!s_Prefabs.TryGetValue(prefab.name, out Action<GameObject> build)) return;
+            prefab.m_ActiveSelf = false;
+            build(prefab);
+            prefab.m_ActiveSelf = true;
+        }
 
         /// <summary>Runs [RuntimeInitializeOnLoadMethod] methods once, then builds the first scene.</summary>
         public static void Start(string firstScene)

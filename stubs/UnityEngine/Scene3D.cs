@@ -24,6 +24,39 @@ namespace UnityEngine
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
         public static Camera[] allCameras => FindObjectsOfType<Camera>();
 
+        /// <summary>World to camera space: the camera looks down its -z, as in OpenGL (scale ignored).</summary>
+        public Matrix4x4 worldToCameraMatrix
+        {
+            get
+            {
+                Quaternion inv = Quaternion.Inverse(transform.rotation);
+                Matrix4x4 m = Matrix4x4.TRS(inv * -transform.position, inv, Vector3.one);
+                for (int c = 0; c < 4; c++) m[2, c] = -m[2, c];
+                return m;
+            }
+        }
+        /// <summary>Camera space to clip space, OpenGL style (x, y, z in -1..1 after the divide by w).</summary>
+        public Matrix4x4 projectionMatrix
+        {
+            get
+            {
+                float n = nearClipPlane, f = farClipPlane;
+                var m = new Matrix4x4();
+                if (orthographic)
+                {
+                    m[0, 0] = 1f / (orthographicSize * aspect); m[1, 1] = 1f / orthographicSize;
+                    m[2, 2] = -2f / (f - n); m[2, 3] = -(f + n) / (f - n); m[3, 3] = 1f;
+                }
+                else
+                {
+                    float cot = 1f / (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+                    m[0, 0] = cot / aspect; m[1, 1] = cot;
+                    m[2, 2] = -(f + n) / (f - n); m[2, 3] = -2f * f * n / (f - n); m[3, 2] = -1f;
+                }
+                return m;
+            }
+        }
+
         public Vector3 WorldToViewportPoint(Vector3 p)
         {
             Vector3 v = transform.InverseTransformPoint(p);

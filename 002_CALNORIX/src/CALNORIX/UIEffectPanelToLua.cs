@@ -1,8 +1,6 @@
 using UnityEngine;
 using LuaInterface;
 using System;
-using CALNORIX.Network;
-using CALNORIX.Network.Command;
 using System.Net.Sockets;
 using WelveZo;
 
