@@ -233,4 +233,91 @@ public class E_EffectsTests
         Assert.Same(panel.gameObject, LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(Lua("panelObj"))));
         Assert.True(Engine.RunUntil(() => Lua("ended") != null, 60));
     }
+
+    [Fact]
+    public void A_looping_effect_fades_out_only_when_stopped_keeps_time_with_pause_and_speed_and_forgets_listeners()
+    {
+        Engine.Reset();
+        var go = new GameObject("fx");
+        ParticleSystem ps = Sparks(go, 1f, 0.5f, loop: true);
+        var fx = go.AddComponent<EffectControl>();
+        var log = new List<string>();
+        void Listen() { fx.FadeoutEvent += () => log.Add("fade"); fx.FinishEvent += () => log.Add("finish"); }
+        Listen();
+        fx.Play();
+        Engine.Run(60);
+        Assert.Empty(log);
+        fx.PlaybackSpeed = 2f;
+        fx.Pause();
+        Engine.Run(30);
+        Assert.True(fx.IsPaused && ps.isPaused);
+        fx.Stop();
+        Assert.Equal(new[] { "fade" }, log);
+        Assert.True(!ps.isEmitting && ps.IsAlive());
+        Engine.Run(7);
+        Assert.False(fx.IsStopped);
+        Engine.Run(1);
+        Assert.Equal(new[] { "fade", "finish" }, log);
+        Assert.True(fx.IsStopped && ps.isStopped);
+
+        fx.Play();
+        fx.Stop();
+        Engine.Run(10);
+        Assert.Equal(2, log.Count);
+        Listen();
+        fx.Play();
+        go.SetActive(false);
+        go.SetActive(true);
+        fx.Play();
+        fx.Stop();
+        Engine.Run(10);
+        Assert.Equal(2, log.Count);
+    }
+
+    [Fact]
+    public void A_UI_effect_resorts_when_its_panel_queue_moves_and_scales_its_tint_by_the_panel_alpha()
+    {
+        Engine.Reset();
+        UIPanel Panel(int depth)
+        {
+            var panel = new GameObject("panel" + depth).AddComponent<UIPanel>();
+            panel.depth = depth;
+            Child(panel.gameObject, "w").AddComponent<UISprite>();
+            return panel;
+        }
+        UIPanel panel = Panel(1);
+        var effect = Child(panel.gameObject, "fx");
+        Sparks(effect, 1f, 0.5f);
+        var sort = effect.AddComponent<UIEffectPanel>();
+        sort.m_Panel = panel;
+        sort.m_LayerType = UIEffectPanel.Type.Same;
+        sort.m_RenderQueueOffset = 1;
+        Engine.Step();
+        Material material = effect.GetComponentInChildren<Renderer>().material;
+        Assert.Equal(3001, material.renderQueue);
+        Panel(0);
+        Engine.Step();
+        Assert.Equal(3002, material.renderQueue);
+
+        var root = new GameObject("root").AddComponent<UIPanel>();
+        root.alpha = 0.5f;
+        sort.root_Panel = root;
+        sort.UpdateSortUI();
+        Assert.Equal((0.5f, 0.4f), (panel.alpha, material.GetColor("_TintColor").a));
+        root.alpha = 1f;
+        sort.UpdateSortUI();
+        Assert.Equal(0.8f, material.GetColor("_TintColor").a);
+    }
+
+    [Fact]
+    public void An_attacher_recycles_an_effect_that_arrives_after_its_entry_was_cleaned()
+    {
+        StartGame(("3001", Effect));
+        EffectAttacher hero = Attacher("hero", ("buff", 3001, null));
+        Engine.Step();
+        Assert.Null(hero.transform.Find("3001"));
+        hero.CleanData("buff");
+        Assert.True(Engine.RunUntil(() => GameObjectPool.Singleton().transform.Find("3001") != null, 30));
+        Assert.Null(hero.transform.Find("3001"));
+    }
 }
