@@ -35,7 +35,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Roots.ToArray()) if (go) go.DestroyNow();
             s_Roots.Clear(); s_Scenes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
             s_PendingScene = null; s_Started = false; activeScene = ""; frameCount = 0; quitRequested = false; BeforeUpdate = null;
-            Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset();
+            Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); Microphone.Reset();
             Application.logMessageReceived = null;
         }
 
