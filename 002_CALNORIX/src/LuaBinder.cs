@@ -9,6 +9,7 @@ public static class LuaBinder
         L.BeginModule(null);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_RecordToolToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
