@@ -21,6 +21,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string s_PendingScene;
         static AsyncOperation s_PendingSceneOp;
+        static bool s_PendingAdditive;
         static bool s_Started;
 
         public static int frameCount { get; private set; }
@@ -35,7 +36,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Roots.ToArray()) if (go) go.DestroyNow();
             s_Roots.Clear(); s_Scenes.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
             s_PendingScene = null; s_Started = false; activeScene = ""; frameCount = 0; quitRequested = false; BeforeUpdate = null;
-            Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); Microphone.Reset();
+            Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); Application.isPlaying = true; Microphone.Reset();
             Application.logMessageReceived = null;
         }
 
@@ -48,6 +49,9 @@ namespace UnityEngine
             Application.persistentDataPath = dataPath + "/Persistent";
             Application.temporaryCachePath = dataPath + "/Persistent/Temp";
         }
+
+        /// <summary>Edit mode: Application.isPlaying is false, as when the editor runs a tool (until Reset).</summary>
+        public static void SetEditMode(bool edit) { Application.isPlaying = !edit; }
 
         /// <summary>Registers how a scene is built: the objects that loading it creates.</summary>
         public static void RegisterScene(string name, Action build) { s_Scenes[name] = build; }
@@ -92,7 +96,7 @@ namespace UnityEngine
             return found;
         }
 
-        internal static void RequestScene(string name, AsyncOperation op)
+        internal static void RequestScene(string name, AsyncOperation op, bool additive = false)
         {
             if (!s_Scenes.ContainsKey(name))
             {
@@ -101,13 +105,18 @@ namespace UnityEngine
             }
             s_PendingScene = name;
             s_PendingSceneOp = op;
+            s_PendingAdditive = additive;
         }
 
-        internal static void LoadSceneNow(string name)
+        /// <summary>Builds a scene; a single (not additive) load first destroys every object not kept on load.</summary>
+        internal static void LoadSceneNow(string name, bool additive = false)
         {
-            foreach (GameObject go in s_Roots.ToArray())
-                if (go && !go.m_DontDestroy) go.DestroyNow();
-            activeScene = name;
+            if (!additive)
+            {
+                foreach (GameObject go in s_Roots.ToArray())
+                    if (go && !go.m_DontDestroy) go.DestroyNow();
+                activeScene = name;
+            }
             if (s_Scenes.TryGetValue(name, out Action build)) build();
         }
 
@@ -127,11 +136,12 @@ namespace UnityEngine
             foreach (Component c in LiveBehaviours()) if (IsLive(c) && c.m_Started) Message(c, "LateUpdate");
             RunCoroutines(true);
             RunDestroys();
+            Input.EndFrame();
             if (s_PendingScene != null)
             {
                 string s = s_PendingScene; AsyncOperation op = s_PendingSceneOp;
                 s_PendingScene = null; s_PendingSceneOp = null;
-                LoadSceneNow(s);
+                LoadSceneNow(s, s_PendingAdditive);
                 op?.Complete();
             }
         }
@@ -315,8 +325,10 @@ namespace UnityEngine
                     yield return f;
         }
 
-        /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null.</summary>
-        internal static void InitFields(object o)
+        /// <summary>As Unity's serializer leaves a new object: serialized arrays, lists and strings empty, not null,
+        /// and fields of a [Serializable] class of the game holding an instance (to a depth of 10).</summary>
+        internal static void InitFields(object o) => InitFields(o, 0);
+        static void InitFields(object o, int depth)
         {
             if (o is Component && !(o is MonoBehaviour)) return;
             foreach (FieldInfo f in Fields(o.GetType()))
@@ -326,22 +338,63 @@ namespace UnityEngine
                 if (t == typeof(string)) f.SetValue(o, "");
                 else if (t.IsArray && t.GetArrayRank() == 1) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(o, Activator.CreateInstance(t));
+                else if (depth < 10 && t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && t.IsDefined(typeof(SerializableAttribute), false)
+                         && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly)
+                {
+                    object v = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                        ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
+                    InitFields(v, depth + 1);
+                    f.SetValue(o, v);
+                }
             }
         }
 
         static readonly MethodInfo s_Clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-        /// <summary>A copy of an object's fields, with serialized arrays and lists copied, not shared.</summary>
+        /// <summary>A copy of an object's fields, with arrays, lists and [Serializable] class values copied, not shared.</summary>
         internal static object CloneObject(object o)
         {
             object copy = s_Clone.Invoke(o, null);
-            foreach (FieldInfo f in Fields(o.GetType()))
-            {
-                object v = f.GetValue(o);
-                if (v is Array a) f.SetValue(copy, a.Clone());
-                else if (v is IList l && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                    f.SetValue(copy, Activator.CreateInstance(v.GetType(), l));
-            }
+            foreach (FieldInfo f in Fields(o.GetType())) f.SetValue(copy, CopyValue(f.GetValue(o), 0));
             return copy;
+        }
+
+        // A plain class that Unity serializes by value (not an engine object, not a system type).
+        static bool IsPlain(object v) => v != null && !(v is Object) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false)
+            && !(v.GetType().Namespace ?? "").StartsWith("System");
+        static bool IsList(object v) => v is IList && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>);
+        static bool IsWalked(object v) => v is Array a ? !a.GetType().GetElementType().IsValueType && a.GetType().GetElementType() != typeof(string)
+            : IsList(v) || IsPlain(v);
+
+        static object CopyValue(object v, int depth)
+        {
+            if (depth > 10 || !(v is Array || IsList(v) || IsPlain(v))) return v;
+            if (v is Array a)
+            {
+                var c = (Array)a.Clone();
+                if (IsWalked(a)) for (int i = 0; i < c.Length; i++) c.SetValue(CopyValue(c.GetValue(i), depth + 1), i);
+                return c;
+            }
+            if (v is IList l)
+            {
+                var c = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object e in l) c.Add(CopyValue(e, depth + 1));
+                return c;
+            }
+            object copy = s_Clone.Invoke(v, null);
+            foreach (FieldInfo f in Fields(v.GetType())) f.SetValue(copy, CopyValue(f.GetValue(v), depth + 1));
+            return copy;
+        }
+
+        // Points engine-object references held in the value (directly or inside copied arrays, lists and
+        // plain classes) at their copies.
+        static object Remap(object v, Dictionary<object, object> map, int depth)
+        {
+            if (v is Object) return map.TryGetValue(v, out object m) ? m : v;
+            if (depth > 10 || !IsWalked(v)) return v;
+            if (v is Array a) for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map, depth + 1), i);
+            else if (v is IList l) for (int i = 0; i < l.Count; i++) l[i] = Remap(l[i], map, depth + 1);
+            else foreach (FieldInfo f in Fields(v.GetType())) f.SetValue(v, Remap(f.GetValue(v), map, depth + 1));
+            return v;
         }
 
         /// <summary>Points references to objects inside the original hierarchy at their copies.</summary>
@@ -359,14 +412,7 @@ namespace UnityEngine
             foreach (Component c in copy.GetComponentsInChildren<Component>(true))
             {
                 if (c is Transform) continue;
-                foreach (FieldInfo f in Fields(c.GetType()))
-                {
-                    object v = f.GetValue(c);
-                    if (v is Object && map.TryGetValue(v, out object m)) f.SetValue(c, m);
-                    else if (v is Object[] arr)
-                        for (int i = 0; i < arr.Length; i++)
-                            if (arr[i] is object e && map.TryGetValue(e, out object me)) arr.SetValue(me, i);
-                }
+                foreach (FieldInfo f in Fields(c.GetType())) f.SetValue(c, Remap(f.GetValue(c), map, 0));
             }
         }
     }

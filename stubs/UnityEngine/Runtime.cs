@@ -46,7 +46,7 @@ namespace UnityEngine
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
-    public static class Application
+    public static partial class Application
     {
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static LogCallback logMessageReceived;
@@ -54,7 +54,8 @@ namespace UnityEngine
         public static string streamingAssetsPath { get; internal set; } = "";
         public static string persistentDataPath { get; internal set; } = "";
         public static string temporaryCachePath { get; internal set; } = "";
-        public static bool isPlaying => true;
+        /// <summary>False while the host runs editor-time code (Engine.SetEditMode).</summary>
+        public static bool isPlaying { get; internal set; } = true;
         public static bool isEditor => false;
         public static bool isMobilePlatform => true;
         public static RuntimePlatform platform => RuntimePlatform.Android;
@@ -87,6 +88,16 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        /// <summary>The display's mode and the modes it offers, as the host sets them.</summary>
+        public static Resolution currentResolution { get; set; } = new Resolution { width = 1280, height = 720, refreshRate = 60 };
+        public static Resolution[] resolutions { get; set; } = new Resolution[0];
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+        public int refreshRate { get; set; }
     }
 
     public static class Input
@@ -96,7 +107,15 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => s_Down[button];
         public static bool GetMouseButtonUp(int button) => s_Up[button];
         public static bool GetMouseButton(int button) => s_Held[button];
-        internal static void Reset() { Array.Clear(s_Down); Array.Clear(s_Up); Array.Clear(s_Held); mousePosition = Vector3.zero; }
+        /// <summary>Host or test: presses or releases a button; Down/Up hold for the next frame only.</summary>
+        public static void SetMouseButton(int button, bool pressed)
+        {
+            if (pressed == s_Held[button]) return;
+            s_Held[button] = pressed;
+            (pressed ? s_Down : s_Up)[button] = true;
+        }
+        internal static void EndFrame() { Array.Clear(s_Down); Array.Clear(s_Up); }
+        internal static void Reset() { EndFrame(); Array.Clear(s_Held); mousePosition = Vector3.zero; }
     }
 
     // ---- yield instructions ----
@@ -186,7 +205,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName, null); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName, null, mode == LoadSceneMode.Additive); }
         /// <summary>Loads at the end of the frame; null (with an error logged) for a scene the host did not register.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
         {
@@ -196,7 +215,7 @@ namespace UnityEngine.SceneManagement
                 return null;
             }
             var op = new AsyncOperation();
-            Engine.RequestScene(sceneName, op);
+            Engine.RequestScene(sceneName, op, mode == LoadSceneMode.Additive);
             return op;
         }
     }
