@@ -418,7 +418,7 @@ public class UIRoot : MonoBehaviour
 {
 }
 
-public class UICamera : MonoBehaviour
+public partial class UICamera : MonoBehaviour
 {
     public class MouseOrTouch
     {
@@ -514,48 +514,6 @@ public static class Localization
 
     /// <summary>The text for the key, or the key itself when the table has none.</summary>
     public static string Get(string key) => key != null && s_Table.TryGetValue(key, out string v) ? v : key;
-}
-
-/// <summary>Lays its children out in rows of <c>columns</c> cells, each as wide and high as the
-/// widgets under the child (the lists issue completes alignment and sorting).</summary>
-public class UITable : MonoBehaviour
-{
-    public int columns = 0;
-    public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
-    public UIWidget.Pivot cellAlignment = UIWidget.Pivot.TopLeft;
-    public bool hideInactive = true;
-    public bool repositionNow = false;
-
-    public List<Transform> GetChildList()
-    {
-        var children = new List<Transform>();
-        for (int i = 0; i < transform.childCount; i++)
-        {
-            Transform t = transform.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) children.Add(t);
-        }
-        return children;
-    }
-
-    public void Reposition()
-    {
-        repositionNow = false;
-        float x = 0f, y = 0f, rowHeight = 0f;
-        int col = 0;
-        foreach (Transform t in GetChildList())
-        {
-            Bounds b = NGUIMath.CalculateRelativeWidgetBounds(t);
-            if (columns > 0 && col == columns) { x = 0f; y -= rowHeight; rowHeight = 0f; col = 0; }
-            Vector3 p = t.localPosition;
-            t.localPosition = new Vector3(x - b.min.x, y - b.max.y, p.z);
-            x += b.size.x;
-            rowHeight = Math.Max(rowHeight, b.size.y);
-            col++;
-        }
-    }
-
-    void Start() { Reposition(); }
-    void LateUpdate() { if (repositionNow) Reposition(); }
 }
 
 /// <summary>NGUI's growable list with a public size field.</summary>
