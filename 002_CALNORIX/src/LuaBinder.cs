@@ -11,6 +11,7 @@ public static class LuaBinder
         CALNORIX_RunTimeDetailsWrap.Register(L);
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
+        CALNORIX_UIDownUpViewToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
@@ -49,6 +50,17 @@ public static class LuaBinder
         WelveZo_ComponentToLua_TweenPositionWrap.Register(L);
         WelveZo_ComponentToLua_TweenRotationWrap.Register(L);
         WelveZo_ComponentToLua_TweenScaleWrap.Register(L);
+        WelveZo_UITableToLuaWrap.Register(L);
+        WelveZo_UIScrollViewToLuaWrap.Register(L);
+        WelveZo_UICenterOnChildToLuaWrap.Register(L);
+        WelveZo_WrapGridToLuaWrap.Register(L);
+        WelveZo_WidgetsCleanToLuaWrap.Register(L);
+        WelveZo_UISliderToLuaWrap.Register(L);
+        WelveZo_UIToggleToLuaWrap.Register(L);
+        WelveZo_LuaUIEventFuncsToLuaWrap.Register(L);
+        WelveZo_ComponentToLua_SpringPanelWrap.Register(L);
+        WelveZo_ComponentToLua_UICenterOnChildWrap.Register(L);
+        WelveZo_ComponentToLua_UIDragScrollViewWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

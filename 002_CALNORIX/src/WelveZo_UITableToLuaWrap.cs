@@ -1,4 +1,3 @@
-using obdavik;
 using System;
 using LuaInterface;
 using UnityEngine;
