@@ -91,7 +91,8 @@ public class U_InterfaceTests
             WelveZo.UIRichLabelToLua.PushBackElement({h}, {ComHandle(b)})");
         Assert.Equal(new[] { "0", "1" }, new[] { a.name, b.name });
         Assert.Equal(rich.transform, b.transform.parent);
-        Assert.Equal(new[] { 20f, 50f }, new[] { a.transform.localPosition.x, b.transform.localPosition.x });
+        // The row (60 wide) is centred on the rich label (the table's pivot).
+        Assert.Equal(new[] { -10f, 20f }, new[] { a.transform.localPosition.x, b.transform.localPosition.x });
         GameHost.Lua($"WelveZo.UIRichLabelToLua.ClearElement({h})");
         Engine.Step();
         Assert.True(a == null && b == null);
@@ -109,7 +110,7 @@ public class U_InterfaceTests
         Assert.Equal(2, labels.Length);
         Assert.Equal("hi [FF0000]there", labels[0].text);
         Assert.Equal(80, labels[0].width);
-        Assert.Equal(80 + 15 / 2f, labels[1].transform.localPosition.x);
+        Assert.Equal(80 + 15 / 2f - 95 / 2f, labels[1].transform.localPosition.x);
     }
 
     [Fact]
