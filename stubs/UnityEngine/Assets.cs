@@ -128,6 +128,46 @@ namespace UnityEngine
         public Color[] GetPixels() => (Color[])m_Pixels.Clone();
         public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length)); }
         public void Apply() { }
+
+        /// <summary>Bilinear sample at normalized (u, v), texel centres at (i + 0.5) / size, wrapped by wrapMode.</summary>
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float fx = u * width - 0.5f, fy = v * height - 0.5f;
+            int x0 = Mathf.FloorToInt(fx), y0 = Mathf.FloorToInt(fy);
+            float tx = fx - x0, ty = fy - y0;
+            Color Texel(int x, int y) => m_Pixels[Wrap(y, height) * width + Wrap(x, width)];
+            Color bottom = Color.Lerp(Texel(x0, y0), Texel(x0 + 1, y0), tx);
+            Color top = Color.Lerp(Texel(x0, y0 + 1), Texel(x0 + 1, y0 + 1), tx);
+            return Color.Lerp(bottom, top, ty);
+        }
+        int Wrap(int i, int size) => wrapMode == TextureWrapMode.Clamp ? Mathf.Clamp(i, 0, size - 1) : ((i % size) + size) % size;
+
+        // RGBA bytes, rows top-down as image files store them.
+        byte[] Rgba()
+        {
+            var data = new byte[width * height * 4];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color32 c = m_Pixels[y * width + x];
+                    int d = ((height - 1 - y) * width + x) * 4;
+                    data[d] = c.r; data[d + 1] = c.g; data[d + 2] = c.b; data[d + 3] = c.a;
+                }
+            return data;
+        }
+        public byte[] EncodeToPNG()
+        {
+            var ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WritePng(Rgba(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+            return ms.ToArray();
+        }
+        public byte[] EncodeToJPG() => EncodeToJPG(75);
+        public byte[] EncodeToJPG(int quality)
+        {
+            var ms = new MemoryStream();
+            new StbImageWriteSharp.ImageWriter().WriteJpg(Rgba(), width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms, quality);
+            return ms.ToArray();
+        }
     }
 
     public class Font : Object

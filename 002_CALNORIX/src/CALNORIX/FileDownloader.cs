@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using UnityEngine;
-using CALNORIX.Core.Communication;
 using Nirvana;
 
 namespace CALNORIX

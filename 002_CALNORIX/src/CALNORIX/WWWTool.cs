@@ -3,9 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.Assertions;
-using UnityEngine.UI;
-using UnityEngine.Events;
 using Nirvana;
 
 namespace CALNORIX
