@@ -1,5 +1,15 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
 using CALNORIX;
+using CALNORIX.OldPrjAdapter;
+using UnityEngine;
 using Xunit;
 
 public class F_FilesTests
@@ -23,5 +33,239 @@ public class F_FilesTests
 
         FileToolToLua.DeleteFloder(dir);
         Assert.False(Directory.Exists(dir));
+    }
+
+    static string NewDir(string tag) => Path.Combine(Path.GetTempPath(), tag + "-" + Path.GetRandomFileName());
+    static string Md5(byte[] data) => Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant();
+
+    // Runs frames with a short real pause each, so that work on other threads (HTTP, sockets) can answer.
+    static bool Run(Func<bool> done, int frames = 600)
+    {
+        for (int i = 0; i < frames && !done(); i++) { Engine.Step(); Thread.Sleep(5); }
+        return done();
+    }
+
+    static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    // An HTTP server on 127.0.0.1 that answers each request with the handler on a pool thread.
+    sealed class LocalHttp : IDisposable
+    {
+        readonly HttpListener m_Listener = new HttpListener();
+        public readonly string Url = "http://127.0.0.1:" + FreePort() + "/";
+        public LocalHttp(Action<HttpListenerContext> handle)
+        {
+            m_Listener.Prefixes.Add(Url);
+            m_Listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext c;
+                    try { c = m_Listener.GetContext(); } catch (Exception) { return; }
+                    ThreadPool.QueueUserWorkItem(_ => { try { handle(c); c.Response.Close(); } catch (Exception) { } });
+                }
+            }) { IsBackground = true }.Start();
+        }
+        public static byte[] Body(HttpListenerContext c) { var ms = new MemoryStream(); c.Request.InputStream.CopyTo(ms); return ms.ToArray(); }
+        public void Dispose() { m_Listener.Close(); }
+    }
+
+    [Fact]
+    public void F2_ZipTool_round_trips_bzip2_gzip_and_a_zipped_folder_unzipped_with_progress()
+    {
+        Engine.Reset();
+        Engine.Start("none");
+        byte[] data = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("packed text ", 500)));
+        Assert.Equal(data, ZipTool.BZIP2DeCompress(ZipTool.BZIP2Compress(data)));
+        Assert.Equal(data, ZipTool.GZIPDecompress(ZipTool.GZIPCompress(data)));
+
+        string root = NewDir("f2"), src = Path.Combine(root, "src"), dest = Path.Combine(root, "out");
+        Directory.CreateDirectory(Path.Combine(src, "sub"));
+        File.WriteAllBytes(Path.Combine(src, "a.txt"), data);
+        File.WriteAllText(Path.Combine(src, "sub", "b.txt"), "inner");
+        ZipTool.ZipInfo info = ZipTool.ZipDirectory(src, root, "pack");
+        string zip = Path.Combine(root, "pack.zip");
+        Assert.Equal(new FileInfo(zip).Length, info.Size);
+        Assert.Equal(Md5(File.ReadAllBytes(zip)), info.Md5);
+        Assert.Equal(data.Length + 5, info.NopatchSize);
+
+        var progress = new List<float>();
+        string error = null;
+        ZipTool.UnZipFile(zip, dest, p => progress.Add(p), e => error = e, 1);
+        Assert.True(Run(() => error != null));
+        Assert.Equal("", error);
+        Assert.Equal(new[] { 0f, 1f }, new[] { progress.First(), progress.Last() });
+        Assert.True(progress.Count > 2);
+        Assert.Equal(data, File.ReadAllBytes(Path.Combine(dest, "a.txt")));
+        Assert.Equal("inner", File.ReadAllText(Path.Combine(dest, "sub", "b.txt")));
+    }
+
+    [Fact]
+    public void F2_UnZipFile_reports_a_missing_zip_and_an_entry_leaving_the_target_folder()
+    {
+        Engine.Reset();
+        Engine.Start("none");
+        string root = NewDir("f2e"), zip = Path.Combine(root, "evil.zip"), error = null;
+        ZipTool.UnZipFile(zip, root, null, e => error = e);
+        Assert.StartsWith("Zip file not Exit", error);
+
+        Directory.CreateDirectory(root);
+        using (var s = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(zip)))
+        {
+            s.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("../escaped.txt"));
+            s.Write(new byte[] { 1 }, 0, 1);
+        }
+        error = null;
+        ZipTool.UnZipFile(zip, Path.Combine(root, "out"), null, e => error = e);
+        Assert.True(Run(() => error != null));
+        Assert.Contains("outside the target directory", error);
+        Assert.False(File.Exists(Path.Combine(root, "escaped.txt")));
+    }
+
+    [Fact]
+    public void F3_WWWTool_downloads_to_a_path_uploads_and_posts_a_form()
+    {
+        Engine.Reset();
+        Engine.Start("none");
+        byte[] file = Encoding.UTF8.GetBytes("served file"), put = null;
+        string form = null;
+        using var server = new LocalHttp(c =>
+        {
+            if (c.Request.HttpMethod == "GET") c.Response.OutputStream.Write(file);
+            else if (c.Request.HttpMethod == "PUT") put = LocalHttp.Body(c);
+            else form = Encoding.UTF8.GetString(LocalHttp.Body(c));
+        });
+        string save = Path.Combine(NewDir("f3"), "got.bin");
+        byte[] got = null;
+        bool uploaded = false, posted = false, failed = false;
+        WWWTool.StartDownLoad(server.Url + "file", save, d => got = d, () => failed = true);
+        WWWTool.StartUpLoad(server.Url + "up", new byte[] { 9, 8, 7 }, () => uploaded = true, () => failed = true);
+        WWWTool.StartSendForm(server.Url + "form", "name=value", () => posted = true, () => failed = true);
+        Assert.True(Run(() => got != null && uploaded && posted || failed));
+        Assert.False(failed);
+        Assert.Equal(file, got);
+        Assert.Equal(file, File.ReadAllBytes(save));
+        Assert.Equal(new byte[] { 9, 8, 7 }, put);
+        Assert.Contains("name=value", form);
+
+        bool downFailed = false;
+        WWWTool.StartDownLoad("http://127.0.0.1:" + FreePort() + "/none", save, d => got = null, () => downFailed = true);
+        Assert.True(Run(() => downFailed));
+        Assert.Equal(file, File.ReadAllBytes(save));
+    }
+
+    [Fact]
+    public void F3_FileDownloader_resumes_a_partial_download_and_refuses_a_wrong_md5()
+    {
+        Engine.Reset();
+        string root = NewDir("f3d");
+        Engine.SetDataPath(root);
+        Engine.Start("none");
+        byte[] blob = new byte[300000];
+        new System.Random(7).NextBytes(blob);
+        var ranges = new List<string>();
+        using var server = new LocalHttp(c =>
+        {
+            string range = c.Request.Headers["Range"];
+            int from = range == null ? 0 : int.Parse(range.Substring(6).TrimEnd('-'));
+            if (c.Request.HttpMethod == "HEAD") { c.Response.ContentLength64 = blob.Length; return; }
+            lock (ranges) ranges.Add(range);
+            if (from > 0) { c.Response.StatusCode = 206; c.Response.AddHeader("Content-Range", "bytes " + from + "-" + (blob.Length - 1) + "/" + blob.Length); }
+            c.Response.ContentLength64 = blob.Length - from;
+            c.Response.OutputStream.Write(blob, from, blob.Length - from);
+        });
+        string md5 = Md5(blob).ToUpperInvariant(), target = Path.Combine(root, "files", "blob.bin"), error = null;
+        string cache = Path.Combine(Application.persistentDataPath, "DownloadCache");
+        Directory.CreateDirectory(cache);
+        File.WriteAllBytes(Path.Combine(cache, "blob.bin-" + md5 + ".temp"), blob.Take(100000).ToArray());
+        var details = new FileDownloader.ProcessDetails();
+        FileDownloader.DownloadFile(new FileDownloader.Request { url = server.Url + "blob", localPath = target, md5 = md5, proccessData = details, onComplete = e => error = e });
+        Assert.True(Run(() => error != null));
+        Assert.Equal("", error);
+        Assert.Equal(blob, File.ReadAllBytes(target));
+        Assert.Equal(new[] { "bytes=100000-" }, ranges);
+        Assert.Equal(1f, details.progress);
+
+        string other = Path.Combine(root, "files", "other.bin");
+        error = null;
+        FileDownloader.DownloadFile(new FileDownloader.Request { url = server.Url + "blob", localPath = other, md5 = new string('0', 32), onComplete = e => error = e });
+        Assert.True(Run(() => error != null));
+        Assert.Equal("Download file md5 verify failed", error);
+        Assert.False(File.Exists(other));
+    }
+
+    [Fact]
+    public void F4_MsgHandler_message_reaches_the_server_byte_for_byte_and_a_reply_is_read_back()
+    {
+        Engine.Reset();
+        Engine.Start("none");
+        NetworkManager net = new GameObject("Network").AddComponent<NetworkManager>();
+        var server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        uint netid = net.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+        using TcpClient peer = server.AcceptTcpClient();
+        server.Stop();
+        NetworkStream stream = peer.GetStream();
+
+        MsgHandler mh = MsgHandler.getInstance();
+        mh.SetSendMsgType(0x0102);
+        mh.WriteBegin();
+        mh.WriteShort(-2);
+        mh.WriteInt(70000);
+        Assert.True(mh.WriteStrN("ab", 4));
+        Assert.False(mh.WriteStrN("too long", 4));
+        Assert.Equal(5, mh.WriteStr("été"));
+        mh.WriteDouble(2.5);
+        Assert.True(mh.Send(netid));
+        Assert.False(mh.Send(netid + 1));
+
+        byte[] expected = { 25, 0, 0, 0, 2, 1, 0xFE, 0xFF, 0x70, 0x11, 1, 0, (byte)'a', (byte)'b', 0, 0, 5, 0, 0, 0, 0xC3, 0xA9, (byte)'t', 0xC3, 0xA9 };
+        expected = expected.Concat(BitConverter.GetBytes(2.5)).ToArray();
+        expected[0] = (byte)(expected.Length - 6);
+        byte[] got = new byte[expected.Length];
+        stream.ReadTimeout = 5000;
+        stream.ReadExactly(got);
+        Assert.Equal(expected, got);
+
+        byte[] reply = { 7, 0, 0, 0, 9, 0, 42, 0, 0, 0, (byte)'x', (byte)'y', (byte)'z' };
+        stream.Write(reply);
+        ushort cmd = 0;
+        int value = 0;
+        string text = null;
+        net.onRecvMsg = (id, c) => { Assert.Equal(netid, id); cmd = c; value = mh.ReadInt(); text = mh.ReadStrN(3); };
+        Assert.True(Run(() => cmd != 0));
+        Assert.Equal((ushort)9, cmd);
+        Assert.Equal(42, value);
+        Assert.Equal("xyz", text);
+        Assert.True(mh.ReadResult());
+
+        net.Unload();
+        Assert.False(mh.Send(netid));
+    }
+
+    [Fact]
+    public void F5_TextureTool_cuts_a_circle_and_scales_and_the_result_survives_png()
+    {
+        var tex = new Texture2D(8, 8);
+        tex.SetPixels(Enumerable.Repeat(Color.red, 64).ToArray());
+        Texture2D cut = TextureTool.CutTexture(tex, 0.5f);
+        Assert.Equal(0f, cut.GetPixel(0, 0).a);
+        Assert.Equal(0f, cut.GetPixel(7, 0).a);
+        Assert.Equal(Color.red, cut.GetPixel(3, 3));
+
+        var bw = new Texture2D(2, 1) { wrapMode = TextureWrapMode.Clamp };
+        bw.SetPixels(new[] { Color.black, Color.white });
+        Texture2D scaled = TextureTool.ScaleTexture(bw, 4, 1);
+        var loaded = new Texture2D(2, 2);
+        Assert.True(loaded.LoadImage(scaled.EncodeToPNG()));
+        Assert.Equal(new[] { 0f, 0f, 0.5f, 1f }, loaded.GetPixels().Select(c => (float)Math.Round(c.r, 1)).ToArray());
+        Assert.True(new Texture2D(2, 2).LoadImage(scaled.EncodeToJPG()));
     }
 }

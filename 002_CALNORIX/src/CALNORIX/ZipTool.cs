@@ -266,7 +266,7 @@ namespace CALNORIX
         {
             if (!Directory.Exists(DirectoryToZip))
                 throw new FileNotFoundException("指定的目录: " + DirectoryToZip + " 不存在!");
-            string ZipedFile = string.IsNullOrEmpty(ZipedFileName) ? ZipedPath + "\\" + (new DirectoryInfo(DirectoryToZip)).Name + ".zip" : ZipedPath + "\\" + ZipedFileName + ".zip";
+            string ZipedFile = Path.Combine(ZipedPath, (string.IsNullOrEmpty(ZipedFileName) ? (new DirectoryInfo(DirectoryToZip)).Name : ZipedFileName) + ".zip");
 
             ZipInfo info = new ZipInfo();
             using (FileStream ZipFile = File.Create(ZipedFile))
@@ -297,8 +297,8 @@ namespace CALNORIX
                 if(Directory.Exists(file))
                 {
                     string pPath = parentPath;
-                    pPath += file.Substring(file.LastIndexOf("\\") + 1);
-                    pPath += "\\";
+                    pPath += Path.GetFileName(file);
+                    pPath += "/";
                     ZipSetp(file, s, pPath,info);
                 }
                 else
@@ -309,7 +309,7 @@ namespace CALNORIX
                     {
                         byte[] buffer = new byte[fs.Length];
                         fs.Read(buffer, 0, buffer.Length);
-                        string fileName = parentPath + file.Substring(file.LastIndexOf("\\") + 1);
+                        string fileName = parentPath + Path.GetFileName(file);
                         ZipEntry entry = new ZipEntry(fileName);
                         entry.DateTime = DateTime.Now;
                         entry.Size = fs.Length;
