@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using CALNORIX;
 using CALNORIX.OldPrjAdapter;
+using LuaInterface;
 using UnityEngine;
 using Xunit;
 
@@ -83,8 +84,8 @@ public class F_FilesTests
         Engine.Reset();
         Engine.Start("none");
         byte[] data = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("packed text ", 500)));
-        Assert.Equal(data, ZipTool.BZIP2DeCompress(ZipTool.BZIP2Compress(data)));
-        Assert.Equal(data, ZipTool.GZIPDecompress(ZipTool.GZIPCompress(data)));
+        Assert.Equal(data, ZipToolToLua.BZip2Decompress(ZipToolToLua.Bzip2Compress(data)));
+        Assert.Equal(data, ZipToolToLua.GzipDecompress(ZipToolToLua.GZipCompress(data)));
 
         string root = NewDir("f2"), src = Path.Combine(root, "src"), dest = Path.Combine(root, "out");
         Directory.CreateDirectory(Path.Combine(src, "sub"));
@@ -105,6 +106,10 @@ public class F_FilesTests
         Assert.True(progress.Count > 2);
         Assert.Equal(data, File.ReadAllBytes(Path.Combine(dest, "a.txt")));
         Assert.Equal("inner", File.ReadAllText(Path.Combine(dest, "sub", "b.txt")));
+
+        ZipToolToLua.CreateZipFile(Path.Combine(root, "fast.zip"), src);
+        ZipToolToLua.ExtractZip(Path.Combine(root, "fast.zip"), Path.Combine(root, "fast"));
+        Assert.Equal("inner", File.ReadAllText(Path.Combine(root, "fast", "sub", "b.txt")));
     }
 
     [Fact]
@@ -130,35 +135,48 @@ public class F_FilesTests
     }
 
     [Fact]
-    public void F3_WWWTool_downloads_to_a_path_uploads_and_posts_a_form()
+    public void F3_WWWToolToLua_and_HttpRequester_answer_Lua_from_a_local_server()
     {
-        Engine.Reset();
-        Engine.Start("none");
-        byte[] file = Encoding.UTF8.GetBytes("served file"), put = null;
+        GameHost.Start("calls = {} function on(k) return function(a, b, c, d, e) calls[#calls + 1] = {k, a, b, c, d, e} end end " +
+            "function count() return #calls end");
+        byte[] put = null;
         string form = null;
         using var server = new LocalHttp(c =>
         {
-            if (c.Request.HttpMethod == "GET") c.Response.OutputStream.Write(file);
+            if (c.Request.Url.AbsolutePath == "/slow") Thread.Sleep(3000);
+            else if (c.Request.HttpMethod == "GET") c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("got " + c.Request.Url.Query));
             else if (c.Request.HttpMethod == "PUT") put = LocalHttp.Body(c);
             else form = Encoding.UTF8.GetString(LocalHttp.Body(c));
         });
+        LuaManager lua = LuaManager.Singleton();
+        LuaFunction count = lua.GetFunction("count");
+        LuaFunction On(string key) => (LuaFunction)lua.GetFunction("on").SingleReturnCall(key);
         string save = Path.Combine(NewDir("f3"), "got.bin");
-        byte[] got = null;
-        bool uploaded = false, posted = false, failed = false;
-        WWWTool.StartDownLoad(server.Url + "file", save, d => got = d, () => failed = true);
-        WWWTool.StartUpLoad(server.Url + "up", new byte[] { 9, 8, 7 }, () => uploaded = true, () => failed = true);
-        WWWTool.StartSendForm(server.Url + "form", "name=value", () => posted = true, () => failed = true);
-        Assert.True(Run(() => got != null && uploaded && posted || failed));
-        Assert.False(failed);
-        Assert.Equal(file, got);
-        Assert.Equal(file, File.ReadAllBytes(save));
+        WWWToolToLua.DownLoad(server.Url + "file?a=1", save, On("down"), On("fail"));
+        WWWToolToLua.UpLoadData(server.Url + "up", new byte[] { 9, 8, 7 }, On("up"), On("fail"));
+        WWWToolToLua.SendForm(server.Url + "form", "name=value", On("form"), On("fail"));
+        WWWToolToLua.DownLoad("http://127.0.0.1:" + FreePort() + "/none", save, On("down"), On("refused"));
+        Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 4));
+        Assert.Equal("got ?a=1", File.ReadAllText(save));
+        Assert.Equal("got ?a=1", GameHost.Eval("(function() for _, c in ipairs(calls) do if c[1] == 'down' then return c[2] .. '' end end end)()"));
+        Assert.Equal(false, GameHost.Eval("(function() for _, c in ipairs(calls) do if c[1] == 'fail' then return true end end return false end)()"));
         Assert.Equal(new byte[] { 9, 8, 7 }, put);
         Assert.Contains("name=value", form);
 
-        bool downFailed = false;
-        WWWTool.StartDownLoad("http://127.0.0.1:" + FreePort() + "/none", save, d => got = null, () => downFailed = true);
-        Assert.True(Run(() => downFailed));
-        Assert.Equal(file, File.ReadAllBytes(save));
+        HttpRequester requester = HttpRequester.create();
+        requester.setCallback(On("http"));
+        int get = requester.addRequest(server.Url + "get?q=2", "g", 0), slow = requester.addRequest(server.Url + "slow", "s", 1);
+        var fields = new WWWForm();
+        fields.AddField("k", "v w");
+        int post = requester.addPostRequest(server.Url + "post", "p", 0, fields);
+        Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 7));
+        Assert.Equal("k=v+w", form);
+        string Reply(string arg) => (string)GameHost.Eval("(function() for _, c in ipairs(calls) do if c[3] == '" + arg + "' then return c[4] .. '|' .. c[5] .. '|' .. c[6] end end end)()");
+        Assert.Equal("got ?q=2|8|" + get, Reply("g"));
+        Assert.Equal("|0|" + post, Reply("p"));
+        Assert.Equal("|0|" + slow, Reply("s"));
+        Assert.Contains(GameHost.Errors, e => e.StartsWith("HttpRequester::Request error!!") && e.EndsWith("/slow"));
+        requester.release();
     }
 
     [Fact]
@@ -255,17 +273,17 @@ public class F_FilesTests
     {
         var tex = new Texture2D(8, 8);
         tex.SetPixels(Enumerable.Repeat(Color.red, 64).ToArray());
-        Texture2D cut = TextureTool.CutTexture(tex, 0.5f);
+        Texture2D cut = TextureToolToLua.CutTexture(tex, 0.5f);
         Assert.Equal(0f, cut.GetPixel(0, 0).a);
         Assert.Equal(0f, cut.GetPixel(7, 0).a);
         Assert.Equal(Color.red, cut.GetPixel(3, 3));
 
         var bw = new Texture2D(2, 1) { wrapMode = TextureWrapMode.Clamp };
         bw.SetPixels(new[] { Color.black, Color.white });
-        Texture2D scaled = TextureTool.ScaleTexture(bw, 4, 1);
+        Texture2D scaled = TextureToolToLua.ScaleTexture(bw, 4, 1);
         var loaded = new Texture2D(2, 2);
-        Assert.True(loaded.LoadImage(scaled.EncodeToPNG()));
+        TextureToolToLua.SetData(loaded, TextureToolToLua.GetDataPNG(scaled));
         Assert.Equal(new[] { 0f, 0f, 0.5f, 1f }, loaded.GetPixels().Select(c => (float)Math.Round(c.r, 1)).ToArray());
-        Assert.True(new Texture2D(2, 2).LoadImage(scaled.EncodeToJPG()));
+        Assert.True(new Texture2D(2, 2).LoadImage(TextureToolToLua.GetDataJPG(scaled)));
     }
 }

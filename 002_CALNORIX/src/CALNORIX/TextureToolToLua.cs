@@ -1,7 +1,5 @@
 using UnityEngine;
 using LuaInterface;
-using CALNORIX.Network;
-using CALNORIX.Network.Command;
 using WelveZo;
 using System.Net.Sockets;
 

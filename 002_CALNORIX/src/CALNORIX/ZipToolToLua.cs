@@ -1,7 +1,4 @@
 using UnityEngine;
-using CALNORIX.Network;
-using CALNORIX.Network.Command;
-using UnityEngine.UI;
 using System.Net.Sockets;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
