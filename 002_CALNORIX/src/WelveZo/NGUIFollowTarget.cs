@@ -187,7 +187,7 @@ namespace WelveZo
 
         Vector3 WorldToUI(Vector3 point)
         {
-            if (sceneCamera == null || sceneCamera.gameObject.activeInHierarchy)
+            if (sceneCamera == null || !sceneCamera.gameObject.activeInHierarchy)
             {
                 sceneCamera = Camera.main;
 
