@@ -286,4 +286,82 @@ public class F_FilesTests
         Assert.Equal(new[] { 0f, 0f, 0.5f, 1f }, loaded.GetPixels().Select(c => (float)Math.Round(c.r, 1)).ToArray());
         Assert.True(new Texture2D(2, 2).LoadImage(TextureToolToLua.GetDataJPG(scaled)));
     }
+
+    static string WritePng(string path, Color color, int size)
+    {
+        var tex = new Texture2D(size, size);
+        tex.SetPixels(Enumerable.Repeat(color, size * size).ToArray());
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllBytes(path, tex.EncodeToPNG());
+        return path;
+    }
+
+    [Fact]
+    public void F5_photos_picked_through_SelectImageToLua_SelectImage_and_the_Android_activity()
+    {
+        GameHost.Start("function picked(p) path = p end");
+        string dir = NewDir("f5"), red = WritePng(Path.Combine(dir, "red.png"), Color.red, 4);
+        com.nirvana.nativeaccess.ImagePicker.PickedPath = red;
+        com.nirvana.nativeaccess.ImagePicker.ScaledPath = red + ".small";
+        SelectImageToLua.OpenPhoto(100, 1, LuaManager.Singleton().GetFunction("picked"));
+        Assert.Equal(red, GameHost.Eval("path"));
+        Texture2D got = SelectImageToLua.GetTextureByPath(red);
+        SelectImageToLua.SaveTexture(Path.Combine(dir, "saved", "copy.png"), got);
+        Assert.Equal(File.ReadAllBytes(red), File.ReadAllBytes(Path.Combine(dir, "saved", "copy.png")));
+
+        bool opened = false;
+        SelectImage.Open(() => opened = true);
+        Assert.True(opened);
+        SelectImage.CutTexture();
+        UITexture ui = new GameObject("Head").AddComponent<UITexture>();
+        SelectImage.SetTexture(ui);
+        var head = (Texture2D)ui.mainTexture;
+        Assert.Equal((100, 100, 0f), (head.width, head.height, head.GetPixel(0, 0).a));
+        Assert.Equal(Color.red, head.GetPixel(50, 50));
+
+        com.nirvana.nativeaccess.ImagePicker.PickedPath = com.nirvana.nativeaccess.ImagePicker.ScaledPath = null;
+        opened = false;
+        SelectImage.StartOpenCamera(() => opened = true);
+        Assert.False(opened);
+
+        new GameObject("Receiver").AddComponent<SelectImage>();
+        com.unity3d.player.UnityPlayer.Activity.PhotoPath = WritePng(Path.Combine(dir, "blue.png"), Color.blue, 2);
+        var android = new OpenFileAndroid();
+        android.Init();
+        android.SelectPhoto("Receiver", "AndroidSaveHeadImageOver");
+        Engine.Step();
+        Assert.True(SelectImage.SetTextureByPath(com.unity3d.player.UnityPlayer.Activity.PhotoPath, ui));
+        Assert.Equal(Color.blue, ((Texture2D)ui.mainTexture).GetPixel(0, 0));
+    }
+
+    [Fact]
+    public void F6_AdapterToLua_cache_bit_ops_utf8_base64_device_and_Bugly()
+    {
+        Engine.Reset();
+        AdapterToLua adapter = AdapterToLua.getInstance();
+        adapter.setDataCache("k", "v");
+        adapter.setDataCache("k", "w");
+        Assert.Equal(("w", ""), (adapter.getDataCache("k"), adapter.getDataCache("none")));
+        Assert.Equal((8, 14, -13, 6, 3, 48), (AdapterToLua._and(12, 10), AdapterToLua._or(12, 10), AdapterToLua._not(12),
+            AdapterToLua._xor(12, 10), AdapterToLua._rshift(12, 2), AdapterToLua._lshift(12, 2)));
+        Assert.Equal((3, 6), (AdapterToLua.utf8CharCount("aé€"), AdapterToLua.utf8FontCount("aé€")));
+        Assert.Equal(("aé", "aé€", "aé€"), (AdapterToLua.utf8TruncateByByteCount("aé€", 5),
+            AdapterToLua.utf8TruncateByByteCount("aé€", 6), AdapterToLua.utf8TruncateByByteCount("aé€", 9)));
+        Assert.Equal("aMOpbGxv", AdapterToLua.ChangeToBase64("héllo"));
+        Assert.Equal("héllo", AdapterToLua.B64ToString("aMOpbGxv"));
+        Assert.Equal(PlatformAdapter.Platform.PLATFORM_OS_ANDROID, AdapterToLua.getTargetPlatform());
+
+        com.nirvana.nativeaccess.DeviceTool.BatteryLevel = 42;
+        SystemInfo.deviceModel = "Test Phone";
+        Assert.Equal((42, "Test Phone"), (AdapterToLua.GetBatteryLevel(), AdapterToLua.GetDeviceModel()));
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, AdapterToLua.UniqueIdentifier());
+        string file = Path.Combine(NewDir("f6"), "key.bin");
+        FileTool.WriteFile(new byte[7], file);
+        Assert.Equal((7, 0), (AdapterToLua.GetFileKey(file), AdapterToLua.GetFileKey(file + ".none")));
+
+        AdapterToLua.InitBugly();
+        WelveZo.BuglyAgentToLua.ConfigAutoQuitApplication(1);
+        WelveZo.BuglyAgentToLua.ConfigDefault("channel", "1.0", "user", 5);
+        Assert.Equal((true, true, 5L), (BuglyAgent.exceptionHandlerEnabled, BuglyAgent.autoQuitApplication, BuglyAgent.delay));
+    }
 }

@@ -342,7 +342,7 @@ namespace CALNORIX
         /// <param name="path2"></param>
         static private void OpenEnd(string path1, string path2)
         {
-            if (path1 == string.Empty)
+            if (string.IsNullOrEmpty(path1))
             {
                 return;
             }
