@@ -68,4 +68,58 @@ public class V_VoiceTests
         GameHost.Lua("CALNORIX.RecordToolToLua.StopRecord()");
         Assert.Equal(true, GameHost.Eval("CALNORIX.RecordToolToLua.PlayRecord('" + path + "')"));
     }
+
+    [Fact]
+    public void V3_RecordDataTool_records_a_clip_saves_reads_plays_and_reads_wav()
+    {
+        Engine.Reset();
+        Engine.SetDataPath(Path.Combine(Path.GetTempPath(), "v3-" + Path.GetRandomFileName()));
+        Engine.Start("none");
+        Microphone.source = Signal;
+        AudioSource audio = new GameObject("voice").AddComponent<AudioSource>();
+        RecordDataTool.StartRecord(audio);
+        for (int i = 0; i < 15; i++) Engine.Step();
+        RecordDataTool.StopRecord(audio);
+
+        byte[] pcm = RecordDataTool.GetClipData(audio);
+        Assert.Equal(20 * 8000 * 2, pcm.Length);
+        for (int i = 0; i < 4000; i++) Assert.InRange(BitConverter.ToInt16(pcm, 2 * i) / 32767f - Signal(i / 8000.0), -Step16, Step16);
+        string file = Path.Combine(Application.persistentDataPath, "voice", "a.bz2");
+        Assert.True(RecordDataTool.SaveMusic(file, audio));
+        Assert.Equal(pcm, RecordDataTool.ReadFile(file));
+
+        RecordDataTool.PlayRecord(audio, pcm);
+        Engine.Step();
+        Engine.Step();
+        Assert.InRange(RecordDataTool.GetAverageVolume(audio), 0.36f, 0.40f);
+
+        string wav = Path.Combine(Application.persistentDataPath, "voice", "a.wav");
+        File.WriteAllBytes(wav, Wav(1, pcm.AsSpan(0, 1000).ToArray()));
+        Assert.True(RecordDataTool.StartReadWav(wav, out byte[] read));
+        Assert.Equal(pcm.AsSpan(0, 1000).ToArray(), read);
+    }
+
+    [Fact]
+    public void V3_WAV_read_refuses_other_formats_and_missing_files()
+    {
+        Engine.Reset();
+        string wav = Path.Combine(Path.GetTempPath(), "v3-" + Path.GetRandomFileName() + ".wav");
+        File.WriteAllBytes(wav, Wav(3, new byte[8]));
+        Assert.False(RecordDataTool.StartReadWav(wav, out byte[] data));
+        Assert.Null(data);
+        Assert.False(RecordDataTool.StartReadWav(wav + ".missing", out data));
+        Assert.Null(RecordDataTool.ReadFile(wav + ".missing"));
+    }
+
+    // A WAV file: RIFF header, a LIST chunk of odd size (padded), fmt (mono 8000 Hz 16-bit), data.
+    static byte[] Wav(short format, byte[] data)
+    {
+        var s = new MemoryStream();
+        var w = new BinaryWriter(s);
+        w.Write("RIFF"u8); w.Write(0); w.Write("WAVE"u8);
+        w.Write("LIST"u8); w.Write(3); w.Write(new byte[4]);
+        w.Write("fmt "u8); w.Write(16); w.Write(format); w.Write((short)1); w.Write(8000); w.Write(16000); w.Write((short)2); w.Write((short)16);
+        w.Write("data"u8); w.Write(data.Length); w.Write(data);
+        return s.ToArray();
+    }
 }
