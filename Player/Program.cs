@@ -82,6 +82,7 @@ public static class Program
             Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
             Deserialize<GameObjectPool>("GameObjectPool").gameObject,
             Deserialize<DevHelper>("DevHelper").gameObject,
+            Deserialize<AudioManager>("AudioManager").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)

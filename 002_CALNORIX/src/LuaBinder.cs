@@ -13,6 +13,8 @@ public static class LuaBinder
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
         CALNORIX_UIDownUpViewToLuaWrap.Register(L);
+        CALNORIX_AudioManagerWrap.Register(L);
+        CALNORIX_AudioPlayerWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
@@ -27,6 +29,11 @@ public static class LuaBinder
         Nirvana_DeviceToolWrap.Register(L);
         Nirvana_DialogManagerWrap.Register(L);
         Nirvana_PlatformNativeWrap.Register(L);
+        Nirvana_AudioManagerWrap.Register(L);
+        Nirvana_AudioItemWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("UnityEngine");
+        UnityEngine_QueueModeWrap.Register(L);
         L.EndModule();
         L.BeginModule("WelveZo");
         WelveZo_MonoBehaviourToLuaWrap.Register(L);

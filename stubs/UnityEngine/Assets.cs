@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's asset bundles, textures and fonts. A bundle is a folder; an asset is
 // a file in it: text/json/bytes/lua/xml/csv files load as TextAsset, png/jpg as Texture2D (decoded with
-// StbImageSharp), .prefab as a blank GameObject of that name (no art), and "<level>.unity" marks a
-// level that the host registered with Engine.RegisterScene.
+// StbImageSharp), .prefab as a blank GameObject of that name (no art), .asset as a ScriptableObject
+// from its JSON (Json.cs), and "<level>.unity" marks a level that the host registered with
+// Engine.RegisterScene.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -56,7 +57,7 @@ namespace UnityEngine
             return type.IsInstanceOfType(asset) ? asset : null;
         }
 
-        static Object Load(string file, Type type)
+        Object Load(string file, Type type)
         {
             string ext = Path.GetExtension(file);
             if (Loaders.TryGetValue(ext, out var loader)) return loader(file, type);
@@ -66,6 +67,8 @@ namespace UnityEngine
                     var tex = new Texture2D(2, 2);
                     tex.LoadImage(File.ReadAllBytes(file));
                     return tex;
+                case ".asset":
+                    return JsonUtility.ReadAsset(File.ReadAllText(file), type, LoadAsset);
                 case ".prefab":
                     var go = new GameObject(Path.GetFileNameWithoutExtension(file));
                     Engine.RemoveRoot(go);

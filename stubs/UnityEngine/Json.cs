@@ -3,6 +3,8 @@
 // first: numbers, bool, string, enums (as numbers), [Serializable] classes and structs, engine structs,
 // arrays and List<T> of those. Anything else (DateTime, dictionaries, properties) is skipped. Null strings,
 // arrays and classes are written empty, as the serializer sees them. Reading keeps fields the text lacks.
+// A ScriptableObject asset in a bundle (a .asset file) is its fields as JSON, its class named by
+// "m_Script"; a reference to another asset of the bundle is written {"name": "<asset name>"}.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,6 +50,24 @@ namespace UnityEngine
                 Populate(o, doc.RootElement, 0);
                 return o;
             }
+        }
+
+        [ThreadStatic] static Func<string, Type, Object> s_References;
+
+        /// <summary>A ScriptableObject read from an asset's JSON, of the class "m_Script" names or else of the type asked for.</summary>
+        internal static ScriptableObject ReadAsset(string json, Type type, Func<string, Type, Object> references)
+        {
+            using JsonDocument doc = JsonDocument.Parse(json);
+            if (doc.RootElement.ValueKind != JsonValueKind.Object) return null;
+            if (doc.RootElement.TryGetProperty("m_Script", out JsonElement script) && script.ValueKind == JsonValueKind.String)
+                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script.GetString())).FirstOrDefault(t => t != null);
+            if (type == null || type.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(type)) return null;
+            ScriptableObject o = ScriptableObject.CreateInstance(type);
+            Func<string, Type, Object> outer = s_References;
+            s_References = references;
+            try { Populate(o, doc.RootElement, 0); }
+            finally { s_References = outer; }
+            return o;
         }
 
         static IEnumerable<FieldInfo> Fields(Type type)
@@ -186,6 +206,11 @@ namespace UnityEngine
                     }
                     return true;
                 case JsonValueKind.Object:
+                    if (typeof(Object).IsAssignableFrom(t) && s_References != null && e.TryGetProperty("name", out JsonElement name) && name.ValueKind == JsonValueKind.String)
+                    {
+                        value = s_References(name.GetString(), t);
+                        return true;
+                    }
                     if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsArray || t.IsGenericType || typeof(Object).IsAssignableFrom(t) || depth > MaxDepth) return false;
                     value = current ?? Create(t);
                     Populate(value, e, depth);
