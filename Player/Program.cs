@@ -83,6 +83,7 @@ public static class Program
             Deserialize<GameObjectPool>("GameObjectPool").gameObject,
             Deserialize<EffectManager>("EffectManager", ("m_ResPath", "effect/{0}")).gameObject,
             Deserialize<DevHelper>("DevHelper").gameObject,
+            Deserialize<AudioManager>("AudioManager").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)
