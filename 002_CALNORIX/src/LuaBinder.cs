@@ -72,6 +72,7 @@ public static class LuaBinder
         WelveZo_ComponentToLua_SpringPanelWrap.Register(L);
         WelveZo_ComponentToLua_UICenterOnChildWrap.Register(L);
         WelveZo_ComponentToLua_UIDragScrollViewWrap.Register(L);
+        WelveZo_ComponentToLua_RoleCombineWrap.Register(L);
         WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
         WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
         L.EndModule();

@@ -68,12 +68,11 @@ public class WelveZo_MaterialPropertyToLuaWrap
 		int result;
 		try
 		{
-			ToLua.CheckArgsCount(L, 4);
-			WelveZo.MaterialPropertyToLua materialPropertyToLua = (WelveZo.MaterialPropertyToLua)ToLua.CheckObject(L, 1, typeof(WelveZo.MaterialPropertyToLua));
-			int instId = (int)LuaDLL.luaL_checknumber(L, 2);
-			string prop = ToLua.CheckString(L, 3);
-			float val = (float)LuaDLL.luaL_checknumber(L, 4);
-			materialPropertyToLua.SetFloat(instId, prop, val);
+			ToLua.CheckArgsCount(L, 3);
+			int instId = (int)LuaDLL.luaL_checknumber(L, 1);
+			string prop = ToLua.CheckString(L, 2);
+			float val = (float)LuaDLL.luaL_checknumber(L, 3);
+			WelveZo.MaterialPropertyToLua.SetFloat(instId, prop, val);
 			result = 0;
 		}
 		catch (Exception e)
@@ -244,12 +243,11 @@ public class WelveZo_MaterialPropertyToLuaWrap
 		int result;
 		try
 		{
-			ToLua.CheckArgsCount(L, 4);
-			WelveZo.MaterialPropertyToLua materialPropertyToLua = (WelveZo.MaterialPropertyToLua)ToLua.CheckObject(L, 1, typeof(WelveZo.MaterialPropertyToLua));
-			int instId = (int)LuaDLL.luaL_checknumber(L, 2);
-			string prop = ToLua.CheckString(L, 3);
-			Color value = ToLua.ToColor(L, 4);
-			materialPropertyToLua.SetColor(instId, prop, value);
+			ToLua.CheckArgsCount(L, 3);
+			int instId = (int)LuaDLL.luaL_checknumber(L, 1);
+			string prop = ToLua.CheckString(L, 2);
+			Color value = ToLua.ToColor(L, 3);
+			WelveZo.MaterialPropertyToLua.SetColor(instId, prop, value);
 			result = 0;
 		}
 		catch (Exception e)

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Material : Object
+    public partial class Material : Object
     {
         readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>();
         internal Renderer m_Instance;

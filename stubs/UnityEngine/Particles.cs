@@ -9,7 +9,7 @@ namespace UnityEngine
     public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
 
     [RequireComponent(typeof(ParticleSystemRenderer))]
-    public sealed class ParticleSystem : Component
+    public sealed partial class ParticleSystem : Component
     {
         public struct MinMaxCurve
         {

@@ -240,7 +240,7 @@ namespace UnityEngine.AI
         public int[] areas;
     }
 
-    public static class NavMesh
+    public static partial class NavMesh
     {
         public const int AllAreas = -1;
         /// <summary>The walkable triangles, as the host or a test bakes them.</summary>

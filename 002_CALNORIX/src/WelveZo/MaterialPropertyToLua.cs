@@ -14,7 +14,7 @@ namespace WelveZo
             MaterialProperty obj = GetCom(comHandle);
             obj.SetVector(propertyName, vector);
         }
-        public void SetFloat(int comHandle, string propertyName, float value)
+        public static void SetFloat(int comHandle, string propertyName, float value)
         {
             MaterialProperty obj = GetCom(comHandle);
             obj.SetFloat(propertyName, value);
@@ -60,7 +60,7 @@ namespace WelveZo
             MaterialProperty obj = GetCom(comHandle);
             obj.RefreshMaterial();
         }
-        public void SetColor(int comHandle, string propertyName, Color color)
+        public static void SetColor(int comHandle, string propertyName, Color color)
         {
             MaterialProperty obj = GetCom(comHandle);
             obj.SetColor(propertyName,color);
