@@ -13,6 +13,10 @@ public static class LuaBinder
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
         CALNORIX_UIDownUpViewToLuaWrap.Register(L);
+        CALNORIX_RendererMaterialPropertyBlockToLuaWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Crystal");
+        Crystal_QualityWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);

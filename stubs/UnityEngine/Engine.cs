@@ -134,6 +134,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(false);
             foreach (Component c in LiveBehaviours()) if (IsLive(c) && c.m_Started) Message(c, "LateUpdate");
+            Graphics.RenderCameras();
             RunCoroutines(true);
             RunDestroys();
             Input.EndFrame();

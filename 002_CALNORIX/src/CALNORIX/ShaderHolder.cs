@@ -110,7 +110,7 @@ namespace CALNORIX
         public Shader Find(string name)
         {
             Shader shader = null;
-            if (shaderDic.TryGetValue(name, out shader) == false)
+            if (shaderDic.TryGetValue(name, out shader) == false || shader == null)
             {
                 bool cacheShader = false;
                 if (AB == null)
@@ -132,7 +132,7 @@ namespace CALNORIX
                 }
                 if (cacheShader)
                 {
-                    shaderDic.Add(name, shader);
+                    shaderDic[name] = shader;
                 }
             }
             return shader;

@@ -1,0 +1,3 @@
+Shader "Crystal/PostEffectBloom"
+{
+}
