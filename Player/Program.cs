@@ -81,7 +81,9 @@ public static class Program
             Deserialize<PanelManager>("PanelManager", ("uiCamera", uiCamera.GetComponent<Camera>())).gameObject,
             Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
             Deserialize<GameObjectPool>("GameObjectPool").gameObject,
+            Deserialize<EffectManager>("EffectManager", ("m_ResPath", "effect/{0}")).gameObject,
             Deserialize<DevHelper>("DevHelper").gameObject,
+            Deserialize<AudioManager>("AudioManager").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)

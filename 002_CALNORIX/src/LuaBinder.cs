@@ -7,12 +7,17 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UIEffectPanelWrap.Register(L);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
         CALNORIX_RecordToolToLuaWrap.Register(L);
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
         CALNORIX_UIDownUpViewToLuaWrap.Register(L);
+        CALNORIX_AudioManagerWrap.Register(L);
+        CALNORIX_AudioPlayerWrap.Register(L);
+        CALNORIX_UIEffectPanelToLuaWrap.Register(L);
+        CALNORIX_UIEffectToolToLuaWrap.Register(L);
         CALNORIX_RendererMaterialPropertyBlockToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Crystal");
@@ -31,6 +36,11 @@ public static class LuaBinder
         Nirvana_DeviceToolWrap.Register(L);
         Nirvana_DialogManagerWrap.Register(L);
         Nirvana_PlatformNativeWrap.Register(L);
+        Nirvana_AudioManagerWrap.Register(L);
+        Nirvana_AudioItemWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("UnityEngine");
+        UnityEngine_QueueModeWrap.Register(L);
         L.EndModule();
         L.BeginModule("WelveZo");
         WelveZo_MonoBehaviourToLuaWrap.Register(L);
@@ -66,6 +76,8 @@ public static class LuaBinder
         WelveZo_ComponentToLua_SpringPanelWrap.Register(L);
         WelveZo_ComponentToLua_UICenterOnChildWrap.Register(L);
         WelveZo_ComponentToLua_UIDragScrollViewWrap.Register(L);
+        WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
+        WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }
