@@ -1,9 +1,9 @@
 // Stand-in for the Unity engine's materials and renderers. Nothing is drawn: a material keeps its
-// shader, render queue and property values; a renderer keeps its materials (and a copy of its property
-// block). A material has the
-// properties its shader declares; the stand-in's shaders declare none, so a property exists once a
-// value is set (as a material file sets its shader's properties). Reading Renderer.materials (or
-// .material) gives the renderer its own copies of its shared materials, once, as the engine does.
+// shader, render queue and property values; a renderer keeps its materials and a copy of its property
+// block. A material has the properties its shader declares; the stand-in's shaders declare none, so a
+// property exists once a value is set (as a material file sets its shader's properties). Reading
+// Renderer.materials (or .material) gives the renderer its own copies of its shared materials, once,
+// as the engine does.
 using System.Collections.Generic;
 
 namespace UnityEngine
