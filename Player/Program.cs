@@ -61,11 +61,16 @@ public static class Program
         boot.gameObject.SetActive(true);
     }
 
-    /// <summary>The main level: the game manager and the manager objects that it owns.</summary>
+    /// <summary>The main level: the scene camera rig, the game manager and the manager objects that it owns.</summary>
     public static void BuildMain()
     {
-        var mainCamera = new GameObject("Main Camera", typeof(Camera));
+        var mainCamera = new GameObject("Main Camera", typeof(Camera), typeof(CameraGray));
         mainCamera.tag = "MainCamera";
+        mainCamera.GetComponent<CameraGray>().enabled = false;
+        var sceneCamera = Deserialize<SceneCameraDelegate>("SceneCamera",
+            ("m_Cam", mainCamera.GetComponent<Camera>()), ("m_gray", mainCamera.GetComponent<CameraGray>()));
+        mainCamera.transform.SetParent(sceneCamera.transform, false);
+        sceneCamera.gameObject.SetActive(true);
         GameObject[] managers =
         {
             Deserialize<ResourceManager>("ResourceManager").gameObject,

@@ -9,6 +9,7 @@ public static class LuaBinder
         L.BeginModule(null);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_TopLightProjectorToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
@@ -20,6 +21,9 @@ public static class LuaBinder
         WelveZo_TransformByTargetToLuaWrap.Register(L);
         WelveZo_TransformLockerToLuaWrap.Register(L);
         WelveZo_ComponentToLua_UIBasicSpriteWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("CinemaDirector");
+        CinemaDirector_CutsceneWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

@@ -64,6 +64,7 @@ namespace CALNORIX
             }
             if (m_Cam != null)
             {
+                m_CameraTran = m_Cam.transform; m_Root = m_CameraTran.parent != null ? m_CameraTran.parent : m_CameraTran;
                 return m_Cam.transform;
             }
             Debug.LogError("SceneCameraDelegate error!!can't get main camera!!!");
@@ -98,6 +99,7 @@ namespace CALNORIX
         public void toTarget(Vector3 pos, Quaternion ro, WelveZo.NoneParamCallBack onMoveEnd, ToTargetCamera.MoveType type, float time)
         {
             stop();
+            getMainCamera();
             m_Controler = new ToTargetCamera(m_Root, pos, ro, onMoveEnd, type, time);
         }
 

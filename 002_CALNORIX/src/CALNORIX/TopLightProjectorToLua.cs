@@ -1,7 +1,5 @@
 using UnityEngine;
 using LuaInterface;
-using CALNORIX.Network;
-using CALNORIX.Network.Command;
 using Crystal;
 using WelveZo;
 

@@ -1,0 +1,191 @@
+using System;
+using System.Reflection;
+using CALNORIX;
+using CinemaDirector;
+using UnityEngine;
+using WelveZo;
+using Xunit;
+
+public class C_ActorsTests
+{
+    static LuaInterface.LuaFunction Fn(string name) => LuaManager.Singleton().GetFunction(name);
+
+    // Sets fields as the engine's deserializer does (private serialized fields included).
+    static T With<T>(T o, params (string field, object value)[] fields)
+    {
+        foreach (var (field, value) in fields)
+        {
+            FieldInfo f = null;
+            for (Type t = o.GetType(); f == null && t != null; t = t.BaseType)
+                f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            f.SetValue(o, value);
+        }
+        return o;
+    }
+
+    static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3f, expected + " != " + actual);
+
+    static int ComHandle(Component c)
+    {
+        LuaObjectPool pool = LuaObjectPool.singleton();
+        return pool.GetComponent(pool.NewGameObject(c.gameObject), c.GetType());
+    }
+
+    [Fact]
+    public void C2_AnimatorToLua_ListenEvent_calls_Lua_with_the_event_parameter()
+    {
+        GameHost.Start("hits = '' function onHit(p) hits = hits .. p .. ';' end");
+        var animator = new GameObject("hero", typeof(Animator)).GetComponent<Animator>();
+        int handle = ComHandle(animator);
+
+        var listener = AnimatorToLua.ListenEvent(handle, "hit", Fn("onHit"));
+        AnimatorToLua.WaitEvent(handle, "hit", Fn("onHit"));
+        animator.FireEvent("AnimatorEvent", "hit/left");
+        animator.FireEvent("AnimatorEvent", "kick/x");
+        animator.FireEvent("AnimatorEvent", "hit");
+        AnimatorToLua.UnlistenEvent(handle, "hit", listener);
+        animator.FireEvent("AnimatorEvent", "hit/right");
+
+        Assert.Equal("left;left;;", GameHost.Eval("hits"));
+        Assert.Empty(GameHost.Errors);
+    }
+
+    [Fact]
+    public void C2_state_behaviours_set_parameters_on_enter_and_exit()
+    {
+        Engine.Reset();
+        Type data = typeof(Nirvana.AnimatorBoolBehaviour).GetNestedType("ParamData", BindingFlags.NonPublic);
+        Array Sets(string name, bool value)
+        {
+            Array a = Array.CreateInstance(data, 1);
+            a.SetValue(With(Activator.CreateInstance(data, true), ("name", name), ("data", value)), 0);
+            return a;
+        }
+        var busy = With(ScriptableObject.CreateInstance<Nirvana.AnimatorBoolBehaviour>(), ("enterSets", Sets("busy", true)), ("exitSets", Sets("busy", false)));
+        var controller = new RuntimeAnimatorController();
+        controller.AddParameter("attack", AnimatorControllerParameterType.Trigger);
+        controller.AddParameter("busy", AnimatorControllerParameterType.Bool);
+        controller.AddParameter("state", AnimatorControllerParameterType.Int);
+        controller.AddState("idle");
+        controller.AddState("attack", 1, busy);
+        controller.AddTransition("idle", "attack", ("attack", AnimatorConditionMode.If, 0));
+        controller.AddTransition("attack", "idle", ("state", AnimatorConditionMode.Equals, 0));
+        var animator = new GameObject("hero", typeof(Animator)).GetComponent<Animator>();
+        animator.runtimeAnimatorController = controller;
+        animator.SetInteger("state", 1);
+        int handle = LuaObjectPool.singleton().GetComponent(LuaObjectPool.singleton().NewGameObject(animator.gameObject), typeof(Animator));
+
+        AnimatorToLua.SetTrigger(handle, "attack");
+        Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("attack"));
+        Assert.True(animator.GetBool("busy"));
+        AnimatorToLua.SetState(handle, 0);
+        Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("idle"));
+        Assert.False(animator.GetBool("busy"));
+    }
+
+    [Fact]
+    public void C4_follow_camera_keeps_its_offset_to_a_moving_role()
+    {
+        GameHost.Start();
+        SceneCameraDelegate scene = SceneCameraDelegate.Singleton();
+        Transform rig = scene.camera.transform.parent;
+        var role = new GameObject("role").transform;
+        var offset = new Vector3(0, 8, -6);
+
+        scene.followRole(role, offset, new Vector3(45, 0, 0), false);
+        scene.Shake(0.5f, 0.3f);
+        for (int i = 0; i < 10; i++)
+        {
+            role.position += new Vector3(1, 0, 0.5f);
+            Engine.Step();
+            Near(role.position + offset, rig.position);
+            Assert.NotEqual(Vector3.zero, scene.camera.transform.localPosition);
+        }
+        Engine.Run(10);
+        Near(Vector3.zero, scene.camera.transform.localPosition);
+        Near(offset, scene.getFollowCameraOffset());
+
+        bool arrived = false;
+        scene.toTarget(new Vector3(5, 5, 5), Quaternion.Euler(30, 90, 0), () => arrived = true, ToTargetCamera.MoveType.Linear, 0.5f);
+        Engine.Run(10);
+        Assert.False(arrived);
+        Engine.Run(6);
+        Assert.True(arrived);
+        Near(new Vector3(5, 5, 5), rig.position);
+        Near(new Vector3(30, 90, 0), scene.cameraAngle);
+    }
+
+    [Fact]
+    public void C4_MiniMapCameraToLua_maps_a_world_point_to_UV_and_back()
+    {
+        Engine.Reset();
+        Assert.Equal(Vector2.zero, MiniMapCameraToLua.TransformWorldToUV(new Vector3(10, 0, 5)));
+        var go = new GameObject("minimap");
+        go.SetActive(false);
+        go.AddComponent<Camera>().orthographicSize = 20;
+        go.transform.position = new Vector3(0, 50, 0);
+        go.transform.rotation = Quaternion.Euler(90, 0, 0);
+        go.AddComponent<MinimapCamera>();
+        go.SetActive(true);
+
+        Vector2 uv = MiniMapCameraToLua.TransformWorldToUV(new Vector3(10, 0, 5));
+        Near(new Vector2(0.75f, 0.625f), uv);
+        Near(new Vector3(10, 0, 5), MiniMapCameraToLua.TransformUVToWorld(uv));
+        Near(new Vector2(0.25f, 0), MiniMapCameraToLua.TransformWorldDirToUV(new Vector3(10, 0, 0)));
+    }
+
+    [Fact]
+    public void C4_Lua_top_light_follows_the_tracked_object_while_enabled()
+    {
+        GameHost.Start();
+        var light = new GameObject("top light", typeof(Crystal.TopLightProjector)).transform;
+        var role = new GameObject("role").transform;
+        role.position = new Vector3(3, 0, 4);
+        int handle = LuaObjectPool.singleton().NewGameObject(role.gameObject);
+
+        GameHost.Lua($"CALNORIX.TopLightProjectorToLua.SetEnable(1) CALNORIX.TopLightProjectorToLua.SetPosTracking({handle})");
+        Engine.Step();
+        Near(new Vector3(3, 10, 4), light.position);
+        GameHost.Lua("CALNORIX.TopLightProjectorToLua.SetEnable(0)");
+        role.position = Vector3.zero;
+        Engine.Step();
+        Near(new Vector3(3, 10, 4), light.position);
+        GameHost.Lua("CALNORIX.TopLightProjectorToLua.SetEnable(1) CALNORIX.TopLightProjectorToLua.SetPosTracking(0)");
+    }
+
+    [Fact]
+    public void C5_cutscene_played_from_Lua_fills_its_actors_runs_to_its_duration_and_fires_finished()
+    {
+        GameHost.Start(@"
+            events = ''
+            function setCutscene(c) cs = c end
+            function onReady(h) cs:Play() end
+            function onCustom(e, actor) events = events .. actor .. ';' end");
+        var hero = new GameObject("Hero");
+        var cutscene = new GameObject("cutscene").AddComponent<Cutscene>();
+        cutscene.Duration = 1;
+        var group = new GameObject("hero group").AddComponent<ActorTrackGroup>();
+        group.transform.SetParent(cutscene.transform, false);
+        group.eventTimes = new[] { 0.5f };
+        var data = With(new CutsceneHandle.ActorData(), ("actorKey", "Hero"));
+        var fill = With(new CutsceneHandle.ActorTrackFill(), ("actorGroup", group), ("data", data));
+        var handleObject = new GameObject("handle");
+        handleObject.SetActive(false);
+        With(handleObject.AddComponent<CutsceneHandle>(), ("cutscene", cutscene), ("actorGetter", new[] { fill }));
+        handleObject.SetActive(true);
+        int handle = ComHandle(handleObject.GetComponent<CutsceneHandle>());
+
+        Fn("setCutscene").Call(cutscene);
+        GameHost.Lua("cs.CutsceneFinished = cs.CutsceneFinished + function(sender, e) finished = true end");
+        CutsceneHandleToLua.AddCustomEventListener(handle, Fn("onCustom"));
+        CutsceneHandleToLua.RefreshAllActors(handle, null, Fn("onReady"));
+
+        Assert.Equal(hero.transform, group.Actor);
+        Assert.Equal(Cutscene.CutsceneState.Playing, cutscene.State);
+        int start = Engine.frameCount;
+        Assert.True(Engine.RunUntil(() => GameHost.Eval("finished") != null, 40));
+        Assert.InRange(Engine.frameCount - start, 29, 31);
+        Assert.Single(((string)GameHost.Eval("events")).Split(';', StringSplitOptions.RemoveEmptyEntries));
+        Assert.Equal(0L, Convert.ToInt64(GameHost.Eval("cs.State")));
+    }
+}
