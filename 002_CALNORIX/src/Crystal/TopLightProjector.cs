@@ -19,6 +19,31 @@ namespace Crystal
         [SerializeField]
         private float height = 10f;
 
+        public static bool Enabled
+        {
+            get { return enable; }
+        }
+
+        public static float Range
+        {
+            get { return range; }
+        }
+
+        public static float Intensity
+        {
+            get { return intensity; }
+        }
+
+        public static float Power
+        {
+            get { return power; }
+        }
+
+        public static GameObject Tracking
+        {
+            get { return tracking; }
+        }
+
         public static void SetEnable(bool value)
         {
             enable = value;
