@@ -21,6 +21,7 @@ public static class LuaBinder
         WelveZo_TransformByTargetToLuaWrap.Register(L);
         WelveZo_TransformLockerToLuaWrap.Register(L);
         WelveZo_ComponentToLua_UIBasicSpriteWrap.Register(L);
+        WelveZo_DoTweenToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("CinemaDirector");
         CinemaDirector_CutsceneWrap.Register(L);
