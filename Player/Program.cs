@@ -71,13 +71,22 @@ public static class Program
             ("m_Cam", mainCamera.GetComponent<Camera>()), ("m_gray", mainCamera.GetComponent<CameraGray>()));
         mainCamera.transform.SetParent(sceneCamera.transform, false);
         sceneCamera.gameObject.SetActive(true);
+        // The interface: NGUI's root and its camera (one unit per pixel at screen scale 1).
+        var uiRoot = new GameObject("UI Root", typeof(UIRoot));
+        var uiCamera = new GameObject("Camera", typeof(Camera), typeof(UICamera));
+        uiCamera.tag = "GuiCamera";
+        uiCamera.transform.SetParent(uiRoot.transform, false);
+        uiCamera.GetComponent<Camera>().orthographic = true;
+        uiCamera.GetComponent<Camera>().orthographicSize = 1f;
         GameObject[] managers =
         {
             Deserialize<ResourceManager>("ResourceManager").gameObject,
             Deserialize<LuaManager>("LuaManager").gameObject,
             Deserialize<NetworkManager>("NetworkManager").gameObject,
+            Deserialize<PanelManager>("PanelManager", ("uiCamera", uiCamera.GetComponent<Camera>())).gameObject,
             Deserialize<ResidentObjectManager>("ResidentObjectManager").gameObject,
             Deserialize<GameObjectPool>("GameObjectPool").gameObject,
+            Deserialize<DevHelper>("DevHelper").gameObject,
         };
         var game = Deserialize<GameManager>("GameManager", ("managers", managers));
         foreach (GameObject go in managers)

@@ -21,7 +21,7 @@ public class S_StartTests
         var texture = (Texture2D)GameObject.Find("UI Root/Camera/Texture").GetComponent<UITexture>().mainTexture;
         Assert.Equal((3, 2), (texture.width, texture.height));
         Assert.True(Engine.RunUntil(() => Engine.activeScene == Program.MainScene, 100));
-        Assert.Null(GameObject.Find("UI Root"));
+        Assert.Null(GameObject.Find("UI Root/Camera/Texture"));
         Assert.Empty(GameHost.Errors);
     }
 

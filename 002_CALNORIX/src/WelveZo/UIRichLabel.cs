@@ -62,6 +62,7 @@ namespace WelveZo
 
             GameObject go = new GameObject(m_Widgets.Count.ToString());
             Transform t = go.transform;
+            t.parent = m_Tran;
 			UILabel label2 = go.AddComponent<UILabel>();
 
             if (s_Font != null)
