@@ -10,6 +10,7 @@ public static class LuaBinder
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
         CALNORIX_TopLightProjectorToLuaWrap.Register(L);
+        CALNORIX_RecordToolToLuaWrap.Register(L);
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
         CALNORIX_UIDownUpViewToLuaWrap.Register(L);
