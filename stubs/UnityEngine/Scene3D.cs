@@ -24,29 +24,6 @@ namespace UnityEngine
         public int renderCount { get; private set; }
         public void Render() { renderCount++; }
 
-        /// <summary>World to camera space: camera space looks down -z, as the engine's is.</summary>
-        public Matrix4x4 worldToCameraMatrix =>
-            Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(1, 1, -1)) *
-            Matrix4x4.TRS(-(Quaternion.Inverse(transform.rotation) * transform.position), Quaternion.Inverse(transform.rotation), Vector3.one);
-        public Matrix4x4 projectionMatrix
-        {
-            get
-            {
-                var m = new Matrix4x4();
-                float n = nearClipPlane, f = farClipPlane;
-                if (orthographic)
-                {
-                    m[0, 0] = 1 / (orthographicSize * aspect); m[1, 1] = 1 / orthographicSize;
-                    m[2, 2] = -2 / (f - n); m[2, 3] = -(f + n) / (f - n); m[3, 3] = 1;
-                    return m;
-                }
-                float c = 1 / (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-                m[0, 0] = c / aspect; m[1, 1] = c;
-                m[2, 2] = -(f + n) / (f - n); m[2, 3] = -2 * f * n / (f - n); m[3, 2] = -1;
-                return m;
-            }
-        }
-
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
         public static Camera[] allCameras => FindObjectsOfType<Camera>();
