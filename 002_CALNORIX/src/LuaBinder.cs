@@ -7,6 +7,7 @@ public static class LuaBinder
     public static void Bind(LuaState L)
     {
         L.BeginModule(null);
+        UIEffectPanelWrap.Register(L);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
         CALNORIX_TopLightProjectorToLuaWrap.Register(L);
@@ -16,6 +17,8 @@ public static class LuaBinder
         CALNORIX_UIDownUpViewToLuaWrap.Register(L);
         CALNORIX_AudioManagerWrap.Register(L);
         CALNORIX_AudioPlayerWrap.Register(L);
+        CALNORIX_UIEffectPanelToLuaWrap.Register(L);
+        CALNORIX_UIEffectToolToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
@@ -70,6 +73,8 @@ public static class LuaBinder
         WelveZo_ComponentToLua_SpringPanelWrap.Register(L);
         WelveZo_ComponentToLua_UICenterOnChildWrap.Register(L);
         WelveZo_ComponentToLua_UIDragScrollViewWrap.Register(L);
+        WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
+        WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
         L.EndModule();
         L.BeginModule("CinemaDirector");
         CinemaDirector_CutsceneWrap.Register(L);
