@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Nirvana;
 using CALNORIX;
+using AudioManager = CALNORIX.AudioManager;
 
 /// <summary>
 /// Sound trigger.

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using CALNORIX;
 using CinemaDirector;
+using Nirvana;
 using UnityEngine;
 using WelveZo;
 using Xunit;
@@ -29,6 +31,129 @@ public class C_ActorsTests
     {
         LuaObjectPool pool = LuaObjectPool.singleton();
         return pool.GetComponent(pool.NewGameObject(c.gameObject), c.GetType());
+    }
+
+    // An effect prefab: an EffectControl over a particle system that plays for the given time.
+    static GameObject EffectPrefab(string name, float seconds, params Type[] more)
+    {
+        var prefab = new GameObject(name, more);
+        prefab.AddComponent<EffectControl>();
+        var sparks = new GameObject("sparks").AddComponent<ParticleSystem>();
+        sparks.transform.SetParent(prefab.transform, false);
+        ParticleSystem.MainModule main = sparks.main;
+        main.duration = seconds;
+        main.startLifetime = 0.1f;
+        main.loop = false;
+        return prefab;
+    }
+
+    // An actor "hero" with an animator and the given triggers, inactive until its fields are set.
+    static ActorObject Actor(List<ActorEffectTrigger> effects, List<ActorSoundTrigger> sounds = null, List<ActorCameraShakeTrigger> shakes = null)
+    {
+        var go = new GameObject("hero");
+        go.SetActive(false);
+        go.AddComponent<Animator>();
+        var actor = With(go.AddComponent<ActorObject>(), ("effects", effects),
+            ("sounds", sounds ?? new List<ActorSoundTrigger>()), ("cameraShakes", shakes ?? new List<ActorCameraShakeTrigger>()));
+        go.SetActive(true);
+        return actor;
+    }
+
+    static T Trigger<T>(string eventName, string param, params (string, object)[] fields) where T : new() =>
+        With(With(new T(), ("eventName", eventName), ("eventParam", param)), fields);
+
+    [Fact]
+    public void C1_a_flyer_launched_at_a_target_arrives_and_calls_back()
+    {
+        GameHost.Start("function onFlyer(h, p, kind) flyer = h; param = p; flyerKind = kind end function arrived() done = true end");
+        var ball = Trigger<ActorEffectTrigger>("attack", "ball", ("syncLoad", true), ("effectType", ActorEffectTrigger.EffectType.Flyer),
+            ("effectPrefab", EffectPrefab("ball", 5, typeof(ActorFlyer))));
+        ActorObject actor = Actor(new List<ActorEffectTrigger> { ball });
+        int handle = ComHandle(actor);
+        ActorObjectToLua.Init(handle);
+        ActorObjectToLua.ListenFlyerEvent(handle, Fn("onFlyer"));
+
+        actor.GetComponent<Animator>().FireEvent("AnimatorEvent", "attack/ball");
+        Assert.Equal("ball", GameHost.Eval("param"));
+        Assert.Equal(1L, Convert.ToInt64(GameHost.Eval("flyerKind")));
+        Assert.Null(GameObject.Find("ball(Clone)"));
+
+        var target = new GameObject("target");
+        target.transform.position = new Vector3(0, 0, 20);
+        ActorObjectToLua.LaunchFlyer(handle, Convert.ToInt32(GameHost.Eval("flyer")), LuaObjectPool.singleton().NewGameObject(target), Fn("arrived"));
+        Transform flying = GameObject.Find("ball(Clone)").transform;
+        Engine.Run(10);
+        Assert.InRange(flying.position.z, 5, 15);
+        Assert.Null(GameHost.Eval("done"));
+        Assert.True(Engine.RunUntil(() => GameHost.Eval("done") != null, 20));
+        Engine.Step();
+        Assert.Null(GameObject.Find("ball(Clone)"));
+        Assert.Empty(GameHost.Errors);
+    }
+
+    [Fact]
+    public void C1_an_actor_walks_to_its_target_then_runs_its_end_action_and_combined_data_plays_until_cleared()
+    {
+        GameHost.Start("function where() return { x = 6, y = 0, z = 8 } end function ended() walked = true end");
+        ActorObject actor = Actor(new List<ActorEffectTrigger>());
+        var agent = actor.gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        agent.speed = 5;
+        var sparkData = new GameObject("spark data");
+        With(sparkData.AddComponent<ActorObjectData>(), ("effects", new[] { Trigger<ActorEffectTrigger>("attack", "", ("syncLoad", true), ("effectPrefab", EffectPrefab("spark", 1))) }));
+        int handle = ComHandle(actor);
+        ActorObjectToLua.Init(handle);
+        ActorObjectToLua.CombineData(handle, "weapon", LuaObjectPool.singleton().NewGameObject(sparkData));
+
+        ActorObjectToLua.SetMoveAgent(handle, ComHandle(agent));
+        ActorObjectToLua.SetMoveEndAction(handle, Fn("ended"));
+        ActorObjectToLua.SetMoveTargetPosGet(handle, Fn("where"));
+        Assert.True(Engine.RunUntil(() => GameHost.Eval("walked") != null, 90));
+        Near(new Vector3(6, 0, 8), actor.transform.position);
+
+        var animator = actor.GetComponent<Animator>();
+        animator.FireEvent("AnimatorEvent", "attack");
+        Assert.NotNull(GameObject.Find("spark(Clone)"));
+        ActorObjectToLua.ClearData(handle, "weapon");
+        Engine.Step();
+        Assert.Null(GameObject.Find("spark(Clone)"));
+        animator.FireEvent("AnimatorEvent", "attack");
+        Engine.Step();
+        Assert.Null(GameObject.Find("spark(Clone)"));
+    }
+
+    [Fact]
+    public void C2_an_animation_event_plays_the_actors_effect_and_sound_and_shakes_the_camera_for_the_main_role()
+    {
+        GameHost.Start();
+        var clip = AudioClip.Create("hit", 4000, 1, 8000, false);
+        var item = With(ScriptableObject.CreateInstance<AudioItem>(), ("subItems", new[] { new AudioSubItem { clip = clip, volume = 1, weight = 1 } }));
+        ActorObject actor = Actor(
+            new List<ActorEffectTrigger> { Trigger<ActorEffectTrigger>("attack", "hit", ("syncLoad", true), ("effectPrefab", EffectPrefab("slash", 0.3f)), ("referenceNodePath", "hand")) },
+            new List<ActorSoundTrigger> { Trigger<ActorSoundTrigger>("attack", "hit", ("audioItem", item)) },
+            new List<ActorCameraShakeTrigger> { Trigger<ActorCameraShakeTrigger>("attack", "", ("duration", 0.5f), ("intensity", 0.2f)) });
+        new GameObject("hand").transform.SetParent(actor.transform, false);
+        Transform camera = SceneCameraDelegate.Singleton().camera.transform;
+        var animator = actor.GetComponent<Animator>();
+        int handle = ComHandle(actor);
+        ActorObjectToLua.Init(handle);
+
+        animator.FireEvent("AnimatorEvent", "attack/kick");
+        Engine.Step();
+        Assert.Null(GameObject.Find("slash(Clone)"));
+        Near(Vector3.zero, camera.localPosition);
+
+        ActorObjectToLua.SetMainRole(handle, 1);
+        animator.FireEvent("AnimatorEvent", "attack/hit");
+        Assert.Equal(actor.transform.Find("hand"), GameObject.Find("slash(Clone)").transform.parent);
+        AudioSource sound = GameObject.Find("Nirvana.AudioManager/AudioSource").GetComponent<AudioSource>();
+        Assert.True(sound.isPlaying && sound.clip == clip);
+        Engine.Step();
+        Assert.NotEqual(Vector3.zero, camera.localPosition);
+        Engine.Run(20);
+        Assert.Null(GameObject.Find("slash(Clone)"));
+        Near(Vector3.zero, camera.localPosition);
+        Assert.False(sound.isPlaying);
+        Assert.Empty(GameHost.Errors);
     }
 
     [Fact]

@@ -2,7 +2,6 @@ using LuaInterface;
 using UnityEngine;
 using WelveZo;
 using CALNORIX;
-using CALNORIX.CatmullRom;
 
 namespace CALNORIX
 {
