@@ -179,14 +179,14 @@ public class C_ActorsTests
     public void C2_state_behaviours_set_parameters_on_enter_and_exit()
     {
         Engine.Reset();
-        Type data = typeof(Nirvana.AnimatorBoolBehaviour).GetNestedType("ParamData", BindingFlags.NonPublic);
+        Type data = typeof(AnimatorBoolBehaviour).GetNestedType("ParamData", BindingFlags.NonPublic);
         Array Sets(string name, bool value)
         {
             Array a = Array.CreateInstance(data, 1);
             a.SetValue(With(Activator.CreateInstance(data, true), ("name", name), ("data", value)), 0);
             return a;
         }
-        var busy = With(ScriptableObject.CreateInstance<Nirvana.AnimatorBoolBehaviour>(), ("enterSets", Sets("busy", true)), ("exitSets", Sets("busy", false)));
+        var busy = With(ScriptableObject.CreateInstance<AnimatorBoolBehaviour>(), ("enterSets", Sets("busy", true)), ("exitSets", Sets("busy", false)));
         var controller = new RuntimeAnimatorController();
         controller.AddParameter("attack", AnimatorControllerParameterType.Trigger);
         controller.AddParameter("busy", AnimatorControllerParameterType.Bool);
@@ -198,7 +198,7 @@ public class C_ActorsTests
         var animator = new GameObject("hero", typeof(Animator)).GetComponent<Animator>();
         animator.runtimeAnimatorController = controller;
         animator.SetInteger("state", 1);
-        int handle = LuaObjectPool.singleton().GetComponent(LuaObjectPool.singleton().NewGameObject(animator.gameObject), typeof(Animator));
+        int handle = ComHandle(animator);
 
         AnimatorToLua.SetTrigger(handle, "attack");
         Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("attack"));
