@@ -10,6 +10,7 @@ public static class LuaBinder
         UIEffectPanelWrap.Register(L);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_TopLightProjectorToLuaWrap.Register(L);
         CALNORIX_RecordToolToLuaWrap.Register(L);
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
@@ -78,6 +79,9 @@ public static class LuaBinder
         WelveZo_ComponentToLua_UIDragScrollViewWrap.Register(L);
         WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
         WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("CinemaDirector");
+        CinemaDirector_CutsceneWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

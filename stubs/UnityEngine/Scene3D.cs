@@ -17,8 +17,12 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
         public float depth { get; set; }
         public float aspect => (float)pixelWidth / pixelHeight;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
+        public RenderTexture targetTexture { get; set; }
+        public int pixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
+        public int pixelHeight => targetTexture != null ? targetTexture.height : Screen.height;
+        /// <summary>How many times the camera was told to render (nothing is drawn).</summary>
+        public int renderCount { get; private set; }
+        public void Render() { renderCount++; }
 
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
