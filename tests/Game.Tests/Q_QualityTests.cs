@@ -34,7 +34,7 @@ public class Q_QualityTests
     }
 
     /// <summary>The program started, with a "quality" bundle holding the given files, and the quality back at
-    /// its default.</summary>
+    /// its default (both are static).</summary>
     static void Start(params string[] files)
     {
         GameHost.Start();
@@ -43,6 +43,7 @@ public class Q_QualityTests
         foreach (string f in files) File.WriteAllText(Path.Combine(bundle, f), "Standard");
         Shader.Include("Standard");
         Quality.CurrentQuality = Quality.DefaultQuality;
+        CALNORIX.ShaderHolder.Singleton().Clean(); // the shader map that another test's data left
     }
 
     static Quality NewQuality(params (string key, QualitySetting setting)[] settings) =>

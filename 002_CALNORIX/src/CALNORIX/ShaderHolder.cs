@@ -110,7 +110,7 @@ namespace CALNORIX
         public Shader Find(string name)
         {
             Shader shader = null;
-            if (shaderDic.TryGetValue(name, out shader) == false || shader == null)
+            if (shaderDic.TryGetValue(name, out shader) == false)
             {
                 bool cacheShader = false;
                 if (AB == null)
@@ -132,7 +132,7 @@ namespace CALNORIX
                 }
                 if (cacheShader)
                 {
-                    shaderDic[name] = shader;
+                    shaderDic.Add(name, shader);
                 }
             }
             return shader;
