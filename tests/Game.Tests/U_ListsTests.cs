@@ -223,4 +223,34 @@ public class U_ListsTests
         Assert.True(UICamera.Touch(button.gameObject, new Vector2(Screen.width / 2f + 10, Screen.height / 2f - 5)));
         Assert.Equal(new Vector2(10, -5), UIGameObjectToLua.GetTouchPoint());
     }
+
+    [Fact]
+    public void U3_window_and_button_animators_set_their_animator_bools()
+    {
+        Engine.Reset();
+        var animator = new GameObject("window").AddComponent<Animator>();
+        var controller = new RuntimeAnimatorController();
+        controller.AddParameter("open", AnimatorControllerParameterType.Bool);
+        controller.AddParameter("pressed", AnimatorControllerParameterType.Bool);
+        animator.runtimeAnimatorController = controller;
+        T Scripted<T>(GameObject go, string state) where T : MonoBehaviour
+        {
+            go.SetActive(false);
+            T c = go.AddComponent<T>();
+            foreach (var (field, value) in new (string, object)[] { ("animator", animator), ("stateName", state) })
+                typeof(T).GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(c, value);
+            go.SetActive(true);
+            return c;
+        }
+        Scripted<OpenWindowAnimator>(new GameObject("opener"), "open");
+        var button = new GameObject("button", typeof(BoxCollider));
+        Scripted<UIEventFuncsAnimator>(button, "pressed");
+        Engine.Step();
+        Assert.True(animator.GetBool("open"));
+
+        UICamera.Touch(button, Vector2.zero);
+        Assert.True(animator.GetBool("pressed"));
+        UICamera.Touch(button, Vector2.zero);
+        Assert.False(animator.GetBool("pressed"));
+    }
 }
