@@ -10,6 +10,7 @@ public static class LuaBinder
         UIEffectPanelWrap.Register(L);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
+        CALNORIX_TopLightProjectorToLuaWrap.Register(L);
         CALNORIX_RecordToolToLuaWrap.Register(L);
         CALNORIX_UINameBindToLuaWrap.Register(L);
         CALNORIX_ResourceManagerToLuaWrap.Register(L);
@@ -18,6 +19,10 @@ public static class LuaBinder
         CALNORIX_AudioPlayerWrap.Register(L);
         CALNORIX_UIEffectPanelToLuaWrap.Register(L);
         CALNORIX_UIEffectToolToLuaWrap.Register(L);
+        CALNORIX_RendererMaterialPropertyBlockToLuaWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("Crystal");
+        Crystal_QualityWrap.Register(L);
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
@@ -75,6 +80,9 @@ public static class LuaBinder
         WelveZo_ComponentToLua_RoleCombineWrap.Register(L);
         WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
         WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
+        L.EndModule();
+        L.BeginModule("CinemaDirector");
+        CinemaDirector_CutsceneWrap.Register(L);
         L.EndModule();
         L.EndModule();
     }

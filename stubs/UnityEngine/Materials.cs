@@ -1,8 +1,9 @@
 // Stand-in for the Unity engine's materials and renderers. Nothing is drawn: a material keeps its
-// shader, render queue and property values; a renderer keeps its materials. A material has the
-// properties its shader declares; the stand-in's shaders declare none, so a property exists once a
-// value is set (as a material file sets its shader's properties). Reading Renderer.materials (or
-// .material) gives the renderer its own copies of its shared materials, once, as the engine does.
+// shader, render queue and property values; a renderer keeps its materials and a copy of its property
+// block. A material has the properties its shader declares; the stand-in's shaders declare none, so a
+// property exists once a value is set (as a material file sets its shader's properties). Reading
+// Renderer.materials (or .material) gives the renderer its own copies of its shared materials, once,
+// as the engine does.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -31,11 +32,18 @@ namespace UnityEngine
         public void SetColor(string name, Color value) { m_Properties[name] = value; }
         public Vector4 GetVector(string name) => Get<Vector4>(name);
         public void SetVector(string name, Vector4 value) { m_Properties[name] = value; }
+        public Texture GetTexture(string name) => Get<Texture>(name);
+        public void SetTexture(string name, Texture value) { m_Properties[name] = value; }
     }
 
     public class Renderer : Component
     {
         Material[] m_Materials = new Material[0];
+        readonly MaterialPropertyBlock m_Block = new MaterialPropertyBlock();
+
+        /// <summary>The renderer keeps a copy of the block's values.</summary>
+        public void SetPropertyBlock(MaterialPropertyBlock properties) { if (properties == null) m_Block.Clear(); else properties.CopyTo(m_Block); }
+        public void GetPropertyBlock(MaterialPropertyBlock dest) { m_Block.CopyTo(dest); }
 
         public Material sharedMaterial { get => m_Materials.Length > 0 ? m_Materials[0] : null; set => m_Materials = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }
