@@ -20,6 +20,7 @@ public static class LuaBinder
         CALNORIX_UIEffectPanelToLuaWrap.Register(L);
         CALNORIX_UIEffectToolToLuaWrap.Register(L);
         CALNORIX_RendererMaterialPropertyBlockToLuaWrap.Register(L);
+        CALNORIX_RenderTextureCreatorToLuaWrap.Register(L);
         L.EndModule();
         L.BeginModule("Crystal");
         Crystal_QualityWrap.Register(L);
@@ -78,6 +79,7 @@ public static class LuaBinder
         WelveZo_ComponentToLua_UICenterOnChildWrap.Register(L);
         WelveZo_ComponentToLua_UIDragScrollViewWrap.Register(L);
         WelveZo_ComponentToLua_RoleCombineWrap.Register(L);
+        WelveZo_MaterialPropertyToLuaWrap.Register(L);
         WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
         WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
         L.EndModule();

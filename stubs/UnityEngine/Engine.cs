@@ -38,7 +38,7 @@ namespace UnityEngine
             s_Roots.Clear(); s_Scenes.Clear(); s_Prefabs.Clear(); s_Coroutines.Clear(); s_Destroys.Clear(); s_Invokes.Clear();
             s_PendingScene = null; s_Started = false; activeScene = ""; frameCount = 0; quitRequested = false; BeforeUpdate = null;
             Time.Reset(); PlayerPrefs.DeleteAll(); Input.Reset(); Application.isPlaying = true; Microphone.Reset();
-            Application.logMessageReceived = null;
+            Application.logMessageReceived = null; AI.NavMesh.Triangulation = default;
         }
 
         /// <summary>Sets the data folder (Application.dataPath) with StreamingAssets/ and Persistent/ inside it.</summary>

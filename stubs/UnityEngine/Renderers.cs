@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine's mesh and skinned mesh renderers, the camera's skybox, a particle
-// system's shape module, and the material properties that the objects code sets: floats, ints, the
-// main colour and texture, a texture's offset and scale (kept as "<name>_ST", scale then offset, as
-// the engine does). Nothing is drawn: each keeps what it is given.
-
+// system's shape module, and the material properties that the objects code sets (by name, or by the
+// id of Shader.PropertyToID): floats, ints, the main colour and texture, a texture's offset and scale
+// (kept as "<name>_ST", scale then offset, as the engine does). Nothing is drawn: each keeps what it
+// is given.
 namespace UnityEngine.Rendering
 {
     public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
@@ -57,6 +57,12 @@ namespace UnityEngine
         /// <summary>Ints are kept as floats, as on the GPU.</summary>
         public void SetInt(string name, int value) { m_Properties[name] = (float)value; }
         public int GetInt(string name) => (int)Get<float>(name);
+
+        public void SetFloat(int id, float value) => SetFloat(Shader.IDToName(id), value);
+        public void SetInt(int id, int value) => SetInt(Shader.IDToName(id), value);
+        public void SetColor(int id, Color value) => SetColor(Shader.IDToName(id), value);
+        public void SetVector(int id, Vector4 value) => SetVector(Shader.IDToName(id), value);
+        public void SetTexture(int id, Texture value) => SetTexture(Shader.IDToName(id), value);
 
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public Texture mainTexture { get => Get<Texture>("_MainTex"); set => m_Properties["_MainTex"] = value; }

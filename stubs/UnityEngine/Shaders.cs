@@ -37,6 +37,8 @@ namespace UnityEngine
             if (!s_Ids.TryGetValue(name, out int id)) s_Ids[name] = id = s_Ids.Count + 1;
             return id;
         }
+        /// <summary>The name an id stands for (materials keep their values by name).</summary>
+        internal static string IDToName(int id) { foreach (KeyValuePair<string, int> p in s_Ids) if (p.Value == id) return p.Key; return "#" + id; }
 
         /// <summary>Colours and vectors are both four floats, as on the GPU.</summary>
         public static void SetGlobalColor(int id, Color value) { s_Globals[id] = new Vector4(value.r, value.g, value.b, value.a); }
