@@ -97,9 +97,12 @@ namespace UnityEngine.AI
 
         void Tick(float dt)
         {
-            if (!hasPath || isStopped) { velocity = Vector3.zero; return; }
-            if (remainingDistance <= stoppingDistance) { velocity = Vector3.zero; return; }
-            float step = Mathf.Min(speed * dt, remainingDistance - stoppingDistance);
+            float left = remainingDistance - stoppingDistance;
+            if (!hasPath || isStopped || left <= 0) { velocity = Vector3.zero; return; }
+            // The last step goes just inside the stopping distance, so that the agent counts as arrived.
+            float step = speed * dt;
+            bool arrive = step >= left;
+            if (arrive) step = Mathf.Min(left + 1e-4f, remainingDistance);
             while (step > 1e-6f && m_Corners.Count > 0)
             {
                 Vector3 to = m_Corners[0] - transform.position;
@@ -111,7 +114,7 @@ namespace UnityEngine.AI
                 if (m_Corners.Count > 1) m_Corners.RemoveAt(0);
                 else break;
             }
-            if (remainingDistance <= stoppingDistance + 1e-5f) velocity = Vector3.zero;
+            if (arrive) velocity = Vector3.zero;
         }
     }
 }

@@ -130,7 +130,7 @@ namespace UnityEngine.AI
                 if (Math.Abs(den) < 1e-12f) continue;
                 float ax = e.a.x - sourcePosition.x, az = e.a.z - sourcePosition.z;
                 float t = (ax * ez - az * ex) / den, u = (ax * dz - az * dx) / den;
-                if (t < -1e-4f || t > 1 || u < -1e-5f || u > 1 + 1e-5f || t >= first) continue;
+                if (t < -1e-4f || t > 1 - 1e-4f || u < -1e-5f || u > 1 + 1e-5f || t >= first) continue;
                 first = t;
                 Vector3 at = e.a + (e.b - e.a) * Mathf.Clamp01(u);
                 hit = new NavMeshHit { position = at, normal = e.inward, distance = (at - sourcePosition).magnitude, hit = true };

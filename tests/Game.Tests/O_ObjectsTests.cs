@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using CALNORIX;
@@ -18,6 +19,48 @@ public class O_ObjectsTests
     }
     static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3f, $"expected {expected}, got {actual}");
     static Transform Child(Transform parent, string name) { var t = new GameObject(name).transform; t.parent = parent; return t; }
+
+    static Vector3 Position(int handle)
+    {
+        GameObjectToLua.GetPosition(handle, out float x, out float y, out float z);
+        return new Vector3(x, y, z);
+    }
+
+    [Fact]
+    public void O1_GameObjectToLua_creates_finds_parents_moves_destroys_and_adds_components_by_type_id()
+    {
+        GameHost.Start();
+        int root = GameObjectToLua.NewWithNameParent("root", 0);
+        int arm = GameObjectToLua.NewWithNameParent("arm", root);
+        int hand = GameObjectToLua.NewWithNameParent("hand", arm);
+        GameObjectToLua.SetLocalPosition(root, new Vector3(1, 0, 0));
+        GameObjectToLua.SetLocalEulerAngles(root, new Vector3(0, 90, 0));
+        GameObjectToLua.SetLocalPosition(arm, new Vector3(0, 2, 0));
+        GameObjectToLua.SetLocalPosition(hand, new Vector3(0, 0, 1));
+        int found = GameObjectToLua.Find(root, "arm/hand");
+        Assert.Same(GameObjectToLua.GetGameObject(hand), GameObjectToLua.GetGameObject(found));
+        Near(new Vector3(2, 2, 0), Position(found));
+        Assert.Equal(0, GameObjectToLua.Find(root, "arm/foot"));
+
+        int box = GameObjectToLua.AddComponnent(hand, 13);
+        Assert.IsType<BoxCollider>(LuaObjectPool.singleton().GetComponent(box));
+        Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent(GameObjectToLua.GetComponent(found, 13)));
+        Assert.Equal(0, GameObjectToLua.TryGetComponent(root, 13));
+        Assert.Same(GameObjectToLua.GetGameObject(hand), GameObjectToLua.GetGameObject(GameObjectToLua.FindChildByComponent(root, 13)));
+
+        GameObjectToLua.SetParent(hand, 0);
+        Assert.Equal(0, GameObjectToLua.GetChildCount(arm));
+        GameObjectToLua.SetActive(root, 0);
+        Assert.Equal(0, GameObjectToLua.GetActive(root));
+        GameObject rootObj = GameObjectToLua.GetGameObject(root);
+        Assert.Equal(1, GameObjectToLua.Destroy(root));
+        Engine.Step();
+        Assert.True(rootObj == null);
+        Assert.Null(GameObjectToLua.GetGameObject(root));
+        Assert.Equal(0, GameObjectToLua.Find(root, "arm"));
+        Assert.Equal(0, GameObjectToLua.GetActive(root));
+        Assert.NotNull(GameObjectToLua.GetGameObject(hand));
+    }
 
     [Fact]
     public void O2_Lua_TransformByTarget_follows_on_chosen_axes_TransformLocker_and_enable_RoundRotation_FaceToCamera()
@@ -49,6 +92,117 @@ public class O_ObjectsTests
         Engine.Run(30);
         Assert.Equal(120, spin.transform.localEulerAngles.y, 2);
         Near(new Vector3(-1, 0, 0), face.transform.forward);
+    }
+
+    [Fact]
+    public void O3_Lua_MaterialPropertyToLua_sets_a_float_and_a_colour_on_the_renderers_own_material()
+    {
+        GameHost.Start();
+        var shared = new Material(Shader.Include("Role/Body"));
+        var orb = new GameObject("orb").AddComponent<MeshRenderer>();
+        orb.sharedMaterial = shared;
+        int com = ComHandle(orb.gameObject.AddComponent<MaterialProperty>());
+        GameHost.Lua($@"local M, c = WelveZo.MaterialPropertyToLua, {com}
+            M.SetFloat(c, '_Cutoff', 0.25) M.SetColor(c, '_TintColor', {{r=1,g=0,b=0,a=0.5}})
+            M.SetFloatById(c, {Shader.PropertyToID("_Glow")}, 2)");
+        Material own = orb.sharedMaterial;
+        Assert.NotSame(shared, own);
+        Assert.Equal((0.25f, new Color(1, 0, 0, 0.5f), 2f), (own.GetFloat("_Cutoff"), own.GetColor("_TintColor"), own.GetFloat("_Glow")));
+        Assert.False(shared.HasProperty("_Cutoff"));
+    }
+
+    [Fact]
+    public void Material_components_step_uv_tiles_keep_default_uvs_tint_once_and_feed_the_parents_mesh_to_particles()
+    {
+        Engine.Reset();
+        Material Mat(GameObject go) { var r = go.AddComponent<MeshRenderer>(); r.sharedMaterial = new Material((Shader)null); return r.sharedMaterial; }
+        var sheet = new GameObject("sheet");
+        Mat(sheet);
+        var uv = sheet.AddComponent<UvAnimator>();
+        uv.tileX = 4; uv.tileY = 2; uv.fps = 10;
+        var fixedUv = new GameObject("fixed");
+        Mat(fixedUv).SetTextureOffset("_MainTex", new Vector2(0.5f, 0.5f));
+        Set(fixedUv.AddComponent<FixedUv>(), "uvTiling", new Vector2(2, 1));
+        var tinted = new GameObject("tinted");
+        Mat(tinted);
+        tinted.SetActive(false);
+        Set(tinted.AddComponent<MaterialColorHolder>(), "color", Color.red);
+        tinted.SetActive(true);
+        var body = new GameObject("body");
+        Mat(body);
+        var ps = Child(body.transform, "sparks").gameObject.AddComponent<ParticleSystem>();
+        ps.gameObject.AddComponent<ParticleSystemShapeMesh>();
+        Engine.Run(16);
+
+        // 16 frames of 1/30 s: 0.533 s at 10 fps is frame 5 of 8, column 1 of row 1.
+        Material m = sheet.GetComponent<Renderer>().sharedMaterial;
+        Assert.Equal((new Vector2(0.25f, 0.5f), new Vector2(0.25f, 0.5f)), (m.GetTextureOffset("_MainTex"), m.GetTextureScale("_MainTex")));
+        m = fixedUv.GetComponent<Renderer>().sharedMaterial;
+        Assert.Equal((new Vector2(0.5f, 0.5f), new Vector2(2, 1)), (m.GetTextureOffset("_MainTex"), m.GetTextureScale("_MainTex")));
+        Assert.Equal((Color.red, Color.red), (tinted.GetComponent<Renderer>().sharedMaterial.color, tinted.GetComponent<Renderer>().sharedMaterial.GetColor("_TintColor")));
+        Assert.Null(tinted.GetComponent<MaterialColorHolder>());
+        Assert.Same(body.GetComponent<MeshRenderer>(), ps.shape.meshRenderer);
+    }
+
+    [Fact]
+    public void O4_DataHolderToLua_reads_numbers_text_and_a_child_by_its_stored_name()
+    {
+        GameHost.Start();
+        var npc = new GameObject("npc");
+        Transform head = Child(Child(npc.transform, "body"), "head");
+        var holder = npc.AddComponent<DataHolder>();
+        var data = new DataHolder.StringDic { ["hp"] = "120", ["speed"] = "2.5", ["title"] = "guard", ["top"] = "body/head", ["none"] = "" };
+        Set(holder, "strData", data);
+        int com = ComHandle(holder);
+        Assert.Equal((120, 2.5f, "guard"), (DataHolderToLua.GetInt(com, "hp"), DataHolderToLua.GetFloat(com, "speed"), DataHolderToLua.GetStr(com, "title")));
+        Assert.Equal((0, 0f, null), (DataHolderToLua.GetInt(com, "none"), DataHolderToLua.GetFloat(com, "missing"), DataHolderToLua.GetStr(com, "missing")));
+        Assert.Same(head.gameObject, GameObjectToLua.GetGameObject(DataHolderToLua.GetChild(com, "top")));
+        Assert.Equal(0, DataHolderToLua.GetChild(com, "none"));
+        Assert.Throws<FormatException>(() => DataHolderToLua.GetInt(com, "title"));
+    }
+
+    // A walkable square from (0, 0, 0) to (10, 0, 10).
+    static void Floor() => UnityEngine.AI.NavMesh.Triangulation = new UnityEngine.AI.NavMeshTriangulation
+    {
+        vertices = new[] { new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(10, 0, 10), new Vector3(0, 0, 10) },
+        indices = new[] { 0, 1, 2, 0, 2, 3 },
+    };
+
+    [Fact]
+    public void O6_NavMeshAgentToLua_moves_an_agent_to_its_destination_and_reports_it_stopped()
+    {
+        GameHost.Start();
+        Floor();
+        var agent = new GameObject("walker").AddComponent<UnityEngine.AI.NavMeshAgent>();
+        int com = ComHandle(agent);
+        NavMeshAgentToLua.Init(com);
+        NavMeshAgentToLua.SetPosition(com, new Vector3(1, 3, 1));
+        Assert.Equal(new Vector3(1, 0, 1), agent.transform.position);
+        Near(new Vector3(6, 0, 1), NavMeshAgentToLua.SetDestination(com, new Vector3(6, 0, 1)));
+        Engine.Step();
+        Assert.Equal(1, NavMeshAgentToLua.IsMoving(com));
+        Assert.True(Engine.RunUntil(() => NavMeshAgentToLua.IsMoving(com) == 0, 30));
+        Assert.InRange(Vector3.Distance(agent.transform.position, new Vector3(6, 0, 1)), 0.29f, 0.31f);
+    }
+
+    [Fact]
+    public void NavMeshAgentToLua_stops_targets_at_the_border_and_samples_paths_onto_the_mesh()
+    {
+        GameHost.Start();
+        Floor();
+        var agent = new GameObject("walker").AddComponent<UnityEngine.AI.NavMeshAgent>();
+        int com = ComHandle(agent);
+        NavMeshAgentToLua.SetPosition(com, new Vector3(5, 0, 5));
+        Near(new Vector3(10, 0, 5), NavMeshAgentToLua.SetDestination(com, new Vector3(15, 0, 5)));
+        Near(new Vector3(5, 0, 10), NavMeshAgentToLua.CalculatePath(com, new Vector3(5, 0, 19)).Last());
+        Assert.Null(NavMeshAgentToLua.CalculatePath(com, new Vector3(5, 0, 21)));
+        Assert.Equal(new[] { new Vector3(1, 0, 1), new Vector3(9, 0, 9) }, NavMeshAgentToLua.CalculatePathStartToTarget(new Vector3(1, 0, 1), new Vector3(9, 0, 9)));
+        // Standing at the border, the target where the line leaves is slid along the edge by WarpPosOffset.
+        NavMeshAgentToLua.SetPosition(com, new Vector3(9.9f, 0, 5));
+        Near(new Vector3(10, 0, 5 + 2 / 21f + 1), NavMeshAgentToLua.SetDestination(com, new Vector3(12, 0, 7)));
+        Engine.Step();
+        NavMeshAgentToLua.StopMove(com);
+        Assert.Equal(0, NavMeshAgentToLua.IsMoving(com));
     }
 
     // A role with a wing mount and a skeleton, and a weapon whose skinned mesh is bound to its own bones.
@@ -92,5 +246,57 @@ public class O_ObjectsTests
         RoleCombineToLua.Clear(com);
         Assert.Equal(own, weapon.bones);
         Assert.Same(own[1], weapon.rootBone);
+    }
+
+    [Fact]
+    public void O7_Lua_RenderTextureCreatorToLua_shows_a_model_in_a_UITexture_through_a_pooled_camera_rig()
+    {
+        GameHost.Setup();
+        string bundle = Path.Combine(Application.streamingAssetsPath, "AssetBundle", "uimodel", "modelcamera.prefab");
+        Directory.CreateDirectory(bundle);
+        File.WriteAllText(Path.Combine(bundle, "ModelCamera.prefab"), "");
+        File.AppendAllText(Path.Combine(Application.streamingAssetsPath, "AssetBundle", "AssetBundle"), "\nuimodel/modelcamera.prefab h1\n");
+        Engine.RegisterPrefab("ModelCamera", rig =>
+        {
+            Child(rig.transform, "camera").gameObject.AddComponent<Camera>();
+            Child(rig.transform, "role");
+            Child(rig.transform, "Light").gameObject.AddComponent<Light>();
+            rig.AddComponent<RenderTextureQuality>();
+            Set(rig.AddComponent<PoolStrategyComponent>(), "Data", new GameObjectPool.PoolStrategy(0, -1, -1));
+        });
+        Engine.Start(Program.BootScene);
+        Assert.True(Engine.RunUntil(() => LuaManager.Singleton() != null && LuaManager.Singleton().GetFunction("print") != null, 300));
+        bool pooled = false;
+        GameObjectPool.Singleton().RegisterPool(RenderCamerHolder.GetRenderCamera(), true, error => pooled = error == null);
+        Assert.True(Engine.RunUntil(() => pooled, 30));
+
+        var ui = new GameObject("portrait", typeof(BoxCollider));
+        var texture = ui.AddComponent<UITexture>();
+        var hero = new GameObject("hero");
+        var skin = Child(hero.transform, "body").gameObject.AddComponent<SkinnedMeshRenderer>();
+        skin.receiveShadows = false;
+        GameHost.Lua($@"local R = CALNORIX.RenderTextureCreatorToLua
+            rt = R.create({Handle(ui)}, 'role', {{x=256,y=512}}, 2)
+            R.SetRenderTextureParam(rt, 2, 0, 24, 1, 0)
+            R.SetCameraParam(rt, 30, 50, 20, 100)
+            R.ShowModel(rt, {Handle(hero)}, 'hero', 0, 2)
+            clicks = 0 R.ClickEvent(rt, function() clicks = clicks + 1 end)");
+        var rt = Assert.IsType<RenderTexture>(texture.mainTexture);
+        Assert.Equal((256, 512, 24, 2, TextureWrapMode.Clamp, FilterMode.Point), (rt.width, rt.height, rt.depth, rt.antiAliasing, rt.wrapMode, rt.filterMode));
+        Transform rigRoot = hero.transform.parent.parent;
+        Camera camera = rigRoot.Find("camera").GetComponent<Camera>();
+        Assert.Equal(("role", 30f, 50f, 1 << 20), (hero.transform.parent.name, camera.fieldOfView, camera.farClipPlane, camera.cullingMask));
+        Assert.Same(rt, camera.targetTexture);
+        Assert.Equal((20, 20, true), (hero.layer, skin.gameObject.layer, skin.receiveShadows));
+        Assert.Equal(new Rect(0.1f, 0, 0.8f, 1), texture.uvRect);
+        UICamera.Touch(ui, Vector2.zero, new Vector2(100, 0));
+        Assert.Equal(150, hero.transform.localEulerAngles.y, 2);
+        UICamera.Touch(ui, Vector2.zero);
+        Assert.Equal(1L, Convert.ToInt64(GameHost.Eval("clicks")));
+
+        GameHost.Lua("CALNORIX.RenderTextureCreatorToLua.DestoryModelCamera(rt)");
+        Assert.False(rigRoot.gameObject.activeSelf);
+        Assert.Null(camera.targetTexture);
+        Assert.Same(rigRoot.gameObject, GameObjectPool.Singleton().Get(RenderCamerHolder.GetRenderCamera(), (Transform)null));
     }
 }
