@@ -205,6 +205,35 @@ public class O_ObjectsTests
         Assert.Equal(0, NavMeshAgentToLua.IsMoving(com));
     }
 
+    [Fact]
+    public void SceneEditorMainRoleCon_walks_the_role_camera_relative_to_the_border_and_the_camera_follows()
+    {
+        Engine.Reset();
+        Floor();
+        var role = new GameObject("role", typeof(Animator)).AddComponent<UnityEngine.AI.NavMeshAgent>();
+        role.transform.position = new Vector3(5, 0, 5);
+        var controller = new RuntimeAnimatorController();
+        controller.AddParameter("state", AnimatorControllerParameterType.Int);
+        role.GetComponent<Animator>().runtimeAnimatorController = controller;
+        var cam = new GameObject("cam").transform;
+        cam.position = new Vector3(5, 10, 0);
+        cam.eulerAngles = new Vector3(0, 90, 0);
+        Transform root = new GameObject("root").transform, stick = Child(root, "stick");
+        var go = new GameObject("joystick", typeof(UIEventListener));
+        go.SetActive(false);
+        var con = go.AddComponent<SceneEditorMainRoleCon>();
+        (con.m_Camera, con.m_Listener, con.m_StickShow, con.m_Root) = (cam, go.GetComponent<UIEventListener>(), stick, root);
+        go.SetActive(true);
+        stick.localPosition = new Vector3(0, 50, 0);
+        Engine.Run(20); // 10 units a second: 6.7 units, of which the mesh allows 5
+        Near(new Vector3(10, 0, 5), role.transform.position);
+        Near(new Vector3(10, 10, 0), cam.position);
+        Assert.Equal(1, role.GetComponent<Animator>().GetInteger("state"));
+        stick.localPosition = Vector3.zero;
+        Engine.Step();
+        Assert.Equal(0, role.GetComponent<Animator>().GetInteger("state"));
+    }
+
     // A role with a wing mount and a skeleton, and a weapon whose skinned mesh is bound to its own bones.
     static (RoleCombine role, Transform back, Transform[] skeleton, SkinnedMeshRenderer weapon, Transform[] weaponBones) Role(string name)
     {
