@@ -7,14 +7,13 @@ using Nirvana;
 using UnityEngine;
 using WelveZo;
 using Xunit;
+using static GameHost;
 
 public class E_EffectsTests
 {
     static void Set(object o, string field, object value) =>
         o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
     static object Lua(string expression) => GameHost.Eval(expression);
-    static int Handle(GameObject go) => LuaObjectPool.singleton().NewGameObject(go);
-    static int ComHandle(Component c) => LuaObjectPool.singleton().AddComponent(Handle(c.gameObject), c);
     static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);

@@ -67,6 +67,10 @@ public static class GameHost
         Assert.True(Errors.Count == errors, string.Join("\n", Errors));
     }
 
+    /// <summary>A Lua handle for a scene object, and one for a component of it.</summary>
+    public static int Handle(GameObject go) => WelveZo.LuaObjectPool.singleton().NewGameObject(go);
+    public static int ComHandle(Component c) => WelveZo.LuaObjectPool.singleton().AddComponent(Handle(c.gameObject), c);
+
     /// <summary>The value of a Lua expression.</summary>
     public static object Eval(string expression)
     {

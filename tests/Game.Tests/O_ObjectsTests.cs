@@ -7,11 +7,10 @@ using CALNORIX;
 using UnityEngine;
 using WelveZo;
 using Xunit;
+using static GameHost;
 
 public class O_ObjectsTests
 {
-    static int Handle(GameObject go) => LuaObjectPool.singleton().NewGameObject(go);
-    static int ComHandle(Component c) => LuaObjectPool.singleton().AddComponent(Handle(c.gameObject), c);
     static void Set(object o, string field, object value)
     {
         FieldInfo f = o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

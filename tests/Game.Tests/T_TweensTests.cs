@@ -2,11 +2,10 @@ using CALNORIX;
 using UnityEngine;
 using WelveZo;
 using Xunit;
+using static GameHost;
 
 public class T_TweensTests
 {
-    static int Handle(GameObject go) => LuaObjectPool.singleton().NewGameObject(go);
-    static int ComHandle(Component c) => LuaObjectPool.singleton().AddComponent(Handle(c.gameObject), c);
     static long Lua(string expression) => System.Convert.ToInt64(GameHost.Eval(expression));
 
     [Fact]

@@ -6,11 +6,10 @@ using Nirvana;
 using UnityEngine;
 using WelveZo;
 using Xunit;
+using static GameHost;
 
 public class U_InterfaceTests
 {
-    static int Handle(GameObject go) => LuaObjectPool.singleton().NewGameObject(go);
-    static int ComHandle(Component c) => LuaObjectPool.singleton().AddComponent(Handle(c.gameObject), c);
     static double Num(string expression) => System.Convert.ToDouble(GameHost.Eval(expression));
     static T Widget<T>(string name, Transform parent = null) where T : Component
     {

@@ -3,11 +3,10 @@ using CALNORIX;
 using UnityEngine;
 using WelveZo;
 using Xunit;
+using static GameHost;
 
 public class U_ListsTests
 {
-    static int Handle(GameObject go) => LuaObjectPool.singleton().NewGameObject(go);
-    static int ComHandle(Component c) => LuaObjectPool.singleton().AddComponent(Handle(c.gameObject), c);
     static double Num(string expression) => System.Convert.ToDouble(GameHost.Eval(expression));
     static T Widget<T>(string name, Transform parent = null, int w = 100, int h = 100) where T : Component
     {
