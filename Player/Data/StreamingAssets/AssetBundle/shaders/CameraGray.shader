@@ -1,0 +1,3 @@
+Shader "CALNORIX/CameraGray"
+{
+}
