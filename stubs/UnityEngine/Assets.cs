@@ -14,6 +14,7 @@ namespace UnityEngine
     {
         readonly string m_Path;
         readonly Dictionary<string, Object> m_Loaded = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        readonly HashSet<string> m_Loading = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         AssetBundle(string path) { m_Path = path; name = Path.GetFileName(path); }
 
         /// <summary>Extra loaders by file extension (with the dot), for asset kinds that other parts of the stand-in add.</summary>
@@ -21,40 +22,45 @@ namespace UnityEngine
 
         public static AssetBundle LoadFromFile(string path) => Directory.Exists(path) ? new AssetBundle(path) : null;
 
-        string FindFile(string assetName)
+        /// <summary>The files of the assets of that name (several when they differ by kind), in name order.</summary>
+        IEnumerable<string> FindFiles(string assetName)
         {
-            if (m_Destroyed || !Directory.Exists(m_Path)) return null;
+            if (m_Destroyed || !Directory.Exists(m_Path)) yield break;
             string wanted = Path.GetFileName(assetName);
             foreach (string f in Directory.GetFiles(m_Path).OrderBy(f => f, StringComparer.Ordinal))
             {
                 string fn = Path.GetFileName(f);
                 if (fn.Equals(wanted, StringComparison.OrdinalIgnoreCase) ||
                     Path.GetFileNameWithoutExtension(fn).Equals(wanted, StringComparison.OrdinalIgnoreCase))
-                    if (!fn.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)) return f;
+                    if (!fn.EndsWith(".unity", StringComparison.OrdinalIgnoreCase)) yield return f;
             }
-            return null;
         }
 
-        public bool Contains(string assetName) => FindFile(assetName) != null;
-        public bool HasScene(string levelName) => !m_Destroyed && File.Exists(Path.Combine(m_Path, levelName + ".unity"));
+        public bool Contains(string assetName) => FindFiles(assetName).Any();
         public bool isStreamedSceneAssetBundle => !m_Destroyed && Directory.GetFiles(m_Path, "*.unity").Length > 0;
         public string[] GetAllScenePaths() => Directory.GetFiles(m_Path, "*.unity").Select(Path.GetFileNameWithoutExtension).ToArray();
         public string[] GetAllAssetNames() => Directory.GetFiles(m_Path).Where(f => !f.EndsWith(".unity")).Select(f => Path.GetFileName(f).ToLowerInvariant()).ToArray();
 
         public T LoadAsset<T>(string assetName) where T : Object => LoadAsset(assetName, typeof(T)) as T;
         public Object LoadAsset(string assetName) => LoadAsset(assetName, typeof(Object));
+        /// <summary>The asset of that name that is of the type asked, as the engine gives it. An asset being
+        /// loaded is not a candidate for its own references (an AudioItem "bell" naming its clip "bell").</summary>
         public Object LoadAsset(string assetName, Type type)
         {
-            string file = FindFile(assetName);
-            if (file == null) return null;
-            if (!m_Loaded.TryGetValue(file, out Object asset) || !asset)
+            foreach (string file in FindFiles(assetName))
             {
-                asset = Load(file, type);
-                if (asset == null) return null;
-                asset.name = Path.GetFileNameWithoutExtension(file);
-                m_Loaded[file] = asset;
+                if (!m_Loaded.TryGetValue(file, out Object asset) || !asset)
+                {
+                    if (!m_Loading.Add(file)) continue;
+                    try { asset = Load(file, type); }
+                    finally { m_Loading.Remove(file); }
+                    if (asset == null) continue;
+                    asset.name = Path.GetFileNameWithoutExtension(file);
+                    m_Loaded[file] = asset;
+                }
+                if (type.IsInstanceOfType(asset)) return asset;
             }
-            return type.IsInstanceOfType(asset) ? asset : null;
+            return null;
         }
 
         Object Load(string file, Type type)
