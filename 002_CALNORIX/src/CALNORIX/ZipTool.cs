@@ -210,7 +210,7 @@ namespace CALNORIX
             //压缩文件名为空时使用文件夹名＋.zip
             if (zipFilePath == string.Empty)
             {
-                if (dirPath.EndsWith("\\"))
+                if (dirPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
                     dirPath = dirPath.Substring(0, dirPath.Length - 1);
                 }
@@ -341,9 +341,9 @@ namespace CALNORIX
             {
                 unZipDir = zipFilePath.Replace(Path.GetFileName(zipFilePath), Path.GetFileNameWithoutExtension(zipFilePath));
             }
-            if (!unZipDir.EndsWith("\\"))
+            if (!unZipDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                unZipDir += "\\";
+                unZipDir += Path.DirectorySeparatorChar;
             }
             if (!Directory.Exists(unZipDir))
             {
@@ -358,10 +358,10 @@ namespace CALNORIX
                     {
                         string directoryName = Path.GetDirectoryName(theEntry.Name);
                         string fileName = Path.GetFileName(theEntry.Name);
-                        string entryPath = GetEntryPath(unZipDir, unZipDir + theEntry.Name);
+                        string entryPath = GetEntryPath(unZipDir, Path.Combine(unZipDir, theEntry.Name));
                         if (directoryName.Length > 0)
                         {
-                            Directory.CreateDirectory(GetEntryPath(unZipDir, unZipDir + directoryName));
+                            Directory.CreateDirectory(GetEntryPath(unZipDir, Path.Combine(unZipDir, directoryName)));
                         }
                         if (fileName != String.Empty)
                         {
