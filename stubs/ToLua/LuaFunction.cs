@@ -32,6 +32,7 @@ namespace LuaInterface
         }
 
         public void Call(params object[] args) => state.Call(reference, args, 0);
+        public void Call<T1>(T1 arg1) => state.Call(reference, new object[] { arg1 }, 0);
         public object SingleReturnCall(params object[] args) => state.Call(reference, args, 1);
     }
 

@@ -247,7 +247,7 @@ public class A_AssetsTests : IDisposable
             R.LoadObject('ui/hero', function(o) obj = o end)
             R.LoadGameObject('ui/hero', function(h) copy = h end, 1)
             R.LoadGameObjectByAssetBundleNameFree('ui/hero', 'hero', function(h) raw = h end, 0)
-            R.LoadMutiObject({ 'ui/hero', 'ui/none' }, function(a, b) m1, m2 = a, b or 'none' end)
+            R.LoadMutiObject({ 'ui/hero', 'ui/none' }, function(objs) m1, m2 = objs[1], objs[2] or 'none' end)
             R.LoadMutiGameObjectFree({ 'ui/hero', 'ui/none' }, function(hs) handles = hs end, 1)
             sync = R.LoadGameObjectSync('ui/hero', 0)
             syncObj = R.LoadObjectSyncByAssetBundleName('ui/hero', 'hero')
