@@ -18,6 +18,8 @@ public static class LuaBinder
         CALNORIX_MonoSingleton_CALNORIX_AudioManagerWrap.Register(L);
         CALNORIX_AudioManagerWrap.Register(L);
         CALNORIX_AudioPlayerWrap.Register(L);
+        CALNORIX_MonoSingleton_CALNORIX_NetworkManagerWrap.Register(L);
+        CALNORIX_NetworkManagerWrap.Register(L);
         CALNORIX_UIEffectPanelToLuaWrap.Register(L);
         CALNORIX_UIEffectToolToLuaWrap.Register(L);
         CALNORIX_RendererMaterialPropertyBlockToLuaWrap.Register(L);
@@ -51,6 +53,7 @@ public static class LuaBinder
         CALNORIX_SceneTouchDelegateWrap.Register(L);
         L.BeginModule("OldPrjAdapter");
         CALNORIX_OldPrjAdapter_AdapterToLuaWrap.Register(L);
+        CALNORIX_OldPrjAdapter_MsgHandlerWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.BeginModule("Crystal");
@@ -58,6 +61,7 @@ public static class LuaBinder
         L.EndModule();
         L.BeginModule("Nirvana");
         Nirvana_StreamingAssetsWrap.Register(L);
+        Nirvana_AssetIDWrap.Register(L);
         Nirvana_AssetManagerWrap.Register(L);
         Nirvana_AssetBundleInfoWrap.Register(L);
         Nirvana_BehaviourTypeWrap.Register(L);
