@@ -997,7 +997,7 @@ namespace Nirvana
             {
                 wait.Error = "Can not load asset bundle: " + bundleName;
             }
-            else if (!bundle.HasScene(levelName))
+            else if (!Array.Exists(bundle.GetAllScenePaths(), path => Path.GetFileNameWithoutExtension(path) == levelName))
             {
                 wait.Error = "Asset bundle " + bundleName + " has no level " + levelName;
             }

@@ -262,10 +262,10 @@ public static class NGUIText
 
     public static string StripSymbols(string text) => text == null ? "" : s_Symbols.Replace(text, "");
 
-    public static float GetGlyphWidth(char c) => c < 0x1100 ? fontSize * 0.5f : fontSize;
+    static float GetGlyphWidth(char c) => c < 0x1100 ? fontSize * 0.5f : fontSize;
 
     /// <summary>Printed width of one line (no line breaks in it).</summary>
-    public static float LineWidth(string line)
+    static float LineWidth(string line)
     {
         float w = 0f;
         foreach (char c in line) w += GetGlyphWidth(c) + spacingX;
@@ -274,7 +274,7 @@ public static class NGUIText
 
     /// <summary>The printed lines: symbols removed, split at line breaks and wherever a line would pass
     /// regionWidth.</summary>
-    public static List<string> WrapLines(string text)
+    static List<string> WrapLines(string text)
     {
         var lines = new List<string>();
         foreach (string raw in StripSymbols(text).Split('\n'))
@@ -296,7 +296,14 @@ public static class NGUIText
         return lines;
     }
 
-    public static float LineHeight => fontSize + spacingY;
+    public static float finalLineHeight => fontSize + spacingY;
+
+    /// <summary>The text with a line break wherever a line would pass regionWidth (symbols removed); it always fits.</summary>
+    public static bool WrapText(string text, out string finalText)
+    {
+        finalText = string.Join("\n", WrapLines(text));
+        return true;
+    }
 
     public static Vector2 CalculatePrintedSize(string text)
     {

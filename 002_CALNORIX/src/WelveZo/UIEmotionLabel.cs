@@ -82,7 +82,7 @@ namespace WelveZo
             emotions.Clear();
 
             lb.UpdateNGUIText();
-            float space = NGUIText.GetGlyphWidth(' ');
+            float space = NGUIText.CalculatePrintedSize(" ").x;
             StringBuilder final = new StringBuilder();
             int cursor = 0;
             foreach (EmotionMarkGo m in marks)
@@ -102,8 +102,8 @@ namespace WelveZo
                 float room = count * space + (count - 1) * NGUIText.spacingX;
                 m.new_mark = new string(' ', count);
 
-                List<string> lines = NGUIText.WrapLines(final.ToString());
-                float x = NGUIText.LineWidth(lines[lines.Count - 1]);
+                List<string> lines = WrapLines(final.ToString());
+                float x = NGUIText.CalculatePrintedSize(lines[lines.Count - 1]).x;
                 if (x > 0)
                 {
                     x += NGUIText.spacingX;
@@ -131,19 +131,27 @@ namespace WelveZo
             Vector3 topLeft = lb.localCorners[1];
             foreach (EmotionData data in emotions)
             {
-                data.pos = new Vector3(topLeft.x + data.pos.x, topLeft.y - data.line_index * NGUIText.LineHeight - NGUIText.fontSize / 2f + data.pos.y, 0f);
+                data.pos = new Vector3(topLeft.x + data.pos.x, topLeft.y - data.line_index * NGUIText.finalLineHeight - NGUIText.fontSize / 2f + data.pos.y, 0f);
                 data.go.transform.localPosition = data.pos;
             }
+        }
+
+        /// <summary>The printed lines of the text with the settings UpdateNGUIText set.</summary>
+        private static List<string> WrapLines(string text)
+        {
+            string wrapped;
+            NGUIText.WrapText(text, out wrapped);
+            return new List<string>(wrapped.Split('\n'));
         }
 
         public Vector3 GetLastPos()
         {
             UILabel lb = Label;
             lb.UpdateNGUIText();
-            List<string> lines = NGUIText.WrapLines(lb.text);
+            List<string> lines = WrapLines(lb.text);
             Vector3 topLeft = lb.localCorners[1];
-            float x = NGUIText.LineWidth(lines[lines.Count - 1]);
-            return new Vector3(topLeft.x + x, topLeft.y - (lines.Count - 1) * NGUIText.LineHeight - NGUIText.fontSize / 2f, 0f);
+            float x = NGUIText.CalculatePrintedSize(lines[lines.Count - 1]).x;
+            return new Vector3(topLeft.x + x, topLeft.y - (lines.Count - 1) * NGUIText.finalLineHeight - NGUIText.fontSize / 2f, 0f);
         }
     }
 }
