@@ -14,11 +14,6 @@ namespace Nirvana
             this.name = name;
         }
 
-        public void Log(string message)
-        {
-            UnityEngine.Debug.Log("[" + name + "] " + message);
-        }
-
         public void LogError(string message)
         {
             UnityEngine.Debug.LogError("[" + name + "] " + message);

@@ -64,7 +64,8 @@ namespace CALNORIX
             }
             if (m_Cam != null)
             {
-                m_CameraTran = m_Cam.transform; m_Root = m_CameraTran.parent != null ? m_CameraTran.parent : m_CameraTran;
+                m_CameraTran = m_Cam.transform;
+                m_Root = m_CameraTran.parent != null ? m_CameraTran.parent : m_CameraTran;
                 return m_Cam.transform;
             }
             Debug.LogError("SceneCameraDelegate error!!can't get main camera!!!");

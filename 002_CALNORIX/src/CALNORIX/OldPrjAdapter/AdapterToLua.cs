@@ -146,7 +146,10 @@ namespace CALNORIX.OldPrjAdapter
             {
                 return str;
             }
-            while (max_count > 0 && (strByte[max_count] & 0xC0) == 0x80) max_count--;
+            while (max_count > 0 && (strByte[max_count] & 0xC0) == 0x80)
+            {
+                max_count--;
+            }
             string result = System.Text.Encoding.UTF8.GetString(strByte, 0, max_count);
             return result;
         }
