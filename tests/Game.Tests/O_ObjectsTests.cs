@@ -19,46 +19,48 @@ public class O_ObjectsTests
     static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3f, $"expected {expected}, got {actual}");
     static Transform Child(Transform parent, string name) { var t = new GameObject(name).transform; t.parent = parent; return t; }
 
-    static Vector3 Position(int handle)
+    static long Int(string expression) => Convert.ToInt64(GameHost.Eval(expression));
+    static Vector3 Vector(string expression) => (Vector3)GameHost.Eval(expression);
+    static Vector3 Position(string handle) =>
+        Vector($"(function(x, y, z) return {{x=x, y=y, z=z}} end)(WelveZo.GameObjectToLua.GetPosition({handle}, nil, nil, nil))");
+    // A Lua sequence of vectors (an array the binding returned).
+    static Vector3[] Vectors(string expression)
     {
-        GameObjectToLua.GetPosition(handle, out float x, out float y, out float z);
-        return new Vector3(x, y, z);
+        GameHost.Lua("vectors = " + expression);
+        return Enumerable.Range(1, (int)Int("#vectors")).Select(i => Vector($"vectors[{i}]")).ToArray();
     }
 
     [Fact]
     public void O1_GameObjectToLua_creates_finds_parents_moves_destroys_and_adds_components_by_type_id()
     {
         GameHost.Start();
-        int root = GameObjectToLua.NewWithNameParent("root", 0);
-        int arm = GameObjectToLua.NewWithNameParent("arm", root);
-        int hand = GameObjectToLua.NewWithNameParent("hand", arm);
-        GameObjectToLua.SetLocalPosition(root, new Vector3(1, 0, 0));
-        GameObjectToLua.SetLocalEulerAngles(root, new Vector3(0, 90, 0));
-        GameObjectToLua.SetLocalPosition(arm, new Vector3(0, 2, 0));
-        GameObjectToLua.SetLocalPosition(hand, new Vector3(0, 0, 1));
-        int found = GameObjectToLua.Find(root, "arm/hand");
-        Assert.Same(GameObjectToLua.GetGameObject(hand), GameObjectToLua.GetGameObject(found));
-        Near(new Vector3(2, 2, 0), Position(found));
-        Assert.Equal(0, GameObjectToLua.Find(root, "arm/foot"));
+        GameHost.Lua(@"G = WelveZo.GameObjectToLua
+            root = G.NewWithNameParent('root', 0) arm = G.NewWithNameParent('arm', root) hand = G.NewWithNameParent('hand', arm)
+            G.SetLocalPosition(root, {x=1,y=0,z=0}) G.SetLocalEulerAngles(root, {x=0,y=90,z=0})
+            G.SetLocalPosition(arm, {x=0,y=2,z=0}) G.SetLocalPosition(hand, {x=0,y=0,z=1})
+            found = G.Find(root, 'arm/hand')");
+        Assert.Same(GameHost.Eval("G.GetGameObject(hand)"), GameHost.Eval("G.GetGameObject(found)"));
+        Near(new Vector3(2, 2, 0), Position("found"));
+        Assert.Equal(0L, Int("G.Find(root, 'arm/foot')"));
 
-        int box = GameObjectToLua.AddComponnent(hand, 13);
+        int box = (int)Int("G.AddComponnent(hand, 13)");
         Assert.IsType<BoxCollider>(LuaObjectPool.singleton().GetComponent(box));
-        Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent(GameObjectToLua.GetComponent(found, 13)));
-        Assert.Equal(0, GameObjectToLua.TryGetComponent(root, 13));
-        Assert.Same(GameObjectToLua.GetGameObject(hand), GameObjectToLua.GetGameObject(GameObjectToLua.FindChildByComponent(root, 13)));
+        Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent((int)Int("G.GetComponent(found, 13)")));
+        Assert.Equal(0L, Int("G.TryGetComponent(root, 13)"));
+        Assert.Same(GameHost.Eval("G.GetGameObject(hand)"), GameHost.Eval("G.GetGameObject(G.FindChildByComponent(root, 13))"));
 
-        GameObjectToLua.SetParent(hand, 0);
-        Assert.Equal(0, GameObjectToLua.GetChildCount(arm));
-        GameObjectToLua.SetActive(root, 0);
-        Assert.Equal(0, GameObjectToLua.GetActive(root));
-        GameObject rootObj = GameObjectToLua.GetGameObject(root);
-        Assert.Equal(1, GameObjectToLua.Destroy(root));
+        GameHost.Lua("G.SetParent(hand, 0)");
+        Assert.Equal(0L, Int("G.GetChildCount(arm)"));
+        GameHost.Lua("G.SetActive(root, 0)");
+        Assert.Equal(0L, Int("G.GetActive(root)"));
+        var rootObj = (GameObject)GameHost.Eval("G.GetGameObject(root)");
+        Assert.Equal(1L, Int("G.Destroy(root)"));
         Engine.Step();
         Assert.True(rootObj == null);
-        Assert.Null(GameObjectToLua.GetGameObject(root));
-        Assert.Equal(0, GameObjectToLua.Find(root, "arm"));
-        Assert.Equal(0, GameObjectToLua.GetActive(root));
-        Assert.NotNull(GameObjectToLua.GetGameObject(hand));
+        Assert.Null(GameHost.Eval("G.GetGameObject(root)"));
+        Assert.Equal(0L, Int("G.Find(root, 'arm')"));
+        Assert.Equal(0L, Int("G.GetActive(root)"));
+        Assert.NotNull(GameHost.Eval("G.GetGameObject(hand)"));
     }
 
     [Fact]
@@ -152,12 +154,13 @@ public class O_ObjectsTests
         var holder = npc.AddComponent<DataHolder>();
         var data = new DataHolder.StringDic { ["hp"] = "120", ["speed"] = "2.5", ["title"] = "guard", ["top"] = "body/head", ["none"] = "" };
         Set(holder, "strData", data);
-        int com = ComHandle(holder);
-        Assert.Equal((120, 2.5f, "guard"), (DataHolderToLua.GetInt(com, "hp"), DataHolderToLua.GetFloat(com, "speed"), DataHolderToLua.GetStr(com, "title")));
-        Assert.Equal((0, 0f, null), (DataHolderToLua.GetInt(com, "none"), DataHolderToLua.GetFloat(com, "missing"), DataHolderToLua.GetStr(com, "missing")));
-        Assert.Same(head.gameObject, GameObjectToLua.GetGameObject(DataHolderToLua.GetChild(com, "top")));
-        Assert.Equal(0, DataHolderToLua.GetChild(com, "none"));
-        Assert.Throws<FormatException>(() => DataHolderToLua.GetInt(com, "title"));
+        GameHost.Lua($"D, holder = WelveZo.DataHolderToLua, {ComHandle(holder)} ok, err = pcall(D.GetInt, holder, 'title')");
+        Assert.Equal((120L, 2.5, "guard"), (Int("D.GetInt(holder, 'hp')"), Convert.ToDouble(GameHost.Eval("D.GetFloat(holder, 'speed')")), GameHost.Eval("D.GetStr(holder, 'title')") as string));
+        Assert.Equal((0L, 0.0, null), (Int("D.GetInt(holder, 'none')"), Convert.ToDouble(GameHost.Eval("D.GetFloat(holder, 'missing')")), GameHost.Eval("D.GetStr(holder, 'missing')") as string));
+        Assert.Same(head.gameObject, GameHost.Eval("WelveZo.GameObjectToLua.GetGameObject(D.GetChild(holder, 'top'))"));
+        Assert.Equal(0L, Int("D.GetChild(holder, 'none')"));
+        // int.Parse's FormatException, as a Lua error.
+        Assert.Equal((false, Assert.Throws<FormatException>(() => int.Parse("guard")).Message), ((bool)GameHost.Eval("ok"), GameHost.Eval("err") as string));
     }
 
     // A walkable square from (0, 0, 0) to (10, 0, 10).
@@ -173,14 +176,12 @@ public class O_ObjectsTests
         GameHost.Start();
         Floor();
         var agent = new GameObject("walker").AddComponent<UnityEngine.AI.NavMeshAgent>();
-        int com = ComHandle(agent);
-        NavMeshAgentToLua.Init(com);
-        NavMeshAgentToLua.SetPosition(com, new Vector3(1, 3, 1));
+        GameHost.Lua($"N, agent = WelveZo.NavMeshAgentToLua, {ComHandle(agent)} N.Init(agent) N.SetPosition(agent, {{x=1,y=3,z=1}})");
         Assert.Equal(new Vector3(1, 0, 1), agent.transform.position);
-        Near(new Vector3(6, 0, 1), NavMeshAgentToLua.SetDestination(com, new Vector3(6, 0, 1)));
+        Near(new Vector3(6, 0, 1), Vector("N.SetDestination(agent, {x=6,y=0,z=1})"));
         Engine.Step();
-        Assert.Equal(1, NavMeshAgentToLua.IsMoving(com));
-        Assert.True(Engine.RunUntil(() => NavMeshAgentToLua.IsMoving(com) == 0, 30));
+        Assert.Equal(1L, Int("N.IsMoving(agent)"));
+        Assert.True(Engine.RunUntil(() => Int("N.IsMoving(agent)") == 0, 30));
         Assert.InRange(Vector3.Distance(agent.transform.position, new Vector3(6, 0, 1)), 0.29f, 0.31f);
     }
 
@@ -190,18 +191,17 @@ public class O_ObjectsTests
         GameHost.Start();
         Floor();
         var agent = new GameObject("walker").AddComponent<UnityEngine.AI.NavMeshAgent>();
-        int com = ComHandle(agent);
-        NavMeshAgentToLua.SetPosition(com, new Vector3(5, 0, 5));
-        Near(new Vector3(10, 0, 5), NavMeshAgentToLua.SetDestination(com, new Vector3(15, 0, 5)));
-        Near(new Vector3(5, 0, 10), NavMeshAgentToLua.CalculatePath(com, new Vector3(5, 0, 19)).Last());
-        Assert.Null(NavMeshAgentToLua.CalculatePath(com, new Vector3(5, 0, 21)));
-        Assert.Equal(new[] { new Vector3(1, 0, 1), new Vector3(9, 0, 9) }, NavMeshAgentToLua.CalculatePathStartToTarget(new Vector3(1, 0, 1), new Vector3(9, 0, 9)));
+        GameHost.Lua($"N, agent = WelveZo.NavMeshAgentToLua, {ComHandle(agent)} N.SetPosition(agent, {{x=5,y=0,z=5}})");
+        Near(new Vector3(10, 0, 5), Vector("N.SetDestination(agent, {x=15,y=0,z=5})"));
+        Near(new Vector3(5, 0, 10), Vectors("N.CalculatePath(agent, {x=5,y=0,z=19})").Last());
+        Assert.Null(GameHost.Eval("N.CalculatePath(agent, {x=5,y=0,z=21})"));
+        Assert.Equal(new[] { new Vector3(1, 0, 1), new Vector3(9, 0, 9) }, Vectors("N.CalculatePathStartToTarget({x=1,y=0,z=1}, {x=9,y=0,z=9})"));
         // Standing at the border, the target where the line leaves is slid along the edge by WarpPosOffset.
-        NavMeshAgentToLua.SetPosition(com, new Vector3(9.9f, 0, 5));
-        Near(new Vector3(10, 0, 5 + 2 / 21f + 1), NavMeshAgentToLua.SetDestination(com, new Vector3(12, 0, 7)));
+        GameHost.Lua("N.SetPosition(agent, {x=9.9,y=0,z=5})");
+        Near(new Vector3(10, 0, 5 + 2 / 21f + 1), Vector("N.SetDestination(agent, {x=12,y=0,z=7})"));
         Engine.Step();
-        NavMeshAgentToLua.StopMove(com);
-        Assert.Equal(0, NavMeshAgentToLua.IsMoving(com));
+        GameHost.Lua("N.StopMove(agent)");
+        Assert.Equal(0L, Int("N.IsMoving(agent)"));
     }
 
     [Fact]
@@ -263,15 +263,14 @@ public class O_ObjectsTests
 
         var wing = new GameObject("wing");
         wing.transform.position = new Vector3(3, 3, 3);
-        RoleCombineToLua.ChangeWing(com, Handle(wing));
-        RoleCombineToLua.ChangeWeapon(com, Handle(weapon.transform.parent.gameObject));
+        GameHost.Lua($"local R = WelveZo.RoleCombineToLua R.ChangeWing({com}, {Handle(wing)}) R.ChangeWeapon({com}, {Handle(weapon.transform.parent.gameObject)})");
         Assert.Same(back, wing.transform.parent);
         Assert.Equal(back.position, wing.transform.position);
         Assert.Same(role.transform, weapon.transform.parent.parent);
         Assert.Equal(new[] { skeleton[2], skeleton[1] }, weapon.bones);
         Assert.Same(skeleton[0], weapon.rootBone);
 
-        RoleCombineToLua.Clear(com);
+        GameHost.Lua($"WelveZo.RoleCombineToLua.Clear({com})");
         Assert.Equal(own, weapon.bones);
         Assert.Same(own[1], weapon.rootBone);
     }
