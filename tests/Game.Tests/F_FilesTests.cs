@@ -18,26 +18,49 @@ public class F_FilesTests
     [Fact]
     public void F1_FileToolToLua_writes_reads_moves_and_removes_files()
     {
-        string dir = Path.Combine(Path.GetTempPath(), "f1-" + Path.GetRandomFileName());
-        string file = Path.Combine(dir, "a", "data.bin");
-        FileToolToLua.WriteFile(file, new byte[] { 1, 2, 3 });
-        Assert.True(FileToolToLua.IsExitFile(file));
-        Assert.Equal(new byte[] { 1, 2, 3 }, FileToolToLua.ReadFile(file));
+        GameHost.Start();
+        string dir = NewDir("f1");
+        SetGlobals(("dir", dir), ("file", Path.Combine(dir, "a", "data.bin")), ("copy", Path.Combine(dir, "b", "copy.bin")));
+        GameHost.Lua(@"F = CALNORIX.FileToolToLua F.WriteFile(file, '\1\2\3')");
+        Assert.Equal(true, GameHost.Eval("F.IsExitFile(file)"));
+        Assert.Equal(new byte[] { 1, 2, 3 }, Bytes("F.ReadFile(file)"));
 
-        string copy = Path.Combine(dir, "b", "copy.bin");
-        FileToolToLua.MoveFile(file, copy);
-        Assert.Equal(new byte[] { 1, 2, 3 }, FileToolToLua.ReadFile(copy));
+        GameHost.Lua("F.MoveFile(file, copy)");
+        Assert.Equal(new byte[] { 1, 2, 3 }, Bytes("F.ReadFile(copy)"));
 
-        FileToolToLua.RemoveFile(file);
-        Assert.False(FileToolToLua.IsExitFile(file));
-        Assert.Null(FileToolToLua.ReadFile(file));
+        GameHost.Lua("F.RemoveFile(file)");
+        Assert.Equal(false, GameHost.Eval("F.IsExitFile(file)"));
+        Assert.Null(LoggingLua("return F.ReadFile(file)"));
 
-        FileToolToLua.DeleteFloder(dir);
+        GameHost.Lua("F.DeleteFloder(dir)");
         Assert.False(Directory.Exists(dir));
     }
 
     static string NewDir(string tag) => Path.Combine(Path.GetTempPath(), tag + "-" + Path.GetRandomFileName());
     static string Md5(byte[] data) => Convert.ToHexString(MD5.HashData(data)).ToLowerInvariant();
+
+    // Sets Lua globals to C# values: a string or byte[] as a Lua string, any other object as a userdata.
+    static void SetGlobals(params (string name, object value)[] globals)
+    {
+        GameHost.Lua("function __set(k, v) _G[k] = v end");
+        LuaFunction set = LuaManager.Singleton().GetFunction("__set");
+        foreach (var (name, value) in globals) set.Call(name, value);
+    }
+
+    // Runs a chunk whose bound calls log an error on their way (which GameHost.Lua would fail on) and gives its
+    // first result; a Lua error still fails the test.
+    static object LoggingLua(string chunk)
+    {
+        GameHost.Lua("function __logging() " + chunk + " end");
+        return LuaManager.Singleton().GetFunction("__logging").SingleReturnCall();
+    }
+
+    // The bytes of the Lua string that the expression gives (null for nil), read back as hex digits.
+    static byte[] Bytes(string expression) => GameHost.Eval("(function(s) return s and (s:gsub('.', function(c) " +
+        "return ('%02x'):format(c:byte()) end)) end)(" + expression + ")") is string hex ? Convert.FromHexString(hex) : null;
+
+    // The Lua expressions' values joined by '|'.
+    static object All(string expressions) => GameHost.Eval("table.concat({" + expressions + "}, '|')");
 
     // Runs frames with a short real pause each, so that work on other threads (HTTP, sockets) can answer.
     static bool Run(Func<bool> done, int frames = 600)
@@ -81,13 +104,14 @@ public class F_FilesTests
     [Fact]
     public void F2_ZipTool_round_trips_bzip2_gzip_and_a_zipped_folder_unzipped_with_progress()
     {
-        Engine.Reset();
-        Engine.Start("none");
+        GameHost.Start();
         byte[] data = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("packed text ", 500)));
-        Assert.Equal(data, ZipToolToLua.BZip2Decompress(ZipToolToLua.Bzip2Compress(data)));
-        Assert.Equal(data, ZipToolToLua.GzipDecompress(ZipToolToLua.GZipCompress(data)));
-
         string root = NewDir("f2"), src = Path.Combine(root, "src"), dest = Path.Combine(root, "out");
+        SetGlobals(("data", data), ("root", root), ("src", src));
+        GameHost.Lua("Z = CALNORIX.ZipToolToLua");
+        Assert.Equal(data, Bytes("Z.BZip2Decompress(Z.Bzip2Compress(data))"));
+        Assert.Equal(data, Bytes("Z.GzipDecompress(Z.GZipCompress(data))"));
+
         Directory.CreateDirectory(Path.Combine(src, "sub"));
         File.WriteAllBytes(Path.Combine(src, "a.txt"), data);
         File.WriteAllText(Path.Combine(src, "sub", "b.txt"), "inner");
@@ -107,8 +131,7 @@ public class F_FilesTests
         Assert.Equal(data, File.ReadAllBytes(Path.Combine(dest, "a.txt")));
         Assert.Equal("inner", File.ReadAllText(Path.Combine(dest, "sub", "b.txt")));
 
-        ZipToolToLua.CreateZipFile(Path.Combine(root, "fast.zip"), src);
-        ZipToolToLua.ExtractZip(Path.Combine(root, "fast.zip"), Path.Combine(root, "fast"));
+        GameHost.Lua("Z.CreateZipFile(root .. '/fast.zip', src) Z.ExtractZip(root .. '/fast.zip', root .. '/fast')");
         Assert.Equal("inner", File.ReadAllText(Path.Combine(root, "fast", "sub", "b.txt")));
     }
 
@@ -152,10 +175,12 @@ public class F_FilesTests
         LuaFunction count = lua.GetFunction("count");
         LuaFunction On(string key) => (LuaFunction)lua.GetFunction("on").SingleReturnCall(key);
         string save = Path.Combine(NewDir("f3"), "got.bin");
-        WWWToolToLua.DownLoad(server.Url + "file?a=1", save, On("down"), On("fail"));
-        WWWToolToLua.UpLoadData(server.Url + "up", new byte[] { 9, 8, 7 }, On("up"), On("fail"));
-        WWWToolToLua.SendForm(server.Url + "form", "name=value", On("form"), On("fail"));
-        WWWToolToLua.DownLoad("http://127.0.0.1:" + FreePort() + "/none", save, On("down"), On("refused"));
+        SetGlobals(("url", server.Url), ("save", save), ("refused", "http://127.0.0.1:" + FreePort() + "/none"));
+        GameHost.Lua(@"local W = CALNORIX.WWWToolToLua
+            W.DownLoad(url .. 'file?a=1', save, on('down'), on('fail'))
+            W.UpLoadData(url .. 'up', '\9\8\7', on('up'), on('fail'))
+            W.SendForm(url .. 'form', 'name=value', on('form'), on('fail'))
+            W.DownLoad(refused, save, on('down'), on('refused'))");
         Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 4));
         Assert.Equal("got ?a=1", File.ReadAllText(save));
         Assert.Equal("got ?a=1", GameHost.Eval("(function() for _, c in ipairs(calls) do if c[1] == 'down' then return c[2] .. '' end end end)()"));
@@ -271,20 +296,22 @@ public class F_FilesTests
     [Fact]
     public void F5_TextureTool_cuts_a_circle_and_scales_and_the_result_survives_png()
     {
+        GameHost.Start();
         var tex = new Texture2D(8, 8);
         tex.SetPixels(Enumerable.Repeat(Color.red, 64).ToArray());
-        Texture2D cut = TextureToolToLua.CutTexture(tex, 0.5f);
+        SetGlobals(("tex", tex));
+        var cut = (Texture2D)GameHost.Eval("CALNORIX.TextureToolToLua.CutTexture(tex, 0.5)");
         Assert.Equal(0f, cut.GetPixel(0, 0).a);
         Assert.Equal(0f, cut.GetPixel(7, 0).a);
         Assert.Equal(Color.red, cut.GetPixel(3, 3));
 
         var bw = new Texture2D(2, 1) { wrapMode = TextureWrapMode.Clamp };
         bw.SetPixels(new[] { Color.black, Color.white });
-        Texture2D scaled = TextureToolToLua.ScaleTexture(bw, 4, 1);
         var loaded = new Texture2D(2, 2);
-        TextureToolToLua.SetData(loaded, TextureToolToLua.GetDataPNG(scaled));
+        SetGlobals(("bw", bw), ("loaded", loaded));
+        GameHost.Lua("T = CALNORIX.TextureToolToLua scaled = T.ScaleTexture(bw, 4, 1) T.SetData(loaded, T.GetDataPNG(scaled))");
         Assert.Equal(new[] { 0f, 0f, 0.5f, 1f }, loaded.GetPixels().Select(c => (float)Math.Round(c.r, 1)).ToArray());
-        Assert.True(new Texture2D(2, 2).LoadImage(TextureToolToLua.GetDataJPG(scaled)));
+        Assert.True(new Texture2D(2, 2).LoadImage(Bytes("T.GetDataJPG(scaled)")));
     }
 
     static string WritePng(string path, Color color, int size)
@@ -299,14 +326,14 @@ public class F_FilesTests
     [Fact]
     public void F5_photos_picked_through_SelectImageToLua_SelectImage_and_the_Android_activity()
     {
-        GameHost.Start("function picked(p) path = p end");
+        GameHost.Start();
         string dir = NewDir("f5"), red = WritePng(Path.Combine(dir, "red.png"), Color.red, 4);
         com.nirvana.nativeaccess.ImagePicker.PickedPath = red;
         com.nirvana.nativeaccess.ImagePicker.ScaledPath = red + ".small";
-        SelectImageToLua.OpenPhoto(100, 1, LuaManager.Singleton().GetFunction("picked"));
+        SetGlobals(("red", red), ("copy", Path.Combine(dir, "saved", "copy.png")));
+        LoggingLua("S = CALNORIX.SelectImageToLua S.OpenPhoto(100, 1, function(p) path = p end)");
         Assert.Equal(red, GameHost.Eval("path"));
-        Texture2D got = SelectImageToLua.GetTextureByPath(red);
-        SelectImageToLua.SaveTexture(Path.Combine(dir, "saved", "copy.png"), got);
+        GameHost.Lua("S.SaveTexture(copy, S.GetTextureByPath(red))");
         Assert.Equal(File.ReadAllBytes(red), File.ReadAllBytes(Path.Combine(dir, "saved", "copy.png")));
 
         bool opened = false;
@@ -337,31 +364,29 @@ public class F_FilesTests
     [Fact]
     public void F6_AdapterToLua_cache_bit_ops_utf8_base64_device_and_Bugly()
     {
-        Engine.Reset();
-        AdapterToLua adapter = AdapterToLua.getInstance();
+        GameHost.Start();
+        GameHost.Lua("A = CALNORIX.OldPrjAdapter.AdapterToLua");
+        // The data cache is the instance's (setDataCache/getDataCache have no binding): only getInstance is Lua's.
+        var adapter = (AdapterToLua)GameHost.Eval("A.getInstance()");
         adapter.setDataCache("k", "v");
         adapter.setDataCache("k", "w");
         Assert.Equal(("w", ""), (adapter.getDataCache("k"), adapter.getDataCache("none")));
-        Assert.Equal((8, 14, -13, 6, 3, 48), (AdapterToLua._and(12, 10), AdapterToLua._or(12, 10), AdapterToLua._not(12),
-            AdapterToLua._xor(12, 10), AdapterToLua._rshift(12, 2), AdapterToLua._lshift(12, 2)));
-        Assert.Equal((3, 6), (AdapterToLua.utf8CharCount("aé€"), AdapterToLua.utf8FontCount("aé€")));
-        Assert.Equal(("aé", "aé€", "aé€"), (AdapterToLua.utf8TruncateByByteCount("aé€", 5),
-            AdapterToLua.utf8TruncateByByteCount("aé€", 6), AdapterToLua.utf8TruncateByByteCount("aé€", 9)));
-        Assert.Equal("aMOpbGxv", AdapterToLua.ChangeToBase64("héllo"));
-        Assert.Equal("héllo", AdapterToLua.B64ToString("aMOpbGxv"));
-        Assert.Equal(PlatformAdapter.Platform.PLATFORM_OS_ANDROID, AdapterToLua.getTargetPlatform());
+        Assert.Equal("8|14|-13|6|3|48", All("A._and(12, 10), A._or(12, 10), A._not(12), A._xor(12, 10), A._rshift(12, 2), A._lshift(12, 2)"));
+        Assert.Equal("3|6", All("A.utf8CharCount('aé€'), A.utf8FontCount('aé€')"));
+        Assert.Equal("aé|aé€|aé€", All("A.utf8TruncateByByteCount('aé€', 5), A.utf8TruncateByByteCount('aé€', 6), A.utf8TruncateByByteCount('aé€', 9)"));
+        Assert.Equal("aMOpbGxv|héllo", All("A.ChangeToBase64('héllo'), A.B64ToString('aMOpbGxv')"));
+        Assert.Equal((long)PlatformAdapter.Platform.PLATFORM_OS_ANDROID, Convert.ToInt64(GameHost.Eval("A.getTargetPlatform()")));
 
         com.nirvana.nativeaccess.DeviceTool.BatteryLevel = 42;
         SystemInfo.deviceModel = "Test Phone";
-        Assert.Equal((42, "Test Phone"), (AdapterToLua.GetBatteryLevel(), AdapterToLua.GetDeviceModel()));
-        Assert.Equal(SystemInfo.deviceUniqueIdentifier, AdapterToLua.UniqueIdentifier());
+        Assert.Equal("42|Test Phone", All("A.GetBatteryLevel(), A.GetDeviceModel()"));
+        Assert.Equal(SystemInfo.deviceUniqueIdentifier, GameHost.Eval("A.UniqueIdentifier()"));
         string file = Path.Combine(NewDir("f6"), "key.bin");
         FileTool.WriteFile(new byte[7], file);
-        Assert.Equal((7, 0), (AdapterToLua.GetFileKey(file), AdapterToLua.GetFileKey(file + ".none")));
+        SetGlobals(("file", file));
+        Assert.Equal("7|0", All("A.GetFileKey(file), A.GetFileKey(file .. '.none')"));
 
-        AdapterToLua.InitBugly();
-        WelveZo.BuglyAgentToLua.ConfigAutoQuitApplication(1);
-        WelveZo.BuglyAgentToLua.ConfigDefault("channel", "1.0", "user", 5);
+        GameHost.Lua("A.InitBugly() WelveZo.BuglyAgentToLua.ConfigAutoQuitApplication(1) WelveZo.BuglyAgentToLua.ConfigDefault('channel', '1.0', 'user', 5)");
         Assert.Equal((true, true, 5L), (BuglyAgent.exceptionHandlerEnabled, BuglyAgent.autoQuitApplication, BuglyAgent.delay));
     }
 }
