@@ -130,6 +130,10 @@ public class F_FilesTests
         Assert.True(progress.Count > 2);
         Assert.Equal(data, File.ReadAllBytes(Path.Combine(dest, "a.txt")));
         Assert.Equal("inner", File.ReadAllText(Path.Combine(dest, "sub", "b.txt")));
+        Assert.True(ZipTool.UnZipFileSync(zip, Path.Combine(root, "sync")));
+        Assert.Equal("inner", File.ReadAllText(Path.Combine(root, "sync", "sub", "b.txt")));
+        Assert.True(ZipTool.CompressFile(src + Path.DirectorySeparatorChar));
+        Assert.True(File.Exists(src + ".zip"));
 
         GameHost.Lua("Z.CreateZipFile(root .. '/fast.zip', src) Z.ExtractZip(root .. '/fast.zip', root .. '/fast')");
         Assert.Equal("inner", File.ReadAllText(Path.Combine(root, "fast", "sub", "b.txt")));
@@ -247,27 +251,26 @@ public class F_FilesTests
     [Fact]
     public void F4_MsgHandler_message_reaches_the_server_byte_for_byte_and_a_reply_is_read_back()
     {
-        Engine.Reset();
-        Engine.Start("none");
-        NetworkManager net = new GameObject("Network").AddComponent<NetworkManager>();
+        GameHost.Start();
         var server = new TcpListener(IPAddress.Loopback, 0);
         server.Start();
-        uint netid = net.Connect("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+        LoggingLua($@"
+            net = CALNORIX.NetworkManager.Singleton()
+            netid = net:Connect('127.0.0.1', {((IPEndPoint)server.LocalEndpoint).Port})
+            mh = CALNORIX.OldPrjAdapter.MsgHandler.getInstance()
+            mh:SetSendMsgType(0x0102)
+            mh:WriteBegin()
+            mh:WriteShort(-2)
+            mh:WriteInt(70000)
+            fits, tooLong = mh:WriteStrN('ab', 4), mh:WriteStrN('too long', 4)
+            strLen = mh:WriteStr('été')
+            mh:WriteDouble(2.5)
+            sent, sentElsewhere = mh:Send(netid), mh:Send(netid + 1)
+            net.onRecvMsg = function(id, cmd) got = {{ id == netid, cmd, mh:ReadInt(), mh:ReadStrN(3), mh:ReadResult() }} end");
         using TcpClient peer = server.AcceptTcpClient();
         server.Stop();
         NetworkStream stream = peer.GetStream();
-
-        MsgHandler mh = MsgHandler.getInstance();
-        mh.SetSendMsgType(0x0102);
-        mh.WriteBegin();
-        mh.WriteShort(-2);
-        mh.WriteInt(70000);
-        Assert.True(mh.WriteStrN("ab", 4));
-        Assert.False(mh.WriteStrN("too long", 4));
-        Assert.Equal(5, mh.WriteStr("été"));
-        mh.WriteDouble(2.5);
-        Assert.True(mh.Send(netid));
-        Assert.False(mh.Send(netid + 1));
+        Assert.Equal("true|false|5|true|false", All("tostring(fits), tostring(tooLong), strLen, tostring(sent), tostring(sentElsewhere)"));
 
         byte[] expected = { 25, 0, 0, 0, 2, 1, 0xFE, 0xFF, 0x70, 0x11, 1, 0, (byte)'a', (byte)'b', 0, 0, 5, 0, 0, 0, 0xC3, 0xA9, (byte)'t', 0xC3, 0xA9 };
         expected = expected.Concat(BitConverter.GetBytes(2.5)).ToArray();
@@ -279,18 +282,11 @@ public class F_FilesTests
 
         byte[] reply = { 7, 0, 0, 0, 9, 0, 42, 0, 0, 0, (byte)'x', (byte)'y', (byte)'z' };
         stream.Write(reply);
-        ushort cmd = 0;
-        int value = 0;
-        string text = null;
-        net.onRecvMsg = (id, c) => { Assert.Equal(netid, id); cmd = c; value = mh.ReadInt(); text = mh.ReadStrN(3); };
-        Assert.True(Run(() => cmd != 0));
-        Assert.Equal((ushort)9, cmd);
-        Assert.Equal(42, value);
-        Assert.Equal("xyz", text);
-        Assert.True(mh.ReadResult());
+        Assert.True(Run(() => GameHost.Eval("got") != null));
+        Assert.Equal("true|9|42|xyz|true", All("tostring(got[1]), got[2], got[3], got[4], tostring(got[5])"));
 
-        net.Unload();
-        Assert.False(mh.Send(netid));
+        NetworkManager.Singleton().Unload();
+        Assert.Equal(false, GameHost.Eval("mh:Send(netid)"));
     }
 
     [Fact]
