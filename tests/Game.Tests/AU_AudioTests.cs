@@ -5,7 +5,6 @@ using CALNORIX;
 using Nirvana;
 using UnityEngine;
 using Xunit;
-using AudioManager = CALNORIX.AudioManager;
 
 public class AU_AudioTests
 {
@@ -41,12 +40,14 @@ public class AU_AudioTests
             File.WriteAllBytes(file, data);
         }
         Transform actor = new GameObject("actor").transform;
-        GameHost.Lua("function Take(m, t) mgr = m tr = t end");
-        LuaManager.Singleton().GetFunction("Take").Call(AudioManager.Singleton(), actor);
+        GameHost.Lua("function Take(t) tr = t end mgr = CALNORIX.AudioManager.Singleton()");
+        LuaManager.Singleton().GetFunction("Take").Call(actor);
+        Bg = ((Component)GameHost.Eval("mgr")).GetComponent<AudioSource>();
         return actor;
     }
 
-    static AudioSource Bg => AudioManager.Singleton().GetComponent<AudioSource>();
+    // The music's source: the AudioSource of the manager Lua got.
+    static AudioSource Bg;
     static AudioSource EffectSource => GameObject.Find("Nirvana.AudioManager/AudioSource").GetComponent<AudioSource>();
 
     [Fact]

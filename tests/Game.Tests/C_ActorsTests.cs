@@ -69,9 +69,7 @@ public class C_ActorsTests
         var ball = Trigger<ActorEffectTrigger>("attack", "ball", ("syncLoad", true), ("effectType", ActorEffectTrigger.EffectType.Flyer),
             ("effectPrefab", EffectPrefab("ball", 5, typeof(ActorFlyer))));
         ActorObject actor = Actor(new List<ActorEffectTrigger> { ball });
-        int handle = ComHandle(actor);
-        ActorObjectToLua.Init(handle);
-        ActorObjectToLua.ListenFlyerEvent(handle, Fn("onFlyer"));
+        GameHost.Lua($"hero = {ComHandle(actor)} CALNORIX.ActorObjectToLua.Init(hero) CALNORIX.ActorObjectToLua.ListenFlyerEvent(hero, onFlyer)");
 
         actor.GetComponent<Animator>().FireEvent("AnimatorEvent", "attack/ball");
         Assert.Equal("ball", GameHost.Eval("param"));
@@ -80,7 +78,7 @@ public class C_ActorsTests
 
         var target = new GameObject("target");
         target.transform.position = new Vector3(0, 0, 20);
-        ActorObjectToLua.LaunchFlyer(handle, Convert.ToInt32(GameHost.Eval("flyer")), LuaObjectPool.singleton().NewGameObject(target), Fn("arrived"));
+        GameHost.Lua($"CALNORIX.ActorObjectToLua.LaunchFlyer(hero, flyer, {GameHost.Handle(target)}, arrived)");
         Transform flying = GameObject.Find("ball(Clone)").transform;
         Engine.Run(10);
         Assert.InRange(flying.position.z, 5, 15);
@@ -100,20 +98,18 @@ public class C_ActorsTests
         agent.speed = 5;
         var sparkData = new GameObject("spark data");
         With(sparkData.AddComponent<ActorObjectData>(), ("effects", new[] { Trigger<ActorEffectTrigger>("attack", "", ("syncLoad", true), ("effectPrefab", EffectPrefab("spark", 1))) }));
-        int handle = ComHandle(actor);
-        ActorObjectToLua.Init(handle);
-        ActorObjectToLua.CombineData(handle, "weapon", LuaObjectPool.singleton().NewGameObject(sparkData));
-
-        ActorObjectToLua.SetMoveAgent(handle, ComHandle(agent));
-        ActorObjectToLua.SetMoveEndAction(handle, Fn("ended"));
-        ActorObjectToLua.SetMoveTargetPosGet(handle, Fn("where"));
+        GameHost.Lua($@"hero = {ComHandle(actor)} CALNORIX.ActorObjectToLua.Init(hero)
+            CALNORIX.ActorObjectToLua.CombineData(hero, 'weapon', {GameHost.Handle(sparkData)})
+            CALNORIX.ActorObjectToLua.SetMoveAgent(hero, {ComHandle(agent)})
+            CALNORIX.ActorObjectToLua.SetMoveEndAction(hero, ended)
+            CALNORIX.ActorObjectToLua.SetMoveTargetPosGet(hero, where)");
         Assert.True(Engine.RunUntil(() => GameHost.Eval("walked") != null, 90));
         Near(new Vector3(6, 0, 8), actor.transform.position);
 
         var animator = actor.GetComponent<Animator>();
         animator.FireEvent("AnimatorEvent", "attack");
         Assert.NotNull(GameObject.Find("spark(Clone)"));
-        ActorObjectToLua.ClearData(handle, "weapon");
+        GameHost.Lua("CALNORIX.ActorObjectToLua.ClearData(hero, 'weapon')");
         Engine.Step();
         Assert.Null(GameObject.Find("spark(Clone)"));
         animator.FireEvent("AnimatorEvent", "attack");
@@ -134,15 +130,14 @@ public class C_ActorsTests
         new GameObject("hand").transform.SetParent(actor.transform, false);
         Transform camera = SceneCameraDelegate.Singleton().camera.transform;
         var animator = actor.GetComponent<Animator>();
-        int handle = ComHandle(actor);
-        ActorObjectToLua.Init(handle);
+        GameHost.Lua($"hero = {ComHandle(actor)} CALNORIX.ActorObjectToLua.Init(hero)");
 
         animator.FireEvent("AnimatorEvent", "attack/kick");
         Engine.Step();
         Assert.Null(GameObject.Find("slash(Clone)"));
         Near(Vector3.zero, camera.localPosition);
 
-        ActorObjectToLua.SetMainRole(handle, 1);
+        GameHost.Lua("CALNORIX.ActorObjectToLua.SetMainRole(hero, 1)");
         animator.FireEvent("AnimatorEvent", "attack/hit");
         Assert.Equal(actor.transform.Find("hand"), GameObject.Find("slash(Clone)").transform.parent);
         AudioSource sound = GameObject.Find("Nirvana.AudioManager/AudioSource").GetComponent<AudioSource>();
@@ -161,14 +156,12 @@ public class C_ActorsTests
     {
         GameHost.Start("hits = '' function onHit(p) hits = hits .. p .. ';' end");
         var animator = new GameObject("hero", typeof(Animator)).GetComponent<Animator>();
-        int handle = ComHandle(animator);
-
-        var listener = AnimatorToLua.ListenEvent(handle, "hit", Fn("onHit"));
-        AnimatorToLua.WaitEvent(handle, "hit", Fn("onHit"));
+        GameHost.Lua($@"hero = {ComHandle(animator)} listener = WelveZo.AnimatorToLua.ListenEvent(hero, 'hit', onHit)
+            WelveZo.AnimatorToLua.WaitEvent(hero, 'hit', onHit)");
         animator.FireEvent("AnimatorEvent", "hit/left");
         animator.FireEvent("AnimatorEvent", "kick/x");
         animator.FireEvent("AnimatorEvent", "hit");
-        AnimatorToLua.UnlistenEvent(handle, "hit", listener);
+        GameHost.Lua("WelveZo.AnimatorToLua.UnlistenEvent(hero, 'hit', listener)");
         animator.FireEvent("AnimatorEvent", "hit/right");
 
         Assert.Equal("left;left;;", GameHost.Eval("hits"));
@@ -178,7 +171,7 @@ public class C_ActorsTests
     [Fact]
     public void C2_state_behaviours_set_parameters_on_enter_and_exit()
     {
-        Engine.Reset();
+        GameHost.Start();
         Type data = typeof(AnimatorBoolBehaviour).GetNestedType("ParamData", BindingFlags.NonPublic);
         Array Sets(string name, bool value)
         {
@@ -200,10 +193,10 @@ public class C_ActorsTests
         animator.SetInteger("state", 1);
         int handle = ComHandle(animator);
 
-        AnimatorToLua.SetTrigger(handle, "attack");
+        GameHost.Lua($"WelveZo.AnimatorToLua.SetTrigger({handle}, 'attack')");
         Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("attack"));
         Assert.True(animator.GetBool("busy"));
-        AnimatorToLua.SetState(handle, 0);
+        GameHost.Lua($"WelveZo.AnimatorToLua.SetState({handle}, 0)");
         Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("idle"));
         Assert.False(animator.GetBool("busy"));
     }
@@ -243,8 +236,8 @@ public class C_ActorsTests
     [Fact]
     public void C4_MiniMapCameraToLua_maps_a_world_point_to_UV_and_back()
     {
-        Engine.Reset();
-        Assert.Equal(Vector2.zero, MiniMapCameraToLua.TransformWorldToUV(new Vector3(10, 0, 5)));
+        GameHost.Start();
+        Assert.Equal(Vector2.zero, GameHost.Eval("CALNORIX.MiniMapCameraToLua.TransformWorldToUV({x = 10, y = 0, z = 5})"));
         var go = new GameObject("minimap");
         go.SetActive(false);
         go.AddComponent<Camera>().orthographicSize = 20;
@@ -253,10 +246,11 @@ public class C_ActorsTests
         go.AddComponent<MinimapCamera>();
         go.SetActive(true);
 
-        Vector2 uv = MiniMapCameraToLua.TransformWorldToUV(new Vector3(10, 0, 5));
-        Near(new Vector2(0.75f, 0.625f), uv);
-        Near(new Vector3(10, 0, 5), MiniMapCameraToLua.TransformUVToWorld(uv));
-        Near(new Vector2(0.25f, 0), MiniMapCameraToLua.TransformWorldDirToUV(new Vector3(10, 0, 0)));
+        GameHost.Lua(@"local m = CALNORIX.MiniMapCameraToLua
+            uv = m.TransformWorldToUV({x = 10, y = 0, z = 5}) back = m.TransformUVToWorld(uv) dir = m.TransformWorldDirToUV({x = 10, y = 0, z = 0})");
+        Near(new Vector2(0.75f, 0.625f), (Vector2)GameHost.Eval("uv"));
+        Near(new Vector3(10, 0, 5), (Vector3)GameHost.Eval("back"));
+        Near(new Vector2(0.25f, 0), (Vector2)GameHost.Eval("dir"));
     }
 
     [Fact]
@@ -302,8 +296,7 @@ public class C_ActorsTests
 
         Fn("setCutscene").Call(cutscene);
         GameHost.Lua("cs.CutsceneFinished = cs.CutsceneFinished + function(sender, e) finished = true end");
-        CutsceneHandleToLua.AddCustomEventListener(handle, Fn("onCustom"));
-        CutsceneHandleToLua.RefreshAllActors(handle, null, Fn("onReady"));
+        GameHost.Lua($"CALNORIX.CutsceneHandleToLua.AddCustomEventListener({handle}, onCustom) CALNORIX.CutsceneHandleToLua.RefreshAllActors({handle}, nil, onReady)");
 
         Assert.Equal(hero.transform, group.Actor);
         Assert.Equal(Cutscene.CutsceneState.Playing, cutscene.State);
