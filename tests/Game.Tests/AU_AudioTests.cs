@@ -84,7 +84,8 @@ public class AU_AudioTests
     public void AU2_Lua_Nirvana_AudioManager_plays_an_item_set_up_from_its_sub_items_in_turn()
     {
         Start(("sound/steps/a.wav", Wav(1)), ("sound/steps/b.wav", Wav(0.25f)),
-            ("sound/steps/steps.asset", Item(",\"volume\":0.5,\"delay\":0.2,\"spatialBlend\":0.8,\"maxDistance\":30", ("a", 1, 0), ("b", 0.5f, 0))));
+            ("sound/steps/steps.asset", Item(",\"volume\":0.5,\"delay\":0.2,\"spatialBlend\":0.8,\"maxDistance\":30", ("a", 1, 0), ("b", 0.5f, 0))),
+            ("sound/bell/bell.asset", Item("", ("bell", 1, 1))), ("sound/bell/bell.wav", Wav(0.5f)));
         var probe = new GameObject("probe").AddComponent<AudioSource>();
         GameHost.Lua("function TakeProbe(s) probe = s end");
         LuaManager.Singleton().GetFunction("TakeProbe").Call(probe);
@@ -103,6 +104,12 @@ public class AU_AudioTests
         Assert.Equal((true, 0f), (s[0].isPlaying, s[0].time));
         for (int i = 0; i < 7; i++) Engine.Step();
         Assert.True(s[0].time > 0 && (bool)GameHost.Eval("first.IsPlaying"));
+
+        // An item named by an AssetID, in a bundle that holds its clip under the same name.
+        GameHost.Lua("bell = Nirvana.AssetID.New('sound/bell', 'bell') Nirvana.AudioManager.PlayAndForget(bell)");
+        Assert.Equal("sound/bell:bell", GameHost.Eval("bell.BundleName .. ':' .. bell.AssetName"));
+        Assert.True(Engine.RunUntil(() => Array.Exists(GameObject.Find("Nirvana.AudioManager").GetComponentsInChildren<AudioSource>(),
+            a => a.isPlaying && a.clip.name == "bell" && a.clip.samples == 4000), 30));
     }
 
     [Fact]

@@ -231,6 +231,12 @@ public class C_ActorsTests
         Assert.True(arrived);
         Near(new Vector3(5, 5, 5), rig.position);
         Near(new Vector3(30, 90, 0), scene.cameraAngle);
+
+        scene.MakeGray(0.6f);
+        scene.SetGrayEnable(true);
+        Engine.Step();
+        Graphics.BlitCommand gray = Graphics.blits[Graphics.blits.Count - 1];
+        Assert.Equal(("CALNORIX/CameraGray", 0.6f), (gray.material.shader.name, gray.material.GetFloat("_Intensity")));
     }
 
     [Fact]
