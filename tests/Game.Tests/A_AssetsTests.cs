@@ -146,7 +146,7 @@ public class A_AssetsTests : IDisposable
             AM.DefualtUrlVariant = 'sd'
             sd = AM.LoadObjectSync('tex', 'x', nil)");
         Assert.True(Engine.RunUntil(() => Lua("level") != null && Lua("missing") != null, 10));
-        Assert.Equal(3, Lua("count"));
+        Assert.Equal(4, Lua("count")); // with the main level's bundle and the shader bundle its gray camera loads
         Assert.Equal("hello", ((TextAsset)Lua("label")).text);
         Assert.Same(Lua("label"), Lua("async"));
         Assert.Contains("nothing", (string)Lua("missing"));
@@ -163,7 +163,7 @@ public class A_AssetsTests : IDisposable
             count = AM.ABCount");
         Assert.Equal(new object[] { true, false }, Luas("first", "again"));
         Assert.True((TextAsset)Lua("label") == null);
-        Assert.Equal(4, Lua("count"));
+        Assert.Equal(5, Lua("count"));
     }
 
     [Fact]

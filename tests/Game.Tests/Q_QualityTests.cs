@@ -43,7 +43,6 @@ public class Q_QualityTests
         foreach (string f in files) File.WriteAllText(Path.Combine(bundle, f), "Standard");
         Shader.Include("Standard");
         Quality.CurrentQuality = Quality.DefaultQuality;
-        CALNORIX.ShaderHolder.Singleton().Clean(); // the shader map that another test's data left
     }
 
     static Quality NewQuality(params (string key, QualitySetting setting)[] settings) =>

@@ -60,6 +60,7 @@ namespace CALNORIX
 			Application.backgroundLoadingPriority = ThreadPriority.High;
 
 			yield return AssetManager.Dispose();
+			ShaderHolder.Singleton().Clean();
 	
 			SetNewInterfaceActive(newInterfaceActive);
 
