@@ -58,6 +58,7 @@ public class S_StartTests
         Assert.Null(LuaManager.Singleton());
         Assert.True(Engine.RunUntil(() => LuaManager.Singleton() != null && LuaManager.Singleton().GetFunction("print") != null, 300));
         Assert.Equal(1L, Convert.ToInt64(GameHost.Eval("runs")));
+        Assert.True(CALNORIX.ShaderHolder.Singleton().Find("CALNORIX/CameraGray") != null, "the restarted game finds its shaders");
     }
 
     [Fact]
