@@ -320,28 +320,27 @@ public class A_AssetsTests : IDisposable
     public void A5_GameObjectPool_hands_out_caches_and_releases_pooled_objects_on_its_timers()
     {
         StartGame(new[] { "actors h1" }, ("actors/hero.prefab", ""));
-        GameHost.Lua("function registered(e) reg = e or 'ok' end function got(h) handle = h end");
-        GameObjectPoolToLua.RegisterPoolByAssetBundleName("actors", "hero", LuaManager.Singleton().GetFunction("registered"));
+        GameHost.Lua("G = CALNORIX.GameObjectPoolToLua G.RegisterPoolByAssetBundleName('actors', 'hero', function(e) reg = e or 'ok' end)");
         GameObjectPool.Singleton().SetPoolStrategy(new AssetID("actors", "hero"), new GameObjectPool.PoolStrategy(1, 0, 2));
-        GameObjectPoolToLua.GetByAssetBundleNameSmart("actors", "hero", LuaManager.Singleton().GetFunction("got"));
+        GameHost.Lua("G.GetByAssetBundleNameSmart('actors', 'hero', function(h) handle = h end)");
         Assert.True(Engine.RunUntil(() => Lua("handle") != null, 30));
         Assert.Equal("ok", Lua("reg"));
         GameObject got = WelveZo.LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(Lua("handle")));
         Assert.Equal("hero", got.name);
         Assert.Same(ResidentObjectManager.Singleton().transform, got.transform.parent);
 
-        GameObjectPoolToLua.Release(Convert.ToInt32(Lua("handle")));
+        GameHost.Lua("G.Release(handle)");
         Assert.False(got.activeSelf);
-        int again = GameObjectPoolToLua.GetByAssetBundleName("actors", "hero");
-        Assert.Same(got, WelveZo.LuaObjectPool.singleton().GetGameObject(again));
-        GameObjectPoolToLua.Release(again);
+        GameHost.Lua("again = G.GetByAssetBundleName('actors', 'hero')");
+        Assert.Same(got, WelveZo.LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(Lua("again"))));
+        GameHost.Lua("G.Release(again)");
         Engine.Run(31);
         Assert.True(got == null);
 
-        GameObjectPoolToLua.UnregisterPoolByAssetBundleName("actors", "hero");
-        Assert.NotEqual(0, GameObjectPoolToLua.GetByAssetBundleName("actors", "hero"));
+        GameHost.Lua("G.UnregisterPoolByAssetBundleName('actors', 'hero')");
+        Assert.NotEqual(0L, Convert.ToInt64(Lua("G.GetByAssetBundleName('actors', 'hero')")));
         Engine.Run(61);
-        Assert.Equal(0, GameObjectPoolToLua.GetByAssetBundleName("actors", "hero"));
+        Assert.Equal(0L, Convert.ToInt64(Lua("G.GetByAssetBundleName('actors', 'hero')")));
     }
 
     [Fact]

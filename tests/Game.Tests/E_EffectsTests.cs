@@ -14,6 +14,7 @@ public class E_EffectsTests
     static void Set(object o, string field, object value) =>
         o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
     static object Lua(string expression) => GameHost.Eval(expression);
+    static long Int(string expression) => Convert.ToInt64(GameHost.Eval(expression));
     static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);
@@ -61,9 +62,7 @@ public class E_EffectsTests
 
     static int GetEffect(int id, bool force = false)
     {
-        GameHost.Lua("got = nil function onGot(h) got = h end");
-        if (force) EffectManagerToLua.ForceGetEffect(id, LuaManager.Singleton().GetFunction("onGot"));
-        else EffectManagerToLua.GetEffect(id, LuaManager.Singleton().GetFunction("onGot"));
+        GameHost.Lua($"got = nil CALNORIX.EffectManagerToLua.{(force ? "ForceGetEffect" : "GetEffect")}({id}, function(h) got = h end)");
         Assert.True(Engine.RunUntil(() => Lua("got") != null, 30));
         return Convert.ToInt32(Lua("got"));
     }
@@ -75,26 +74,28 @@ public class E_EffectsTests
         int fx = GetEffect(1001);
         GameObject obj = LuaObjectPool.singleton().GetGameObject(fx);
         int com = LuaObjectPool.singleton().GetComponent(fx, typeof(EffectControl));
-        GameHost.Lua($"control = WelveZo.ComponentToLua_Nirvana_EffectControl.GetCom({com})");
+        GameHost.Lua($@"control = WelveZo.ComponentToLua_Nirvana_EffectControl.GetCom({com})
+            E, com = CALNORIX.EffectControlToLua, {com}
+            events = ''
+            E.AddFadeoutEvent(com, function() events = events .. 'fade ' end)
+            E.AddFinishEvent(com, function() events = events .. 'finish' end)
+            duration, fadeout, looping = E.GetDuration(com), E.GetFadeout(com), E.GetIsLooping(com)");
         Assert.Same(obj.GetComponent<EffectControl>(), Lua("control"));
-        GameHost.Lua("events = '' function onFade() events = events .. 'fade ' end function onFinish() events = events .. 'finish' end");
-        EffectControlToLua.AddFadeoutEvent(com, LuaManager.Singleton().GetFunction("onFade"));
-        EffectControlToLua.AddFinishEvent(com, LuaManager.Singleton().GetFunction("onFinish"));
-        Assert.Equal((1.5f, 0.5f, 0), (EffectControlToLua.GetDuration(com), EffectControlToLua.GetFadeout(com), EffectControlToLua.GetIsLooping(com)));
+        Assert.Equal((1.5, 0.5, 0L), (Convert.ToDouble(Lua("duration")), Convert.ToDouble(Lua("fadeout")), Int("looping")));
 
-        EffectControlToLua.Play(com);
+        GameHost.Lua("E.Play(com)");
         Engine.Run(28);
         Assert.Equal("", Lua("events"));
         Assert.True(obj.GetComponentInChildren<ParticleSystem>().isEmitting);
         Engine.Run(4);
         Assert.Equal("fade ", Lua("events"));
         Engine.Run(12);
-        Assert.Equal(0, EffectControlToLua.GetIsStopped(com));
+        Assert.Equal(0, Int("E.GetIsStopped(com)"));
         Engine.Run(2);
         Assert.Equal("fade finish", Lua("events"));
-        Assert.Equal(1, EffectControlToLua.GetIsStopped(com));
+        Assert.Equal(1, Int("E.GetIsStopped(com)"));
 
-        EffectManagerToLua.RecycleEffect(fx);
+        GameHost.Lua($"CALNORIX.EffectManagerToLua.RecycleEffect({fx})");
         Assert.False(obj.activeSelf);
         Assert.Same(GameObjectPool.Singleton().transform, obj.transform.parent);
         Assert.Same(obj, LuaObjectPool.singleton().GetGameObject(GetEffect(1001)));
@@ -117,21 +118,22 @@ public class E_EffectsTests
         Set(manager, "m_IntervalWidget", new[] { range });
         ((EffectManager.WidgetDic)typeof(EffectManager).GetField("m_IndependentWidget", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager)).Add(2002, 3);
 
-        EffectManagerToLua.SetWidget(2);
-        Assert.Equal((0, 1, 1, 3), (EffectManagerToLua.CanPlay(2001), EffectManagerToLua.CanPlay(2002), EffectManagerToLua.CanPlay(5000), EffectManagerToLua.GetMaxWidget()));
+        GameHost.Lua(@"M = CALNORIX.EffectManagerToLua
+            M.SetWidget(2)
+            played = table.concat({ M.CanPlay(2001), M.CanPlay(2002), M.CanPlay(5000), M.GetMaxWidget() }, ' ')");
+        Assert.Equal("0 1 1 3", Lua("played"));
         Assert.Equal(0, GetEffect(2001));
         Assert.NotEqual(0, GetEffect(2002));
 
-        EffectManagerToLua.SetFilterLevel((int)EffectManager.Level.Middle);
+        GameHost.Lua($"M.SetFilterLevel({(int)EffectManager.Level.Middle})");
         GameObject fx = LuaObjectPool.singleton().GetGameObject(GetEffect(2001, force: true));
         GameObject middle = fx.transform.Find("middle").gameObject, high = fx.transform.Find("high").gameObject;
         Assert.Equal((true, false), (middle.activeSelf, high.activeSelf));
-        EffectManagerToLua.SetFilterLevel((int)EffectManager.Level.Low);
+        GameHost.Lua($"M.SetFilterLevel({(int)EffectManager.Level.Low})");
         Assert.True(middle.activeSelf);
-        EffectManagerToLua.RefreshAllLevelFilters();
+        GameHost.Lua("M.RefreshAllLevelFilters()");
         Assert.Equal((false, false), (middle.activeSelf, high.activeSelf));
-        EffectManagerToLua.SetFilterLevel((int)EffectManager.Level.High);
-        EffectManagerToLua.RefreshAllLevelFilters();
+        GameHost.Lua($"M.SetFilterLevel({(int)EffectManager.Level.High}) M.RefreshAllLevelFilters()");
         Assert.Equal((true, true), (middle.activeSelf, high.activeSelf));
     }
 
@@ -165,18 +167,18 @@ public class E_EffectsTests
         GameObject buff = hero.transform.Find("Body/Hand/3001").gameObject, aura = hero.transform.Find("3002").gameObject;
         Assert.Equal((8, 8), (aura.layer, aura.transform.GetChild(0).gameObject.layer));
 
-        EffectAttacherToLua.CombineData(ComHandle(mount), "buff", ComHandle(hero), 1, 1);
+        GameHost.Lua($"A, mount, hero = CALNORIX.EffectAttacherToLua, {ComHandle(mount)}, {ComHandle(hero)} A.CombineData(mount, 'buff', hero, 1, 1)");
         Assert.Same(mount.transform.Find("Body/Hand"), buff.transform.parent);
-        EffectAttacherToLua.CombineData(ComHandle(mount), "copy", ComHandle(hero), 0, 0);
+        GameHost.Lua("A.CombineData(mount, 'copy', hero, 0, 0)");
         Assert.True(Engine.RunUntil(() => mount.transform.Find("3002") != null, 30));
         Assert.NotSame(aura, mount.transform.Find("3002").gameObject);
         Assert.Same(hero.transform, aura.transform.parent);
 
-        EffectAttacherToLua.SetVisible(ComHandle(mount), "buff", 0);
+        GameHost.Lua("A.SetVisible(mount, 'buff', 0)");
         Assert.False(buff.activeSelf);
-        EffectAttacherToLua.CleanData(ComHandle(mount), "buff");
+        GameHost.Lua("A.CleanData(mount, 'buff')");
         Assert.Same(GameObjectPool.Singleton().transform, buff.transform.parent);
-        EffectAttacherToLua.SetAllVisible(ComHandle(mount), 0);
+        GameHost.Lua("A.SetAllVisible(mount, 0)");
         Assert.False(mount.transform.Find("3002").gameObject.activeSelf);
         Assert.Null(mount.transform.Find("Body/Hand/3001"));
     }

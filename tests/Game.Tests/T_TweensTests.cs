@@ -15,10 +15,10 @@ public class T_TweensTests
         var go = new GameObject("panel");
         var move = go.AddComponent<DoTweenPosition>();
         move.To = new Vector3(90, 0, 0);
-        int com = ComHandle(move);
-        DoTweenPositionToLua.SetTime(com, 0.5f);
-        DoTweenPositionToLua.SetCompleteCallBack(com, LuaManager.Singleton().GetFunction("OnDone"));
-        DoTweenPositionToLua.PlayForward(com);
+        GameHost.Lua($@"local P, com = CALNORIX.DoTweenPositionToLua, {ComHandle(move)}
+            P.SetTime(com, 0.5)
+            P.SetCompleteCallBack(com, OnDone)
+            P.PlayForward(com)");
         Engine.Run(14);
         Assert.InRange(go.transform.localPosition.x, 1, 89);
         Assert.Equal(0, Lua("done"));
@@ -41,9 +41,7 @@ public class T_TweensTests
         var sprite = new GameObject("icon").AddComponent<UISprite>();
         var fade = sprite.gameObject.AddComponent<DoTweenAlpha>();
         fade.StartAlpha = 1;
-        int fadeCom = ComHandle(fade);
-        DoTweenAlphaToLua.SetTime(fadeCom, 0.5f);
-        DoTweenAlphaToLua.PlayForward(fadeCom);
+        GameHost.Lua($"local F, com = CALNORIX.DoTweenAlphaToLua, {ComHandle(fade)} F.SetTime(com, 0.5) F.PlayForward(com)");
         Engine.Run(7);
         Assert.InRange(sprite.alpha, 0.01f, 0.99f);
         Engine.Run(8);
@@ -59,17 +57,17 @@ public class T_TweensTests
         var move = go.AddComponent<DoTweenPosition>();
         move.From = new Vector3(0, 10, 0);
         move.To = new Vector3(0, 40, 0);
-        int com = ComHandle(move);
-        DoTweenPositionToLua.SetCompleteCallBack(com, LuaManager.Singleton().GetFunction("OnDone"));
-        DoTweenPositionToLua.SetPause(com, 1);
-        DoTweenPositionToLua.PlayForward(com);
+        GameHost.Lua($@"P, com = CALNORIX.DoTweenPositionToLua, {ComHandle(move)}
+            P.SetCompleteCallBack(com, OnDone)
+            P.SetPause(com, 1)
+            P.PlayForward(com)");
         Engine.Run(10);
         Assert.Equal(10, go.transform.localPosition.y, 3);
 
-        DoTweenPositionToLua.Play(com);
+        GameHost.Lua("P.Play(com)");
         Engine.Run(5);
         Assert.InRange(go.transform.localPosition.y, 11, 39);
-        DoTweenPositionToLua.Kill(com, 1);
+        GameHost.Lua("P.Kill(com, 1)");
         Assert.Equal(40, go.transform.localPosition.y, 3);
         Assert.Equal(1, Lua("done"));
         Engine.Run(40);
@@ -132,10 +130,10 @@ public class T_TweensTests
         var coin = new GameObject("coin");
         var target = new GameObject("bag");
         target.transform.localPosition = new Vector3(300, 0, 0);
-        int com = ComHandle(coin.AddComponent<CurverMove>());
-        CurverMoveToLua.SetTime(com, 1);
-        CurverMoveToLua.SetRandY(com, new Vector2(60, 60));
-        CurverMoveToLua.SetPos(com, Handle(target), LuaManager.Singleton().GetFunction("OnArrive"));
+        GameHost.Lua($@"local C, com = CALNORIX.CurverMoveToLua, {ComHandle(coin.AddComponent<CurverMove>())}
+            C.SetTime(com, 1)
+            C.SetRandY(com, {{x=60,y=60}})
+            C.SetPos(com, {Handle(target)}, OnArrive)");
         Engine.Run(5);
         Assert.True(coin.transform.localPosition.y > 1, "the path bends away from the straight line");
         Assert.True(Engine.RunUntil(() => Lua("arrived") == 1, 60));
