@@ -134,6 +134,7 @@ public class A_AssetsTests : IDisposable
             bundle = AM.LoadBundleSync('ui')
             count = AM.ABCount
             label = AM.LoadObjectSync('ui', 'label', nil)
+            byId = AM.LoadObjectSync(Nirvana.AssetID.New('ui', 'label'), nil)
             AM.LoadObject('ui', 'label', nil, function(obj, err) async = obj end)
             AM.LoadObject('ui', 'nothing', nil, function(obj, err) missing = err end)
             AM.LoadLevel('levels/extra', 'Extra', 1, false, function(err) level = err or 'loaded' end)
@@ -149,6 +150,7 @@ public class A_AssetsTests : IDisposable
         Assert.Equal(4, Lua("count")); // with the main level's bundle and the shader bundle its gray camera loads
         Assert.Equal("hello", ((TextAsset)Lua("label")).text);
         Assert.Same(Lua("label"), Lua("async"));
+        Assert.Same(Lua("label"), Lua("byId"));
         Assert.Contains("nothing", (string)Lua("missing"));
         Assert.Equal("loaded", Lua("level"));
         Assert.NotNull(GameObject.Find("ExtraRoot"));
