@@ -7,6 +7,7 @@ using Xunit;
 
 public class SC_SceneTests
 {
+    static double Num(string expression) => System.Convert.ToDouble(GameHost.Eval(expression));
     static GameObject Obj(string name, Vector3 pos, Vector3 scale, Transform parent = null)
     {
         var go = new GameObject(name);
@@ -31,7 +32,7 @@ public class SC_SceneTests
     [Fact]
     public void SC1_scene_data_answers_by_key_and_heights_come_from_grid_boxes_or_terrain_size()
     {
-        Engine.Reset();
+        GameHost.Start();
         LayerMask.SetLayerName(Layers.ColliderScene, "ColliderScene");
         var terSize = Obj("TerSize", new Vector3(0, 2.5f, 0), new Vector3(4, 1, 4));
         terSize.tag = "TerSize";
@@ -50,9 +51,12 @@ public class SC_SceneTests
         Engine.SetEditMode(false);
 
         var withGrid = Holder(("TerSize", terSize), ("TerHeight", terHeight), ("TerNavData", nav.gameObject));
-        Assert.Equal(new Vector3(1, 2, 3), SceneDataHolderToLua.GetVector3Data("born"));
-        Assert.Same(terHeight, LuaObjectPool.singleton().GetGameObject(SceneDataHolderToLua.GetGameObjectData("TerHeight")));
-        Assert.Equal(0, SceneDataHolderToLua.GetGameObjectData("missing"));
+        GameHost.Lua(@"local D = CALNORIX.SceneDataHolderToLua
+            born, height = D.GetVector3Data('born'), D.GetGameObjectData('TerHeight')");
+        Assert.Equal(new[] { 1.0, 2, 3 }, new[] { Num("born.x"), Num("born.y"), Num("born.z") });
+        Assert.Same(terHeight, LuaObjectPool.singleton().GetGameObject((int)Num("height")));
+        // A missing key is logged as an error (so read through Eval, which does not fail on it) and gives 0.
+        Assert.Equal(0, Num("CALNORIX.SceneDataHolderToLua.GetGameObjectData('missing')"));
         Assert.Equal(1f, withGrid.GetSceneHeight(2.4f, 0.6f), 4);
         Assert.Equal(0f, withGrid.GetSceneHeight(9, 9));
 
@@ -66,13 +70,13 @@ public class SC_SceneTests
 events = {}
 local function log(kind) return function(p) events[#events + 1] = string.format('%s %.1f %.1f %.1f', kind, p.x, p.y, p.z) end end
 Touch = { down = log('down'), move = log('move'), up = log('up') }";
+    const string NoTouch = "CALNORIX.SceneTouchDelegate.RegisterLuaEvent(nil, nil, nil)";
 
     // The game's touch callbacks, a scene holder, and a wall 10 units in front of the main camera.
     static GameObject TouchScene()
     {
         GameHost.Start(TouchLua);
-        LuaManager lua = LuaManager.Singleton();
-        SceneTouchDelegate.RegisterLuaEvent(lua.GetFunction("Touch.up"), lua.GetFunction("Touch.down"), lua.GetFunction("Touch.move"));
+        GameHost.Lua("CALNORIX.SceneTouchDelegate.RegisterLuaEvent(Touch.up, Touch.down, Touch.move)");
         Holder(("TerSize", null), ("TerHeight", null), ("TerNavData", null));
         var wall = Obj("wall", new Vector3(0, 0, 10), Vector3.one);
         wall.layer = Layers.ColliderScene;
@@ -95,10 +99,10 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         Press(1280, true, 8);
         Press(1280, false);
         Assert.Equal("down 0.0 0.0 9.5;move 9.8 0.0 9.5;up 9.8 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
-        int handle = SceneTouchDelegate.GetTouchObjectToLua();
+        int handle = (int)Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()");
         Assert.Same(wall, LuaObjectPool.singleton().GetGameObject(handle));
         Assert.Empty(GameHost.Errors);
-        SceneTouchDelegate.RegisterLuaEvent(null, null, null);
+        GameHost.Lua(NoTouch);
     }
 
     [Fact]
@@ -115,12 +119,12 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         Press(640, true);
         Press(700, true, 8);      // under 2 units from the down point
         Press(4000, false);       // released off the wall: the touch goes on
-        Assert.Equal(0, SceneTouchDelegate.GetTouchObjectToLua());
+        Assert.Equal(0, Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()"));
         Press(640, true);
         Press(640, false);
         Assert.Equal("down 0.0 0.0 9.5;up 0.0 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
         UICamera.hoveredObject = null;
-        SceneTouchDelegate.RegisterLuaEvent(null, null, null);
+        GameHost.Lua(NoTouch);
     }
 
     [Fact]

@@ -115,21 +115,23 @@ public class U_InterfaceTests
     [Fact]
     public void U5_emotion_label_makes_room_for_its_icons_and_text_helpers_localize_and_recolour()
     {
-        Engine.Reset();
+        GameHost.Start();
         var label = Widget<UILabel>("chat");
         label.overflowMethod = UILabel.Overflow.ResizeFreely;
         label.text = "ab#1cd";
         int emotion = ComHandle(label.gameObject.AddComponent<UIEmotionLabel>());
         var icon = Widget<UISprite>("icon");
         icon.width = 30; icon.height = 16;
-        Assert.Equal(2, UIEmotionLabelToLua.AddELabelChild(emotion, "#1", Handle(icon.gameObject)));
-        Assert.Equal(-1, UIEmotionLabelToLua.AddELabelChild(emotion, "#1", Handle(new GameObject("spare"))));
-        UIEmotionLabelToLua.ShowEmotionLabel(emotion);
+        GameHost.Lua($@"local E = WelveZo.UIEmotionLabelToLua
+            added, spare = E.AddELabelChild({emotion}, '#1', {Handle(icon.gameObject)}), E.AddELabelChild({emotion}, '#1', {Handle(new GameObject("spare"))})
+            E.ShowEmotionLabel({emotion})
+            last = E.GetLastPos({emotion})");
+        Assert.Equal((2, -1), ((int)Num("added"), (int)Num("spare")));
         // 16 px font: Latin glyphs are 8 wide, so the 30 px icon takes 4 spaces after "ab".
         Assert.Equal("ab    cd", label.text);
         Assert.Equal(label.transform, icon.transform.parent);
         Assert.Equal(new Vector3(-32 + 16 + 16, 0, 0), icon.transform.localPosition);
-        Assert.Equal(new Vector3(32, 0, 0), UIEmotionLabelToLua.GetLastPos(emotion));
+        Assert.Equal(new[] { 32.0, 0, 0 }, new[] { Num("last.x"), Num("last.y"), Num("last.z") });
 
         Localization.Set("en", new Dictionary<string, string> { { "ok", "OK" } });
         var setting = label.gameObject.AddComponent<LabelSetting>();
@@ -152,13 +154,13 @@ public class U_InterfaceTests
     [Fact]
     public void U5_FishAnim_and_SpriteAnimTool_show_their_frames_in_order()
     {
-        Engine.Reset();
+        GameHost.Start();
         var fish = Widget<UISprite>("fish");
         fish.gameObject.AddComponent<FishAnim>().type = 2;
         var once = Widget<UISprite>("once");
         var anim = once.gameObject.AddComponent<SpriteAnimTool>();
         anim.isLoop = false;
-        SpriteAnimToolToLua.SetSpriteNameAndNum(ComHandle(anim), "boom", 2);
+        GameHost.Lua($"CALNORIX.SpriteAnimToolToLua.SetSpriteNameAndNum({ComHandle(anim)}, 'boom', 2)");
         var fishFrames = new List<string>();
         var onceFrames = new List<string>();
         for (int i = 0; i < 40; i++)
@@ -228,7 +230,7 @@ public class U_InterfaceTests
         typeof(PanelManager).GetField("fontCacheChs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panels, "你好");
         var title = Widget<UILabel>("title");
         var font = title.trueTypeFont = new Font();
-        PanelManagerToLua.CacheFontCharactersFromLabel(ComHandle(title));
+        GameHost.Lua($"CALNORIX.PanelManagerToLua.CacheFontCharactersFromLabel({ComHandle(title)})");
         Assert.True(font.HasCharacter('你') && font.HasCharacter('好'));
 
         var target = new GameObject("npc");
@@ -269,7 +271,7 @@ public class U_InterfaceTests
     [Fact]
     public void U7_FullTextureAdaptation_sizes_the_texture_to_cover_the_screen()
     {
-        Engine.Reset();
+        GameHost.Start();
         Screen.width = 1280; Screen.height = 720;
         var root = new GameObject("UI Root", typeof(UIRoot));
         var cam = new GameObject("Camera", typeof(Camera), typeof(UICamera));
@@ -285,10 +287,10 @@ public class U_InterfaceTests
         // The wider screen sets the scale: 1280 wide on screen, through the holder's half scale.
         Assert.Equal((2560, 2560), (bg.width, bg.height));
         Screen.height = 1280;
-        FullTextureAdaptationToLua.Refresh(fit);
+        GameHost.Lua($"CALNORIX.FullTextureAdaptationToLua.Refresh({fit})");
         Assert.Equal((2560, 2560), (bg.width, bg.height));
         Screen.height = 1600;
-        FullTextureAdaptationToLua.Refresh(fit);
+        GameHost.Lua($"CALNORIX.FullTextureAdaptationToLua.Refresh({fit})");
         Assert.Equal((3200, 3200), (bg.width, bg.height));
         Screen.height = 720;
     }

@@ -137,19 +137,17 @@ public class U_ListsTests
     [Fact]
     public void U2_UIGridToLua_arranges_cells_in_columns_and_closes_a_removed_childs_gap()
     {
-        Engine.Reset();
+        GameHost.Start();
         var grid = Widget<UIGrid>("grid");
         var cells = Enumerable.Range(0, 5).Select(i => new GameObject("cell" + i).transform).ToArray();
         foreach (Transform c in cells) c.SetParent(grid.transform, false);
         int g = ComHandle(grid);
-        UIGridToLua.SetArrangement(g, 1);
-        UIGridToLua.SetCellWidth(g, 50);
-        UIGridToLua.SetCellHeight(g, 20);
-        UIGridToLua.SetColumnLimit(g, 2);
-        UIGridToLua.Reposition(g);
+        GameHost.Lua($@"local G = WelveZo.UIGridToLua
+            G.SetArrangement({g}, 1) G.SetCellWidth({g}, 50) G.SetCellHeight({g}, 20) G.SetColumnLimit({g}, 2)
+            G.Reposition({g})");
         Assert.Equal(new[] { new Vector3(0, 0), new Vector3(0, -20), new Vector3(50, 0), new Vector3(50, -20), new Vector3(100, 0) },
             cells.Select(c => c.localPosition));
-        UIGridToLua.RemoveChild(g, Handle(cells[1].gameObject));
+        GameHost.Lua($"WelveZo.UIGridToLua.RemoveChild({g}, {Handle(cells[1].gameObject)})");
         Assert.Equal(new[] { new Vector3(0, -20), new Vector3(50, 0), new Vector3(50, -20) }, cells.Skip(2).Select(c => c.localPosition));
     }
 
@@ -165,8 +163,7 @@ public class U_ListsTests
         var input = new GameObject("input").AddComponent<UIInput>();
         input.label = Widget<UILabel>("text");
         GameHost.Lua($@"local S = WelveZo.UISliderToLua
-            S.OnChange({s}, function() slid = S.GetValue({s}) end)
-            function typed() text = 'changed' end");
+            S.OnChange({s}, function() slid = S.GetValue({s}) end)");
         // Dragged half the slider's width to the left, from full.
         UICamera.Touch(slider, Vector2.zero, new Vector2(-100, 0));
         Assert.Equal(0.5, Num("slid"), 3);
@@ -181,9 +178,10 @@ public class U_ListsTests
         Assert.True(toggle.GetComponent<UIToggle>().value);
 
         int i = ComHandle(input);
-        UIInputToLua.SetonChange(i, LuaManager.Singleton().GetFunction("typed"));
-        UIInputToLua.SetText(i, "hello");
-        Assert.Equal(("hello", "hello", "changed"), (UIInputToLua.GetText(i), input.label.text, (string)GameHost.Eval("text")));
+        GameHost.Lua($@"local I = WelveZo.UIInputToLua
+            I.SetonChange({i}, function() text = 'changed' end)
+            I.SetText({i}, 'hello') got = I.GetText({i})");
+        Assert.Equal(("hello", "hello", "changed"), ((string)GameHost.Eval("got"), input.label.text, (string)GameHost.Eval("text")));
     }
 
     [Fact]
@@ -207,20 +205,21 @@ public class U_ListsTests
     [Fact]
     public void U3_UIGameObjectToLua_greys_a_button_disables_its_collider_and_gives_the_touch_point()
     {
-        Engine.Reset();
+        GameHost.Start();
         var button = Widget<UISprite>("button");
         button.gameObject.AddComponent<BoxCollider>();
         var label = Widget<UILabel>("text", button.transform);
         label.effectColor = Color.green;
         int h = Handle(button.gameObject);
-        UIGameObjectToLua.SetButtonEnabled(h, 0);
+        GameHost.Lua($"WelveZo.UIGameObjectToLua.SetButtonEnabled({h}, 0)");
         Assert.Equal(Color.black, button.color);
         Assert.NotEqual(Color.green, label.effectColor);
         Assert.False(UICamera.Touch(button.gameObject, Vector2.zero));
-        UIGameObjectToLua.SetButtonEnabled(h, 1);
+        GameHost.Lua($"WelveZo.UIGameObjectToLua.SetButtonEnabled({h}, 1)");
         Assert.Equal((Color.white, Color.green), (button.color, label.effectColor));
         Assert.True(UICamera.Touch(button.gameObject, new Vector2(Screen.width / 2f + 10, Screen.height / 2f - 5)));
-        Assert.Equal(new Vector2(10, -5), UIGameObjectToLua.GetTouchPoint());
+        GameHost.Lua("touch = WelveZo.UIGameObjectToLua.GetTouchPoint()");
+        Assert.Equal(new[] { 10.0, -5 }, new[] { Num("touch.x"), Num("touch.y") });
     }
 
     [Fact]
