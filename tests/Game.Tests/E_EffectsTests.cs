@@ -14,7 +14,6 @@ public class E_EffectsTests
     static void Set(object o, string field, object value) =>
         o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
     static object Lua(string expression) => GameHost.Eval(expression);
-    static long Int(string expression) => Convert.ToInt64(GameHost.Eval(expression));
     static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);
@@ -81,7 +80,7 @@ public class E_EffectsTests
             E.AddFinishEvent(com, function() events = events .. 'finish' end)
             duration, fadeout, looping = E.GetDuration(com), E.GetFadeout(com), E.GetIsLooping(com)");
         Assert.Same(obj.GetComponent<EffectControl>(), Lua("control"));
-        Assert.Equal((1.5, 0.5, 0L), (Convert.ToDouble(Lua("duration")), Convert.ToDouble(Lua("fadeout")), Int("looping")));
+        Assert.Equal((1.5, 0.5, 0.0), (Convert.ToDouble(Lua("duration")), Convert.ToDouble(Lua("fadeout")), Num("looping")));
 
         GameHost.Lua("E.Play(com)");
         Engine.Run(28);
@@ -90,10 +89,10 @@ public class E_EffectsTests
         Engine.Run(4);
         Assert.Equal("fade ", Lua("events"));
         Engine.Run(12);
-        Assert.Equal(0, Int("E.GetIsStopped(com)"));
+        Assert.Equal(0, Num("E.GetIsStopped(com)"));
         Engine.Run(2);
         Assert.Equal("fade finish", Lua("events"));
-        Assert.Equal(1, Int("E.GetIsStopped(com)"));
+        Assert.Equal(1, Num("E.GetIsStopped(com)"));
 
         GameHost.Lua($"CALNORIX.EffectManagerToLua.RecycleEffect({fx})");
         Assert.False(obj.activeSelf);

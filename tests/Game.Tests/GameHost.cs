@@ -77,4 +77,7 @@ public static class GameHost
         Lua("function __eval() return " + expression + " end");
         return LuaManager.Singleton().GetFunction("__eval").SingleReturnCall(null);
     }
+
+    /// <summary>The value of a Lua expression that gives a number.</summary>
+    public static double Num(string expression) => Convert.ToDouble(Eval(expression));
 }

@@ -19,7 +19,6 @@ public class O_ObjectsTests
     static void Near(Vector3 expected, Vector3 actual) => Assert.True((expected - actual).magnitude < 1e-3f, $"expected {expected}, got {actual}");
     static Transform Child(Transform parent, string name) { var t = new GameObject(name).transform; t.parent = parent; return t; }
 
-    static long Int(string expression) => Convert.ToInt64(GameHost.Eval(expression));
     static Vector3 Vector(string expression) => (Vector3)GameHost.Eval(expression);
     static Vector3 Position(string handle) =>
         Vector($"(function(x, y, z) return {{x=x, y=y, z=z}} end)(WelveZo.GameObjectToLua.GetPosition({handle}, nil, nil, nil))");
@@ -27,7 +26,7 @@ public class O_ObjectsTests
     static Vector3[] Vectors(string expression)
     {
         GameHost.Lua("vectors = " + expression);
-        return Enumerable.Range(1, (int)Int("#vectors")).Select(i => Vector($"vectors[{i}]")).ToArray();
+        return Enumerable.Range(1, (int)Num("#vectors")).Select(i => Vector($"vectors[{i}]")).ToArray();
     }
 
     [Fact]
@@ -41,25 +40,25 @@ public class O_ObjectsTests
             found = G.Find(root, 'arm/hand')");
         Assert.Same(GameHost.Eval("G.GetGameObject(hand)"), GameHost.Eval("G.GetGameObject(found)"));
         Near(new Vector3(2, 2, 0), Position("found"));
-        Assert.Equal(0L, Int("G.Find(root, 'arm/foot')"));
+        Assert.Equal(0.0, Num("G.Find(root, 'arm/foot')"));
 
-        int box = (int)Int("G.AddComponnent(hand, 13)");
+        int box = (int)Num("G.AddComponnent(hand, 13)");
         Assert.IsType<BoxCollider>(LuaObjectPool.singleton().GetComponent(box));
-        Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent((int)Int("G.GetComponent(found, 13)")));
-        Assert.Equal(0L, Int("G.TryGetComponent(root, 13)"));
+        Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent((int)Num("G.GetComponent(found, 13)")));
+        Assert.Equal(0.0, Num("G.TryGetComponent(root, 13)"));
         Assert.Same(GameHost.Eval("G.GetGameObject(hand)"), GameHost.Eval("G.GetGameObject(G.FindChildByComponent(root, 13))"));
 
         GameHost.Lua("G.SetParent(hand, 0)");
-        Assert.Equal(0L, Int("G.GetChildCount(arm)"));
+        Assert.Equal(0.0, Num("G.GetChildCount(arm)"));
         GameHost.Lua("G.SetActive(root, 0)");
-        Assert.Equal(0L, Int("G.GetActive(root)"));
+        Assert.Equal(0.0, Num("G.GetActive(root)"));
         var rootObj = (GameObject)GameHost.Eval("G.GetGameObject(root)");
-        Assert.Equal(1L, Int("G.Destroy(root)"));
+        Assert.Equal(1.0, Num("G.Destroy(root)"));
         Engine.Step();
         Assert.True(rootObj == null);
         Assert.Null(GameHost.Eval("G.GetGameObject(root)"));
-        Assert.Equal(0L, Int("G.Find(root, 'arm')"));
-        Assert.Equal(0L, Int("G.GetActive(root)"));
+        Assert.Equal(0.0, Num("G.Find(root, 'arm')"));
+        Assert.Equal(0.0, Num("G.GetActive(root)"));
         Assert.NotNull(GameHost.Eval("G.GetGameObject(hand)"));
     }
 
@@ -155,10 +154,10 @@ public class O_ObjectsTests
         var data = new DataHolder.StringDic { ["hp"] = "120", ["speed"] = "2.5", ["title"] = "guard", ["top"] = "body/head", ["none"] = "" };
         Set(holder, "strData", data);
         GameHost.Lua($"D, holder = WelveZo.DataHolderToLua, {ComHandle(holder)} ok, err = pcall(D.GetInt, holder, 'title')");
-        Assert.Equal((120L, 2.5, "guard"), (Int("D.GetInt(holder, 'hp')"), Convert.ToDouble(GameHost.Eval("D.GetFloat(holder, 'speed')")), GameHost.Eval("D.GetStr(holder, 'title')") as string));
-        Assert.Equal((0L, 0.0, null), (Int("D.GetInt(holder, 'none')"), Convert.ToDouble(GameHost.Eval("D.GetFloat(holder, 'missing')")), GameHost.Eval("D.GetStr(holder, 'missing')") as string));
+        Assert.Equal((120.0, 2.5, "guard"), (Num("D.GetInt(holder, 'hp')"), Convert.ToDouble(GameHost.Eval("D.GetFloat(holder, 'speed')")), GameHost.Eval("D.GetStr(holder, 'title')") as string));
+        Assert.Equal((0.0, 0.0, null), (Num("D.GetInt(holder, 'none')"), Convert.ToDouble(GameHost.Eval("D.GetFloat(holder, 'missing')")), GameHost.Eval("D.GetStr(holder, 'missing')") as string));
         Assert.Same(head.gameObject, GameHost.Eval("WelveZo.GameObjectToLua.GetGameObject(D.GetChild(holder, 'top'))"));
-        Assert.Equal(0L, Int("D.GetChild(holder, 'none')"));
+        Assert.Equal(0.0, Num("D.GetChild(holder, 'none')"));
         // int.Parse's FormatException, as a Lua error.
         Assert.Equal((false, Assert.Throws<FormatException>(() => int.Parse("guard")).Message), ((bool)GameHost.Eval("ok"), GameHost.Eval("err") as string));
     }
@@ -180,8 +179,8 @@ public class O_ObjectsTests
         Assert.Equal(new Vector3(1, 0, 1), agent.transform.position);
         Near(new Vector3(6, 0, 1), Vector("N.SetDestination(agent, {x=6,y=0,z=1})"));
         Engine.Step();
-        Assert.Equal(1L, Int("N.IsMoving(agent)"));
-        Assert.True(Engine.RunUntil(() => Int("N.IsMoving(agent)") == 0, 30));
+        Assert.Equal(1.0, Num("N.IsMoving(agent)"));
+        Assert.True(Engine.RunUntil(() => Num("N.IsMoving(agent)") == 0, 30));
         Assert.InRange(Vector3.Distance(agent.transform.position, new Vector3(6, 0, 1)), 0.29f, 0.31f);
     }
 
@@ -201,7 +200,7 @@ public class O_ObjectsTests
         Near(new Vector3(10, 0, 5 + 2 / 21f + 1), Vector("N.SetDestination(agent, {x=12,y=0,z=7})"));
         Engine.Step();
         GameHost.Lua("N.StopMove(agent)");
-        Assert.Equal(0L, Int("N.IsMoving(agent)"));
+        Assert.Equal(0.0, Num("N.IsMoving(agent)"));
     }
 
     [Fact]

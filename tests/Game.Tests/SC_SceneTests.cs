@@ -7,7 +7,6 @@ using Xunit;
 
 public class SC_SceneTests
 {
-    static double Num(string expression) => System.Convert.ToDouble(GameHost.Eval(expression));
     static GameObject Obj(string name, Vector3 pos, Vector3 scale, Transform parent = null)
     {
         var go = new GameObject(name);
@@ -53,10 +52,10 @@ public class SC_SceneTests
         var withGrid = Holder(("TerSize", terSize), ("TerHeight", terHeight), ("TerNavData", nav.gameObject));
         GameHost.Lua(@"local D = CALNORIX.SceneDataHolderToLua
             born, height = D.GetVector3Data('born'), D.GetGameObjectData('TerHeight')");
-        Assert.Equal(new[] { 1.0, 2, 3 }, new[] { Num("born.x"), Num("born.y"), Num("born.z") });
-        Assert.Same(terHeight, LuaObjectPool.singleton().GetGameObject((int)Num("height")));
+        Assert.Equal(new[] { 1.0, 2, 3 }, new[] { GameHost.Num("born.x"), GameHost.Num("born.y"), GameHost.Num("born.z") });
+        Assert.Same(terHeight, LuaObjectPool.singleton().GetGameObject((int)GameHost.Num("height")));
         // A missing key is logged as an error (so read through Eval, which does not fail on it) and gives 0.
-        Assert.Equal(0, Num("CALNORIX.SceneDataHolderToLua.GetGameObjectData('missing')"));
+        Assert.Equal(0, GameHost.Num("CALNORIX.SceneDataHolderToLua.GetGameObjectData('missing')"));
         Assert.Equal(1f, withGrid.GetSceneHeight(2.4f, 0.6f), 4);
         Assert.Equal(0f, withGrid.GetSceneHeight(9, 9));
 
@@ -99,7 +98,7 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         Press(1280, true, 8);
         Press(1280, false);
         Assert.Equal("down 0.0 0.0 9.5;move 9.8 0.0 9.5;up 9.8 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
-        int handle = (int)Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()");
+        int handle = (int)GameHost.Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()");
         Assert.Same(wall, LuaObjectPool.singleton().GetGameObject(handle));
         Assert.Empty(GameHost.Errors);
         GameHost.Lua(NoTouch);
@@ -119,7 +118,7 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         Press(640, true);
         Press(700, true, 8);      // under 2 units from the down point
         Press(4000, false);       // released off the wall: the touch goes on
-        Assert.Equal(0, Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()"));
+        Assert.Equal(0, GameHost.Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()"));
         Press(640, true);
         Press(640, false);
         Assert.Equal("down 0.0 0.0 9.5;up 0.0 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));

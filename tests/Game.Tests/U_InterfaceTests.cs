@@ -10,7 +10,6 @@ using static GameHost;
 
 public class U_InterfaceTests
 {
-    static double Num(string expression) => System.Convert.ToDouble(GameHost.Eval(expression));
     static T Widget<T>(string name, Transform parent = null) where T : Component
     {
         var go = new GameObject(name);

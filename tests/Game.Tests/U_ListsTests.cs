@@ -7,7 +7,6 @@ using static GameHost;
 
 public class U_ListsTests
 {
-    static double Num(string expression) => System.Convert.ToDouble(GameHost.Eval(expression));
     static T Widget<T>(string name, Transform parent = null, int w = 100, int h = 100) where T : Component
     {
         var go = new GameObject(name);
