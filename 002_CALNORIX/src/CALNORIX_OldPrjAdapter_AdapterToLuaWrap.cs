@@ -6,8 +6,10 @@ public class CALNORIX_OldPrjAdapter_AdapterToLuaWrap
 {
 	public static void Register(LuaState L)
 	{
-		L.BeginStaticLibs("AdapterToLua");
+		L.BeginClass(typeof(CALNORIX.OldPrjAdapter.AdapterToLua), typeof(System.Object));
 		L.RegFunction("getInstance", new LuaCSFunction(getInstance));
+		L.RegFunction("getDataCache", new LuaCSFunction(getDataCache));
+		L.RegFunction("setDataCache", new LuaCSFunction(setDataCache));
 		L.RegFunction("setJsonCallback", new LuaCSFunction(setJsonCallback));
 		L.RegFunction("jsonCall", new LuaCSFunction(jsonCall));
 		L.RegFunction("utf8CharCount", new LuaCSFunction(utf8CharCount));
@@ -34,7 +36,7 @@ public class CALNORIX_OldPrjAdapter_AdapterToLuaWrap
 		L.RegFunction("GetDeviceId", new LuaCSFunction(GetDeviceId));
 		L.RegFunction("GetDeviceModel", new LuaCSFunction(GetDeviceModel));
 		L.RegFunction("GetLocalIPAddress", new LuaCSFunction(GetLocalIPAddress));
-		L.EndStaticLibs();
+		L.EndClass();
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -46,6 +48,42 @@ public class CALNORIX_OldPrjAdapter_AdapterToLuaWrap
 			CALNORIX.OldPrjAdapter.AdapterToLua o = CALNORIX.OldPrjAdapter.AdapterToLua.getInstance();
 			ToLua.Push(L, o);
 			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int getDataCache(IntPtr L)
+	{
+		try
+		{
+			ToLua.CheckArgsCount(L, 2);
+			CALNORIX.OldPrjAdapter.AdapterToLua obj = (CALNORIX.OldPrjAdapter.AdapterToLua)ToLua.CheckObject(L, 1, typeof(CALNORIX.OldPrjAdapter.AdapterToLua));
+			System.String arg0 = ToLua.CheckString(L, 2);
+			System.String o = obj.getDataCache(arg0);
+			LuaDLL.lua_pushstring(L, o);
+			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int setDataCache(IntPtr L)
+	{
+		try
+		{
+			ToLua.CheckArgsCount(L, 3);
+			CALNORIX.OldPrjAdapter.AdapterToLua obj = (CALNORIX.OldPrjAdapter.AdapterToLua)ToLua.CheckObject(L, 1, typeof(CALNORIX.OldPrjAdapter.AdapterToLua));
+			System.String arg0 = ToLua.CheckString(L, 2);
+			System.String arg1 = ToLua.CheckString(L, 3);
+			obj.setDataCache(arg0, arg1);
+			return 0;
 		}
 		catch (Exception e)
 		{

@@ -8,6 +8,7 @@ public static class LuaBinder
     {
         L.BeginModule(null);
         UIEffectPanelWrap.Register(L);
+        CheckMethodToolWrap.Register(L);
         L.BeginModule("CALNORIX");
         CALNORIX_RunTimeDetailsWrap.Register(L);
         CALNORIX_TopLightProjectorToLuaWrap.Register(L);
@@ -20,6 +21,10 @@ public static class LuaBinder
         CALNORIX_AudioPlayerWrap.Register(L);
         CALNORIX_MonoSingleton_CALNORIX_NetworkManagerWrap.Register(L);
         CALNORIX_NetworkManagerWrap.Register(L);
+        CALNORIX_MonoSingleton_CALNORIX_PanelManagerWrap.Register(L);
+        CALNORIX_PanelManagerWrap.Register(L);
+        CALNORIX_MonoSingleton_CALNORIX_SceneCameraDelegateWrap.Register(L);
+        CALNORIX_SceneCameraDelegateWrap.Register(L);
         CALNORIX_UIEffectPanelToLuaWrap.Register(L);
         CALNORIX_UIEffectToolToLuaWrap.Register(L);
         CALNORIX_RendererMaterialPropertyBlockToLuaWrap.Register(L);
@@ -51,9 +56,13 @@ public static class LuaBinder
         CALNORIX_WWWToolToLuaWrap.Register(L);
         CALNORIX_ZipToolToLuaWrap.Register(L);
         CALNORIX_SceneTouchDelegateWrap.Register(L);
+        L.BeginModule("GameObjectPool");
+        CALNORIX_GameObjectPool_PoolStrategyWrap.Register(L);
+        L.EndModule();
         L.BeginModule("OldPrjAdapter");
         CALNORIX_OldPrjAdapter_AdapterToLuaWrap.Register(L);
         CALNORIX_OldPrjAdapter_MsgHandlerWrap.Register(L);
+        CALNORIX_OldPrjAdapter_HttpRequesterWrap.Register(L);
         L.EndModule();
         L.EndModule();
         L.BeginModule("Crystal");
@@ -67,6 +76,8 @@ public static class LuaBinder
         Nirvana_BehaviourTypeWrap.Register(L);
         Nirvana_ChargeDataWrap.Register(L);
         Nirvana_ChannelAgentWrap.Register(L);
+        Nirvana_LoginDataWrap.Register(L);
+        Nirvana_UserInfoWrap.Register(L);
         Nirvana_PayDataWrap.Register(L);
         Nirvana_PayRequestWrap.Register(L);
         Nirvana_SdkInfoWrap.Register(L);
@@ -78,6 +89,7 @@ public static class LuaBinder
         L.EndModule();
         L.BeginModule("UnityEngine");
         UnityEngine_QueueModeWrap.Register(L);
+        UnityEngine_WWWFormWrap.Register(L);
         L.EndModule();
         L.BeginModule("WelveZo");
         WelveZo_MonoBehaviourToLuaWrap.Register(L);
@@ -117,6 +129,8 @@ public static class LuaBinder
         WelveZo_MaterialPropertyToLuaWrap.Register(L);
         WelveZo_ComponentToLua_Nirvana_EffectControlWrap.Register(L);
         WelveZo_ComponentToLua_UIEffectPanelWrap.Register(L);
+        WelveZo_ComponentToLua_Crystal_RendererMaterialPropertyBlockWrap.Register(L);
+        WelveZo_ComponentToLua_CinemaDirector_CutsceneWrap.Register(L);
         WelveZo_GameObjectToLuaWrap.Register(L);
         WelveZo_AnimatorToLuaWrap.Register(L);
         WelveZo_BoxColliderToLuaWrap.Register(L);

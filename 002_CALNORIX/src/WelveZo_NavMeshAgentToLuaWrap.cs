@@ -23,6 +23,9 @@ public class WelveZo_NavMeshAgentToLuaWrap
 		L.RegFunction("SetHeight", new LuaCSFunction(SetHeight));
 		L.RegFunction("CalculatePath", new LuaCSFunction(CalculatePath));
 		L.RegFunction("CalculatePathStartToTarget", new LuaCSFunction(CalculatePathStartToTarget));
+		L.RegVar("SampleRange", new LuaCSFunction(get_SampleRange), new LuaCSFunction(set_SampleRange));
+		L.RegVar("WarpEdgePrecision", new LuaCSFunction(get_WarpEdgePrecision), new LuaCSFunction(set_WarpEdgePrecision));
+		L.RegVar("WarpPosOffset", new LuaCSFunction(get_WarpPosOffset), new LuaCSFunction(set_WarpPosOffset));
 		L.EndStaticLibs();
 	}
 
@@ -293,6 +296,93 @@ public class WelveZo_NavMeshAgentToLuaWrap
 			UnityEngine.Vector3[] o = WelveZo.NavMeshAgentToLua.CalculatePathStartToTarget(arg0, arg1);
 			ToLua.Push(L, o);
 			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_SampleRange(IntPtr L)
+	{
+		try
+		{
+			LuaDLL.lua_pushnumber(L, WelveZo.NavMeshAgentToLua.SampleRange);
+			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_WarpEdgePrecision(IntPtr L)
+	{
+		try
+		{
+			LuaDLL.lua_pushnumber(L, WelveZo.NavMeshAgentToLua.WarpEdgePrecision);
+			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int get_WarpPosOffset(IntPtr L)
+	{
+		try
+		{
+			LuaDLL.lua_pushnumber(L, WelveZo.NavMeshAgentToLua.WarpPosOffset);
+			return 1;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int set_SampleRange(IntPtr L)
+	{
+		try
+		{
+			System.Single arg0 = (System.Single)LuaDLL.luaL_checknumber(L, 2);
+			WelveZo.NavMeshAgentToLua.SampleRange = arg0;
+			return 0;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int set_WarpEdgePrecision(IntPtr L)
+	{
+		try
+		{
+			System.Single arg0 = (System.Single)LuaDLL.luaL_checknumber(L, 2);
+			WelveZo.NavMeshAgentToLua.WarpEdgePrecision = arg0;
+			return 0;
+		}
+		catch (Exception e)
+		{
+			return LuaDLL.toluaL_exception(L, e);
+		}
+	}
+
+	[MonoPInvokeCallback(typeof(LuaCSFunction))]
+	static int set_WarpPosOffset(IntPtr L)
+	{
+		try
+		{
+			System.Single arg0 = (System.Single)LuaDLL.luaL_checknumber(L, 2);
+			WelveZo.NavMeshAgentToLua.WarpPosOffset = arg0;
+			return 0;
 		}
 		catch (Exception e)
 		{

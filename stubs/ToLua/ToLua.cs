@@ -246,6 +246,8 @@ namespace LuaInterface
         public static Vector3 ToVector3(IntPtr L, int index) => ToVector3(KLua.FromIntPtr(L), index);
         public static Vector4 ToVector4(IntPtr L, int index) => ToVector4(KLua.FromIntPtr(L), index);
         public static Color ToColor(IntPtr L, int index) => ToColor(KLua.FromIntPtr(L), index);
+        /// <summary>A quaternion is a table {x=, y=, z=, w=} as a Vector4 is.</summary>
+        public static Quaternion ToQuaternion(IntPtr L, int index) { Vector4 v = ToVector4(L, index); return new Quaternion(v.x, v.y, v.z, v.w); }
 
         static Vector2 ToVector2(KLua l, int i) => new Vector2(Field(l, i, "x", 0), Field(l, i, "y", 0));
         static Vector3 ToVector3(KLua l, int i) => new Vector3(Field(l, i, "x", 0), Field(l, i, "y", 0), Field(l, i, "z", 0));

@@ -39,11 +39,13 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material[] m_Materials = new Material[0];
-        readonly MaterialPropertyBlock m_Block = new MaterialPropertyBlock();
+        MaterialPropertyBlock m_Block = new MaterialPropertyBlock();
 
         /// <summary>The renderer keeps a copy of the block's values.</summary>
         public void SetPropertyBlock(MaterialPropertyBlock properties) { if (properties == null) m_Block.Clear(); else properties.CopyTo(m_Block); }
         public void GetPropertyBlock(MaterialPropertyBlock dest) { m_Block.CopyTo(dest); }
+        /// <summary>A copy made by Instantiate keeps a block of its own, with the original's values.</summary>
+        internal void OwnBlock() { var block = new MaterialPropertyBlock(); m_Block.CopyTo(block); m_Block = block; }
 
         public Material sharedMaterial { get => m_Materials.Length > 0 ? m_Materials[0] : null; set => m_Materials = new[] { value }; }
         public Material[] sharedMaterials { get => (Material[])m_Materials.Clone(); set => m_Materials = (Material[])value.Clone(); }

@@ -356,6 +356,7 @@ namespace UnityEngine
                 Component cc = (Component)Serialization.CloneObject(c);
                 cc.m_Awoken = cc.m_Started = cc.m_EnabledCalled = false;
                 cc.m_Destroyed = false;
+                (cc as Renderer)?.OwnBlock();
                 copy.AttachCloned(cc);
             }
             for (int i = 0; i < ot.childCount; i++) Clone(ot.GetChild(i).gameObject, ct, false);

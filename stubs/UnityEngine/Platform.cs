@@ -70,7 +70,7 @@ namespace UnityEngine
             }
         }
 
-        static bool Fits(ParameterInfo[] ps, object[] args)
+        internal static bool Fits(ParameterInfo[] ps, object[] args)
         {
             if (ps.Length != args.Length) return false;
             for (int i = 0; i < ps.Length; i++)
@@ -122,11 +122,12 @@ namespace UnityEngine
 
         public AndroidJavaProxy(string javaInterface) { this.javaInterface = new AndroidJavaClass(javaInterface); }
 
-        /// <summary>Calls the proxy's method (public or not) whose parameters take these arguments; null counts as AndroidJavaObject.</summary>
+        /// <summary>Calls the proxy's method (public or not) whose parameters take these arguments; null fits any reference parameter.</summary>
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
         {
             Type[] types = args.Select(a => a == null ? typeof(AndroidJavaObject) : a.GetType()).ToArray();
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, types, null);
+            MethodInfo m = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .FirstOrDefault(x => x.Name == methodName && AndroidJavaObject.Fits(x.GetParameters(), args));
             if (m == null)
                 throw new Exception("No such proxy method: " + GetType() + "." + methodName + "(" + string.Join(",", types.Select(t => t.Name)) + ")");
             object result = m.Invoke(this, args);

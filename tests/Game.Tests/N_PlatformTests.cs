@@ -35,16 +35,17 @@ public class N_PlatformTests
         Accessor.LoginCustom["LoginSpId"] = "sp7";
         Accessor.LastUserInfo = null;
         GameHost.Lua(@"
-            Nirvana.ChannelAgent.SetLoginCallBack(function(data) login = data end)
+            Nirvana.ChannelAgent.SetUserInfoRefreshAction(function(info) info.RoleName, info.RoleLevel = 'Hero', 12 name = info.RoleName end)
+            Nirvana.ChannelAgent.SetLoginCallBack(function(data) login, account, token, err = data, data.AccountId, data.Token, data.Error end)
             Nirvana.ChannelAgent.SetLogoutCallBack(function(r) reason = r end)
             Nirvana.ChannelAgent.Login()");
-        Assert.NotNull(GameHost.Eval("refreshed"));
-        Assert.NotNull(Accessor.LastUserInfo);
+        Assert.Equal(("Hero", 12), (Accessor.LastUserInfo.RoleName, Accessor.LastUserInfo.RoleLevel));
+        Assert.Equal("Hero", GameHost.Eval("name"));
         Assert.Null(GameHost.Eval("login"));
         Engine.Step();
-        var login = (LoginData)GameHost.Eval("login");
-        Assert.Equal((Accessor.TestAccountId, ""), (login.AccountId, login.Error));
-        Assert.Equal("sp7", login.CustomArray[LoginKey.LoginSpId]);
+        Assert.Equal((Accessor.TestAccountId, ""), (GameHost.Eval("account"), GameHost.Eval("err")));
+        Assert.StartsWith("token-" + Accessor.TestAccountId, (string)GameHost.Eval("token"));
+        Assert.Equal("sp7", ((LoginData)GameHost.Eval("login")).CustomArray[LoginKey.LoginSpId]);
         GameHost.Lua("Nirvana.ChannelAgent.Logout()");
         Engine.Step();
         Assert.Equal(Accessor.LogoutReason, GameHost.Eval("reason"));
@@ -159,6 +160,9 @@ public class N_PlatformTests
         JavaPicker.ScaledPath = "/sdcard/a_small.jpg";
         Nirvana.ImagePicker.PickFromCamera(1024, 256, (p, s) => { picked = p; scaled = s; });
         Assert.Equal(("/sdcard/a.jpg", "/sdcard/a_small.jpg"), (picked, scaled));
+        JavaPicker.ScaledPath = null;
+        Nirvana.ImagePicker.PickFromCamera(1024, 256, (p, s) => { picked = p; scaled = s; });
+        Assert.Equal(("/sdcard/a.jpg", null), (picked, scaled));
         JavaPicker.PickedPath = JavaPicker.ScaledPath = null;
         Nirvana.ImagePicker.PickFromPhoto(1024, 256, (p, s) => { picked = p; scaled = s; });
         Assert.Equal("photo", JavaPicker.LastSource);
