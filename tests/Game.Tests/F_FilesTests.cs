@@ -177,7 +177,6 @@ public class F_FilesTests
         });
         LuaManager lua = LuaManager.Singleton();
         LuaFunction count = lua.GetFunction("count");
-        LuaFunction On(string key) => (LuaFunction)lua.GetFunction("on").SingleReturnCall(key);
         string save = Path.Combine(NewDir("f3"), "got.bin");
         SetGlobals(("url", server.Url), ("save", save), ("refused", "http://127.0.0.1:" + FreePort() + "/none"));
         GameHost.Lua(@"local W = CALNORIX.WWWToolToLua
@@ -192,20 +191,20 @@ public class F_FilesTests
         Assert.Equal(new byte[] { 9, 8, 7 }, put);
         Assert.Contains("name=value", form);
 
-        HttpRequester requester = HttpRequester.create();
-        requester.setCallback(On("http"));
-        int get = requester.addRequest(server.Url + "get?q=2", "g", 0), slow = requester.addRequest(server.Url + "slow", "s", 1);
-        var fields = new WWWForm();
-        fields.AddField("k", "v w");
-        int post = requester.addPostRequest(server.Url + "post", "p", 0, fields);
+        GameHost.Lua(@"requester = CALNORIX.OldPrjAdapter.HttpRequester.create()
+            requester:setCallback(on('http'))
+            get, slow = requester:addRequest(url .. 'get?q=2', 'g', 0), requester:addRequest(url .. 'slow', 's', 1)
+            local fields = UnityEngine.WWWForm.New()
+            fields:AddField('k', 'v w')
+            post = requester:addPostRequest(url .. 'post', 'p', 0, fields)");
         Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 7));
         Assert.Equal("k=v+w", form);
         string Reply(string arg) => (string)GameHost.Eval("(function() for _, c in ipairs(calls) do if c[3] == '" + arg + "' then return c[4] .. '|' .. c[5] .. '|' .. c[6] end end end)()");
-        Assert.Equal("got ?q=2|8|" + get, Reply("g"));
-        Assert.Equal("|0|" + post, Reply("p"));
-        Assert.Equal("|0|" + slow, Reply("s"));
+        Assert.Equal("got ?q=2|8|" + GameHost.Eval("get"), Reply("g"));
+        Assert.Equal("|0|" + GameHost.Eval("post"), Reply("p"));
+        Assert.Equal("|0|" + GameHost.Eval("slow"), Reply("s"));
         Assert.Contains(GameHost.Errors, e => e.StartsWith("HttpRequester::Request error!!") && e.EndsWith("/slow"));
-        requester.release();
+        GameHost.Lua("requester:release()");
     }
 
     [Fact]
@@ -361,12 +360,8 @@ public class F_FilesTests
     public void F6_AdapterToLua_cache_bit_ops_utf8_base64_device_and_Bugly()
     {
         GameHost.Start();
-        GameHost.Lua("A = CALNORIX.OldPrjAdapter.AdapterToLua");
-        // The data cache is the instance's (setDataCache/getDataCache have no binding): only getInstance is Lua's.
-        var adapter = (AdapterToLua)GameHost.Eval("A.getInstance()");
-        adapter.setDataCache("k", "v");
-        adapter.setDataCache("k", "w");
-        Assert.Equal(("w", ""), (adapter.getDataCache("k"), adapter.getDataCache("none")));
+        GameHost.Lua("A = CALNORIX.OldPrjAdapter.AdapterToLua local a = A.getInstance() a:setDataCache('k', 'v') a:setDataCache('k', 'w')");
+        Assert.Equal("w|", All("A.getInstance():getDataCache('k'), A.getInstance():getDataCache('none')"));
         Assert.Equal("8|14|-13|6|3|48", All("A._and(12, 10), A._or(12, 10), A._not(12), A._xor(12, 10), A._rshift(12, 2), A._lshift(12, 2)"));
         Assert.Equal("3|6", All("A.utf8CharCount('aé€'), A.utf8FontCount('aé€')"));
         Assert.Equal("aé|aé€|aé€", All("A.utf8TruncateByByteCount('aé€', 5), A.utf8TruncateByByteCount('aé€', 6), A.utf8TruncateByByteCount('aé€', 9)"));
