@@ -204,14 +204,15 @@ public class C_ActorsTests
     [Fact]
     public void C4_follow_camera_keeps_its_offset_to_a_moving_role()
     {
-        GameHost.Start();
+        GameHost.Start("function Take(t, q) role, rotation = t, q end");
         SceneCameraDelegate scene = SceneCameraDelegate.Singleton();
         Transform rig = scene.camera.transform.parent;
         var role = new GameObject("role").transform;
         var offset = new Vector3(0, 8, -6);
+        Quaternion q = Quaternion.Euler(30, 90, 0);
+        Fn("Take").Call(role, new Vector4(q.x, q.y, q.z, q.w));
 
-        scene.followRole(role, offset, new Vector3(45, 0, 0), false);
-        scene.Shake(0.5f, 0.3f);
+        GameHost.Lua("cam = CALNORIX.SceneCameraDelegate.Singleton() cam:followRole(role, {x = 0, y = 8, z = -6}, {x = 45, y = 0, z = 0}, false) cam:Shake(0.5, 0.3)");
         for (int i = 0; i < 10; i++)
         {
             role.position += new Vector3(1, 0, 0.5f);
@@ -221,19 +222,17 @@ public class C_ActorsTests
         }
         Engine.Run(10);
         Near(Vector3.zero, scene.camera.transform.localPosition);
-        Near(offset, scene.getFollowCameraOffset());
+        Near(offset, (Vector3)GameHost.Eval("cam:getFollowCameraOffset()"));
 
-        bool arrived = false;
-        scene.toTarget(new Vector3(5, 5, 5), Quaternion.Euler(30, 90, 0), () => arrived = true, ToTargetCamera.MoveType.Linear, 0.5f);
+        GameHost.Lua($"cam:toTarget({{x = 5, y = 5, z = 5}}, rotation, function() arrived = true end, {(int)ToTargetCamera.MoveType.Linear}, 0.5)");
         Engine.Run(10);
-        Assert.False(arrived);
+        Assert.Null(GameHost.Eval("arrived"));
         Engine.Run(6);
-        Assert.True(arrived);
+        Assert.Equal(true, GameHost.Eval("arrived"));
         Near(new Vector3(5, 5, 5), rig.position);
-        Near(new Vector3(30, 90, 0), scene.cameraAngle);
+        Near(new Vector3(30, 90, 0), (Vector3)GameHost.Eval("cam.cameraAngle"));
 
-        scene.MakeGray(0.6f);
-        scene.SetGrayEnable(true);
+        GameHost.Lua("cam:MakeGray(0.6) cam:SetGrayEnable(true)");
         Engine.Step();
         Graphics.BlitCommand gray = Graphics.blits[Graphics.blits.Count - 1];
         Assert.Equal(("CALNORIX/CameraGray", 0.6f), (gray.material.shader.name, gray.material.GetFloat("_Intensity")));
@@ -283,7 +282,6 @@ public class C_ActorsTests
     {
         GameHost.Start(@"
             events = ''
-            function setCutscene(c) cs = c end
             function onReady(h) cs:Play() end
             function onCustom(e, actor) events = events .. actor .. ';' end");
         var hero = new GameObject("Hero");
@@ -300,7 +298,7 @@ public class C_ActorsTests
         handleObject.SetActive(true);
         int handle = ComHandle(handleObject.GetComponent<CutsceneHandle>());
 
-        Fn("setCutscene").Call(cutscene);
+        GameHost.Lua($"cs = WelveZo.ComponentToLua_CinemaDirector_Cutscene.GetCom({ComHandle(cutscene)})");
         GameHost.Lua("cs.CutsceneFinished = cs.CutsceneFinished + function(sender, e) finished = true end");
         GameHost.Lua($"CALNORIX.CutsceneHandleToLua.AddCustomEventListener({handle}, onCustom) CALNORIX.CutsceneHandleToLua.RefreshAllActors({handle}, nil, onReady)");
 

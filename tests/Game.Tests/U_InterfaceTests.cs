@@ -221,11 +221,13 @@ public class U_InterfaceTests
         PanelManager panels = PanelManager.Singleton();
         Camera uiCamera = GameObject.FindWithTag("GuiCamera").GetComponent<Camera>();
         Assert.Equal(uiCamera.transform, panels.Parent);
-        Assert.Equal(uiCamera.gameObject, LuaObjectPool.singleton().GetGameObject(panels.ParentHandle));
         Assert.Equal("UI Root", panels.Root.name);
-        panels.SetScreenScale(1.5f);
-        Assert.Equal((1.5f, 1.5f), (PanelManager.GetScreenScale(), uiCamera.orthographicSize));
-        panels.SetScreenScale(1f);
+        GameHost.Lua(@"local P = CALNORIX.PanelManager.Singleton()
+            window = WelveZo.GameObjectToLua.NewWithNameParent('window', P.ParentHandle)
+            P:SetScreenScale(1.5) scale, rootScale = CALNORIX.PanelManager.GetScreenScale(), P.RootScale");
+        Assert.Same(uiCamera.transform, LuaObjectPool.singleton().GetGameObject((int)GameHost.Num("window")).transform.parent);
+        Assert.Equal((1.5, 1.5f, (double)panels.Root.localScale.x), (GameHost.Num("scale"), uiCamera.orthographicSize, GameHost.Num("rootScale")));
+        GameHost.Lua("CALNORIX.PanelManager.Singleton():SetScreenScale(1)");
         typeof(PanelManager).GetField("fontCacheChs", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panels, "你好");
         var title = Widget<UILabel>("title");
         var font = title.trueTypeFont = new Font();
