@@ -323,7 +323,7 @@ public class A_AssetsTests : IDisposable
     {
         StartGame(new[] { "actors h1" }, ("actors/hero.prefab", ""));
         GameHost.Lua("G = CALNORIX.GameObjectPoolToLua G.RegisterPoolByAssetBundleName('actors', 'hero', function(e) reg = e or 'ok' end)");
-        GameObjectPool.Singleton().SetPoolStrategy(new AssetID("actors", "hero"), new GameObjectPool.PoolStrategy(1, 0, 2));
+        GameHost.Lua("G.SetPoolStrategyByAssetBundleName('actors', 'hero', CALNORIX.GameObjectPool.PoolStrategy.New(1, 0, 2))");
         GameHost.Lua("G.GetByAssetBundleNameSmart('actors', 'hero', function(h) handle = h end)");
         Assert.True(Engine.RunUntil(() => Lua("handle") != null, 30));
         Assert.Equal("ok", Lua("reg"));

@@ -145,6 +145,19 @@ public class Q_QualityTests
         Assert.Equal(Color.red, block.GetColor(Shader.PropertyToID("glstate_lightmodel_ambient")));
         Assert.Equal(new Color(2, 1, 0, 2), block.GetColor(Shader.PropertyToID("_LightColor0")));
         Near(Vector3.up, block.GetVector(Shader.PropertyToID("_WorldSpaceLightPos0")));
+
+        // A script puts a quality's lights on a copy's block and takes them off; the original keeps its own block.
+        var stone = new GameObject("Stone", typeof(RendererMaterialPropertyBlock));
+        var copy = UnityEngine.Object.Instantiate(stone).GetComponent<RendererMaterialPropertyBlock>();
+        GameHost.Lua($"stone = WelveZo.ComponentToLua_Crystal_RendererMaterialPropertyBlock.GetCom({GameHost.ComHandle(copy)}) " +
+            "Crystal.Quality.ActivityRendererQuality('High', stone)");
+        copy.GetComponent<Renderer>().GetPropertyBlock(block);
+        Assert.Equal(new Color(2, 1, 0, 2), block.GetColor(Shader.PropertyToID("_LightColor0")));
+        stone.GetComponent<Renderer>().GetPropertyBlock(block);
+        Assert.True(block.isEmpty);
+        GameHost.Lua("Crystal.Quality.DeactivityRendererQuality(stone)");
+        copy.GetComponent<Renderer>().GetPropertyBlock(block);
+        Assert.False(block.HasProperty(Shader.PropertyToID("_LightColor0")));
     }
 
     [Fact]
