@@ -195,9 +195,12 @@ public class O_ObjectsTests
         Near(new Vector3(5, 0, 10), Vectors("N.CalculatePath(agent, {x=5,y=0,z=19})").Last());
         Assert.Null(GameHost.Eval("N.CalculatePath(agent, {x=5,y=0,z=21})"));
         Assert.Equal(new[] { new Vector3(1, 0, 1), new Vector3(9, 0, 9) }, Vectors("N.CalculatePathStartToTarget({x=1,y=0,z=1}, {x=9,y=0,z=9})"));
-        // Standing at the border, the target where the line leaves is slid along the edge by WarpPosOffset.
+        // Standing at the border, the target where the line leaves is slid along the edge by WarpPosOffset, a script's setting.
         GameHost.Lua("N.SetPosition(agent, {x=9.9,y=0,z=5})");
         Near(new Vector3(10, 0, 5 + 2 / 21f + 1), Vector("N.SetDestination(agent, {x=12,y=0,z=7})"));
+        GameHost.Lua("N.WarpPosOffset = N.WarpPosOffset / 2");
+        Near(new Vector3(10, 0, 5 + 2 / 21f + 0.5f), Vector("N.SetDestination(agent, {x=12,y=0,z=7})"));
+        GameHost.Lua("N.WarpPosOffset = 1");
         Engine.Step();
         GameHost.Lua("N.StopMove(agent)");
         Assert.Equal(0.0, Num("N.IsMoving(agent)"));

@@ -191,10 +191,12 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
     [Fact]
     public void CheckMethodTool_finds_methods_and_members_of_the_classes_lua_uses()
     {
-        Assert.True(CheckMethodTool.CheckHasMethodInClass("nirvana.channelagent", "Login", null));
-        Assert.True(CheckMethodTool.CheckHasMethodInClassByIndex(1, "showConfirm", null));
-        Assert.False(CheckMethodTool.CheckHasMethodInClassByIndex(8, "Login", null));
-        Assert.False(CheckMethodTool.CheckHasMemberInClass("Nirvana.Missing", "Login"));
-        Assert.True(CheckMethodTool.CheckHasMemberNameInClassByIndex(0, "LoginCallBack"));
+        GameHost.Start();
+        GameHost.Lua(@"local C = CheckMethodTool
+            found = {C.CheckHasMethodInClass('nirvana.channelagent', 'Login', nil), C.CheckHasMethodInClassByIndex(1, 'showConfirm', {typeof(Nirvana.PayRequest)}),
+                C.CheckHasMethodInClassByIndex(8, 'Login', nil), C.CheckHasMemberInClass('Nirvana.Missing', 'Login'),
+                C.CheckHasMemberNameInClassByIndex(0, 'LoginCallBack'), C.CheckHasKeyInEnum(typeof(Nirvana.BehaviourType), Nirvana.BehaviourType.LevelUp),
+                C.CheckHasKeyInEnum(typeof(Nirvana.BehaviourType), 999)}");
+        Assert.Equal("true|true|false|false|true|true|false", GameHost.Eval("table.concat((function() local t = {} for i, v in ipairs(found) do t[i] = tostring(v) end return t end)(), '|')"));
     }
 }
