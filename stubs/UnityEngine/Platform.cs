@@ -125,11 +125,11 @@ namespace UnityEngine
         /// <summary>Calls the proxy's method (public or not) whose parameters take these arguments; null fits any reference parameter.</summary>
         public virtual AndroidJavaObject Invoke(string methodName, object[] args)
         {
-            Type[] types = args.Select(a => a == null ? typeof(AndroidJavaObject) : a.GetType()).ToArray();
             MethodInfo m = GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
                 .FirstOrDefault(x => x.Name == methodName && AndroidJavaObject.Fits(x.GetParameters(), args));
             if (m == null)
-                throw new Exception("No such proxy method: " + GetType() + "." + methodName + "(" + string.Join(",", types.Select(t => t.Name)) + ")");
+                throw new Exception("No such proxy method: " + GetType() + "." + methodName + "("
+                    + string.Join(",", args.Select(a => (a == null ? typeof(AndroidJavaObject) : a.GetType()).Name)) + ")");
             object result = m.Invoke(this, args);
             return result == null ? null : result as AndroidJavaObject ?? AndroidJavaObject.Wrap(result);
         }
