@@ -90,6 +90,7 @@ public static class LuaBinder
         L.BeginModule("UnityEngine");
         UnityEngine_QueueModeWrap.Register(L);
         UnityEngine_WWWFormWrap.Register(L);
+        UnityEngine_GameObjectWrap.Register(L);
         L.EndModule();
         L.BeginModule("WelveZo");
         WelveZo_MonoBehaviourToLuaWrap.Register(L);

@@ -28,8 +28,8 @@ public class AU_AudioTests
         return System.Text.Encoding.UTF8.GetBytes(FormattableString.Invariant($"{{\"m_Script\":\"Nirvana.AudioItem\",\"subItems\":[{string.Join(",", items)}]{extra}}}"));
     }
 
-    // Starts the game with these bundle files ("bundle/file"); Lua's globals mgr and tr are the audio
-    // manager and a transform "actor".
+    // Starts the game with these bundle files ("bundle/file"); Lua's globals mgr, actor and tr are the audio
+    // manager, an object's handle and its transform.
     static Transform Start(params (string path, byte[] data)[] files)
     {
         GameHost.Start();
@@ -39,11 +39,9 @@ public class AU_AudioTests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllBytes(file, data);
         }
-        Transform actor = new GameObject("actor").transform;
-        GameHost.Lua("function Take(t) tr = t end mgr = CALNORIX.AudioManager.Singleton()");
-        LuaManager.Singleton().GetFunction("Take").Call(actor);
+        GameHost.Lua("actor = WelveZo.GameObjectToLua.New() tr = WelveZo.GameObjectToLua.GetGameObject(actor).transform mgr = CALNORIX.AudioManager.Singleton()");
         Bg = ((Component)GameHost.Eval("mgr")).GetComponent<AudioSource>();
-        return actor;
+        return (Transform)GameHost.Eval("tr");
     }
 
     // The music's source: the AudioSource of the manager Lua got.
@@ -53,7 +51,7 @@ public class AU_AudioTests
     [Fact]
     public void AU1_Lua_plays_music_and_effects_with_their_flags_and_change_events()
     {
-        Transform actor = Start(("sound/bg_main/bg_main.wav", Wav(2)), ("sound/hit/hit_clip.wav", Wav(0.5f)), ("sound/hit/hit.asset", Item("", ("hit_clip", 0.5f, 1))));
+        Start(("sound/bg_main/bg_main.wav", Wav(2)), ("sound/hit/hit_clip.wav", Wav(0.5f)), ("sound/hit/hit.asset", Item("", ("hit_clip", 0.5f, 1))));
         GameHost.Lua(@"changes = {}
             mgr.OnBgFlagChange = mgr.OnBgFlagChange + function(on) changes[#changes + 1] = on end
             mgr:PlayBg('sound/bg_main')");
@@ -65,7 +63,7 @@ public class AU_AudioTests
         Assert.Equal(true, GameHost.Eval("#changes == 1 and changes[1] == false and not mgr.BgFlag"));
 
         GameHost.Lua("item = CALNORIX.ResourceManagerToLua.LoadObjectSync('sound/hit') player = mgr:PlayEffect(item, tr)");
-        actor.position = new Vector3(4, 0, 2);
+        GameHost.Lua("WelveZo.GameObjectToLua.SetPosition(actor, {x = 4, y = 0, z = 2})");
         for (int i = 0; i < 14; i++) Engine.Step();
         Assert.Equal(new Vector3(4, 0, 2), EffectSource.transform.position);
         Assert.Equal(("hit_clip", 0.5f), (EffectSource.clip.name, EffectSource.volume));

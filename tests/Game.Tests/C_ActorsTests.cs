@@ -204,20 +204,20 @@ public class C_ActorsTests
     [Fact]
     public void C4_follow_camera_keeps_its_offset_to_a_moving_role()
     {
-        GameHost.Start("function Take(t, q) role, rotation = t, q end");
+        GameHost.Start("function Take(q) rotation = q end");
         SceneCameraDelegate scene = SceneCameraDelegate.Singleton();
         Transform rig = scene.camera.transform.parent;
-        var role = new GameObject("role").transform;
         var offset = new Vector3(0, 8, -6);
         Quaternion q = Quaternion.Euler(30, 90, 0);
-        Fn("Take").Call(role, new Vector4(q.x, q.y, q.z, q.w));
+        Fn("Take").Call(new Vector4(q.x, q.y, q.z, q.w));
 
-        GameHost.Lua("cam = CALNORIX.SceneCameraDelegate.Singleton() cam:followRole(role, {x = 0, y = 8, z = -6}, {x = 45, y = 0, z = 0}, false) cam:Shake(0.5, 0.3)");
-        for (int i = 0; i < 10; i++)
+        GameHost.Lua(@"role = WelveZo.GameObjectToLua.New() cam = CALNORIX.SceneCameraDelegate.Singleton()
+            cam:followRole(WelveZo.GameObjectToLua.GetGameObject(role).transform, {x = 0, y = 8, z = -6}, {x = 45, y = 0, z = 0}, false) cam:Shake(0.5, 0.3)");
+        for (int i = 1; i <= 10; i++)
         {
-            role.position += new Vector3(1, 0, 0.5f);
+            GameHost.Lua($"WelveZo.GameObjectToLua.SetPosition(role, {{x = {i}, y = 0, z = {i} / 2}})");
             Engine.Step();
-            Near(role.position + offset, rig.position);
+            Near(new Vector3(i, 0, i / 2f) + offset, rig.position);
             Assert.NotEqual(Vector3.zero, scene.camera.transform.localPosition);
         }
         Engine.Run(10);
