@@ -25,9 +25,10 @@ namespace Nirvana
         /// <returns>添加是否成功</returns>
         public bool add(NotificationData data)
         {
-            // A past time is moved forward by the whole days elapsed, plus 1 for everyDay or 7 for
-            // everyWeek. For example, a daily time 10 days 5 hours ago gains 11 days and lands 19
-            // hours ahead, while a once time stays 5 hours in the past.
+            // A past time is moved forward by the whole days elapsed, plus 1 for everyDay; everyWeek
+            // gains the next whole number of weeks, so it keeps its weekday. For example, a daily time
+            // 10 days 5 hours ago gains 11 days and lands 19 hours ahead, a weekly one gains 14 days,
+            // while a once time stays 5 hours in the past.
             if (data.time < System.DateTime.Now)
             {
                 var tmpTime = System.DateTime.Now - data.time;
@@ -35,7 +36,7 @@ namespace Nirvana
                 if (data.type.Equals(NotificationType.everyDay.ToString()))
                     addDay = 1;
                 else if (data.type.Equals(NotificationType.everyWeek.ToString()))
-                    addDay = 7;
+                    addDay = 7 - tmpTime.Days % 7;
                 var tmpS = new TimeSpan(tmpTime.Days + addDay, 0, 0, 0);
                 data.time = data.time + tmpS;
             }

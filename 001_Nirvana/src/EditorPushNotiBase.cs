@@ -23,8 +23,8 @@ namespace Nirvana
         {
             var log = "addNotification_body=" + data.body + "_dateTime=" + data.time.ToString() + "_type=" + (data.type);
             Debug.Log(log);
-            // Same rule as on devices: whole elapsed days, plus 1 for everyDay or 7 for everyWeek,
-            // and nothing more for once.
+            // Same rule as on devices: whole elapsed days, plus 1 for everyDay, the next whole number
+            // of weeks for everyWeek, and nothing more for once.
             if (data.time < System.DateTime.Now)
             {
                 var tmpTime = System.DateTime.Now - data.time;
@@ -32,7 +32,7 @@ namespace Nirvana
                 if (data.type.Equals(NotificationType.everyDay.ToString()))
                     addDay = 1;
                 else if (data.type.Equals(NotificationType.everyWeek.ToString()))
-                    addDay = 7;
+                    addDay = 7 - tmpTime.Days % 7;
                 var tmpS = new TimeSpan(tmpTime.Days + addDay, 0, 0, 0);
                 data.time = data.time + tmpS;
             }

@@ -25,8 +25,9 @@ namespace Nirvana
         /// <returns>添加是否成功</returns>
         public bool add(NotificationData data)
         {
-            // A past time is moved forward by the elapsed whole days, plus 1 for everyDay or 7 for
-            // everyWeek. A once time only gains the whole days, so it can stay in the past.
+            // A past time is moved forward by the elapsed whole days, plus 1 for everyDay; everyWeek
+            // gains the next whole number of weeks, so it keeps its weekday. A once time only gains
+            // the whole days, so it can stay in the past.
             if (data.time < System.DateTime.Now)
             {
                 var tmpTime = System.DateTime.Now - data.time;
@@ -34,7 +35,7 @@ namespace Nirvana
                 if (data.type.Equals(NotificationType.everyDay.ToString()))
                     addDay = 1;
                 else if (data.type.Equals(NotificationType.everyWeek.ToString()))
-                    addDay = 7;
+                    addDay = 7 - tmpTime.Days % 7;
                 var tmpS = new TimeSpan(tmpTime.Days + addDay, 0, 0, 0);
                 data.time = data.time + tmpS;
             }

@@ -22,8 +22,7 @@ namespace Nirvana
 			#elif UNITY_ANDROID &&!UNITY_EDITOR
 			try  
 			{  
-				AndroidJavaObject commonAO = new AndroidJavaObject("com.nirvana.nativeaccess.ApplicationNative");  
-
+				using (AndroidJavaObject commonAO = new AndroidJavaObject("com.nirvana.nativeaccess.ApplicationNative"))
 				    if (commonAO != null)  
 			        {  
 			        	return commonAO.CallStatic<String>("getProductName");  

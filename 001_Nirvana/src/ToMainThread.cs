@@ -49,26 +49,26 @@ namespace Nirvana
             {
                 if (postTasks.Count > 0)
                 {
-                    // Tasks run while the lock is still held, so PostTask calls from other threads
-                    // wait until the batch ends. A task that posts from the main thread re-enters
-                    // the lock, and its new task runs next frame because the batch was already
-                    // copied.
+                    // The batch is taken out under the lock and runs after it, so PostTask calls
+                    // from other threads never wait on a running task. A task that posts adds to
+                    // the emptied queue, and its new task runs next frame.
                     postTasksExecuting = new List<Action>(postTasks);
                     postTasks.Clear();
-                    foreach (var toExecute in postTasksExecuting)
-                    {
-                        try
-                        {
-                            toExecute();
-                        }
-                        catch (Exception e)
-                        {
-                            // A failing task is logged, and the rest of the batch still runs.
-                            Debug.LogError(e.ToString());
-                        }
-                    }
                 }
             }
+            foreach (var toExecute in postTasksExecuting)
+            {
+                try
+                {
+                    toExecute();
+                }
+                catch (Exception e)
+                {
+                    // A failing task is logged, and the rest of the batch still runs.
+                    Debug.LogError(e.ToString());
+                }
+            }
+            postTasksExecuting.Clear();
         }
     }
 

@@ -359,6 +359,12 @@ public class A_AssetsTests : IDisposable
         Assert.Same(AssetManager.LoadObjectSync("shaders", "bloom", typeof(Shader)), bloom);
         Assert.Same(included, holder.Find("Unlit/Color"));
         Assert.Null(holder.Find("Missing/Shader"));
+
+        // A shader bundle without its map: names are looked up with Shader.Find.
+        NewData(new[] { "shaders h1" }, ("shaders/bloom.shader", "Shader \"Crystal/PostEffectBloom\" { }"));
+        Engine.Start("none");
+        holder.Clean();
+        Assert.Same(Shader.Include("Unlit/Color"), holder.Find("Unlit/Color"));
     }
 
     [Fact]

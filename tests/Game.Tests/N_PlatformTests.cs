@@ -112,18 +112,22 @@ public class N_PlatformTests
     {
         Engine.Reset();
         NotificationInterface.clear();
-        DateTime now = DateTime.Now, daily = now.AddDays(-10).AddHours(-5);
+        DateTime now = DateTime.Now, daily = now.AddDays(-10).AddHours(-5), weekly = now.AddDays(-3).AddHours(-5);
         var data = new[]
         {
             new NotificationData { type = "everyDay", title = "Daily", body = "Come back", time = daily },
             new NotificationData { type = "once", title = "Once", body = "Missed", time = now.AddHours(-5) },
             new NotificationData { type = "everyWeek", title = "Weekly", body = "Boss", time = now.AddHours(3) },
+            new NotificationData { type = "everyWeek", title = "Raid", body = "Raid", time = weekly },
         };
         Assert.Equal(1, NotificationInterface.setNotification(data));
         NotificationData[] kept = NotificationInterface.query();
-        Assert.Equal(new[] { "Come back", "Boss" }, kept.Select(k => k.body));
+        Assert.Equal(new[] { "Come back", "Boss", "Raid" }, kept.Select(k => k.body));
         DateTime rolled = NotificationInterface.stamp2date(kept[0].timeStamp.ToString());
         Assert.InRange((rolled - daily.AddDays(11)).TotalSeconds, -1, 1);
+        // A weekly time rolls forward by whole weeks, so it keeps its weekday.
+        rolled = NotificationInterface.stamp2date(kept[2].timeStamp.ToString());
+        Assert.InRange((rolled - weekly.AddDays(7)).TotalSeconds, -1, 1);
     }
 
     [Fact]
@@ -182,5 +186,18 @@ public class N_PlatformTests
         Assert.Equal(-1, ranOn);
         Engine.Step();
         Assert.Equal(mainThread, ranOn);
+
+        // A task that waits on a worker which posts meanwhile: the worker is not held up, and its task runs next frame.
+        bool joined = false;
+        ToMainThread.PostTask(() =>
+        {
+            var poster = new Thread(() => ToMainThread.PostTask(() => ranOn = -2));
+            poster.Start();
+            joined = poster.Join(2000);
+        });
+        Engine.Step();
+        Assert.True(joined);
+        Engine.Step();
+        Assert.Equal(-2, ranOn);
     }
 }

@@ -82,7 +82,8 @@ namespace CALNORIX
                         cacheReleaseTimer.Dispose();
                         cacheReleaseTimer = null;
                     }
-                    if (strategy.CacheMinCount >= 0 && strategy.CacheReleaseTime > 0)
+                    // A pool destroyed before its load finished starts no timer.
+                    if (poolCollect != null && strategy.CacheMinCount >= 0 && strategy.CacheReleaseTime > 0)
                     {
                         cacheReleaseTimer = RepeatedTimer.Repeat(strategy.CacheReleaseTime, () =>
                         {

@@ -120,7 +120,7 @@ namespace CALNORIX
                 else
                 {
                     cacheShader = true;
-                    string shaderName = BM.GetAssetName(name);
+                    string shaderName = BM != null ? BM.GetAssetName(name) : null;
                     if (string.IsNullOrEmpty(shaderName) == false)
                     {
                         shader = AB.LoadAsset<Shader>(shaderName);
