@@ -469,8 +469,19 @@ namespace CALNORIX
                 long updateProgressStep = 0;
                 byte[] data = new byte[2048];
                 ZipEntry theEntry;
-                while ((theEntry = s.GetNextEntry()) != null)
+                while (true)
                 {
+                    try
+                    {
+                        theEntry = s.GetNextEntry();
+                    }
+                    catch (Exception exception)
+                    {
+                        error = exception.ToString();
+                        break;
+                    }
+                    if (theEntry == null)
+                        break;
                     string fileName = Path.GetFileName(theEntry.Name);
                     string entryPath = string.Empty;
                     try
