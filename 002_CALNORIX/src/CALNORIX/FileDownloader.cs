@@ -223,9 +223,11 @@ namespace CALNORIX
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
                 request.Method = "HEAD";
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                error = string.Empty;
-                return response.ContentLength;
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                {
+                    error = string.Empty;
+                    return response.ContentLength;
+                }
             }
             catch (Exception exception)
             {

@@ -51,7 +51,7 @@ namespace CALNORIX
             UnityWebRequest www = UnityWebRequest.Put(url, data);
             yield return www.Send();
 
-            if (www.isError)
+            if (www.isError || www.responseCode >= 400)
             {
                 Debug.LogError(www.error);
                 if (failFun != null)
@@ -66,6 +66,7 @@ namespace CALNORIX
                     fun();
                 }
             }
+            www.Dispose();
         }
 
         #endregion
@@ -89,7 +90,7 @@ namespace CALNORIX
             UnityWebRequest www = UnityWebRequest.Get(url);
             yield return www.Send();
 
-            if (www.isError)
+            if (www.isError || www.responseCode >= 400)
             {
                 Debug.LogError(www.error);
                 if (failFun != null)
@@ -109,6 +110,7 @@ namespace CALNORIX
                     fun(data);
                 }
             }
+            www.Dispose();
         }
 
         #endregion
@@ -128,7 +130,7 @@ namespace CALNORIX
             UnityWebRequest www = UnityWebRequest.Post(url, formData);
             yield return www.Send();
 
-            if (www.isError)
+            if (www.isError || www.responseCode >= 400)
             {
                 Debug.Log(www.error);
                 if (failFun != null)
@@ -139,6 +141,7 @@ namespace CALNORIX
                 if (fun != null)
                     fun();
             }
+            www.Dispose();
         }
         #endregion
     }

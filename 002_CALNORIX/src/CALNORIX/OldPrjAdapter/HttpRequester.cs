@@ -97,6 +97,7 @@ namespace CALNORIX.OldPrjAdapter
 					{
 						reStr = www.text;
 					}
+					www.Dispose();
 					try 
 					{ 
 						
@@ -149,6 +150,7 @@ namespace CALNORIX.OldPrjAdapter
 					{
 						reStr = www.text;
 					}
+					www.Dispose();
 					try
 					{
 						_impl.Call(ta.url, ta.arg, reStr, reStr.Length, pair.Key);
