@@ -119,7 +119,8 @@ namespace CALNORIX.OldPrjAdapter
         {
             byte[] by = m_recv_buff_reader.ReadBytes(str_len);
             //发现有0xf8符号， Encoding.ASCII.GetString方法未能完美解析，故采用工程统一获取字符串方法
-            string str = Encoding.UTF8.GetString(by);
+            int end = Array.IndexOf(by, (byte)0);
+            string str = Encoding.UTF8.GetString(by, 0, end < 0 ? by.Length : end);
             m_read_count++;
             return str;
         }
