@@ -116,13 +116,14 @@ namespace UnityEngine
             m_Pixels = new Color[width * height];
         }
 
-        /// <summary>Decodes PNG or JPG data and takes its size; rows are stored bottom-up, as in Unity.</summary>
+        /// <summary>Decodes PNG or JPG data and takes its size; rows are stored bottom-up, as in Unity. As there, a JPG
+        /// gives an RGB24 texture, which keeps no alpha (a pixel set on it is opaque).</summary>
         public bool LoadImage(byte[] data)
         {
             StbImageSharp.ImageResult img;
             try { img = StbImageSharp.ImageResult.FromMemory(data, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
             catch (Exception) { width = height = 8; m_Pixels = new Color[64]; return false; }
-            width = img.Width; height = img.Height; format = TextureFormat.RGBA32;
+            width = img.Width; height = img.Height; format = data[0] == 0xFF && data[1] == 0xD8 ? TextureFormat.RGB24 : TextureFormat.RGBA32;
             m_Pixels = new Color[width * height];
             for (int y = 0; y < height; y++)
                 for (int x = 0; x < width; x++)
@@ -134,7 +135,7 @@ namespace UnityEngine
         }
 
         public Color GetPixel(int x, int y) => m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
-        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }
+        public void SetPixel(int x, int y, Color c) { if (format == TextureFormat.RGB24) c.a = 1f; if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }
         public Color[] GetPixels() => (Color[])m_Pixels.Clone();
         public void SetPixels(Color[] colors) { Array.Copy(colors, m_Pixels, Math.Min(colors.Length, m_Pixels.Length)); }
         public void Apply() { }
