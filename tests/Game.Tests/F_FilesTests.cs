@@ -159,6 +159,12 @@ public class F_FilesTests
         Assert.True(Run(() => error != null));
         Assert.Contains("outside the target directory", error);
         Assert.False(File.Exists(Path.Combine(root, "escaped.txt")));
+
+        File.WriteAllText(zip, "not a zip archive");
+        error = null;
+        ZipTool.UnZipFile(zip, Path.Combine(root, "out"), null, e => error = e);
+        Assert.True(Run(() => error != null));
+        Assert.Contains("ZipException", error);
     }
 
     [Fact]
@@ -171,6 +177,8 @@ public class F_FilesTests
         using var server = new LocalHttp(c =>
         {
             if (c.Request.Url.AbsolutePath == "/slow") Thread.Sleep(3000);
+            else if (c.Request.Url.AbsolutePath == "/missing") { c.Response.StatusCode = 404; c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("no such file")); }
+            else if (c.Request.Url.AbsolutePath == "/broken") c.Response.StatusCode = 500;
             else if (c.Request.HttpMethod == "GET") c.Response.OutputStream.Write(Encoding.UTF8.GetBytes("got " + c.Request.Url.Query));
             else if (c.Request.HttpMethod == "PUT") put = LocalHttp.Body(c);
             else form = Encoding.UTF8.GetString(LocalHttp.Body(c));
@@ -183,8 +191,12 @@ public class F_FilesTests
             W.DownLoad(url .. 'file?a=1', save, on('down'), on('fail'))
             W.UpLoadData(url .. 'up', '\9\8\7', on('up'), on('fail'))
             W.SendForm(url .. 'form', 'name=value', on('form'), on('fail'))
-            W.DownLoad(refused, save, on('down'), on('refused'))");
-        Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 4));
+            W.DownLoad(refused, save, on('down'), on('refused'))
+            W.DownLoad(url .. 'missing', save .. '.missing', on('down'), on('missing'))
+            W.UpLoadData(url .. 'broken', '\1', on('up'), on('broken'))");
+        Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 6));
+        Assert.Equal(2, GameHost.Num("(function() local n = 0 for _, c in ipairs(calls) do if c[1] == 'missing' or c[1] == 'broken' then n = n + 1 end end return n end)()"));
+        Assert.False(File.Exists(save + ".missing"));
         Assert.Equal("got ?a=1", File.ReadAllText(save));
         Assert.Equal("got ?a=1", GameHost.Eval("(function() for _, c in ipairs(calls) do if c[1] == 'down' then return c[2] .. '' end end end)()"));
         Assert.Equal(false, GameHost.Eval("(function() for _, c in ipairs(calls) do if c[1] == 'fail' then return true end end return false end)()"));
@@ -197,7 +209,7 @@ public class F_FilesTests
             local fields = UnityEngine.WWWForm.New()
             fields:AddField('k', 'v w')
             post = requester:addPostRequest(url .. 'post', 'p', 0, fields)");
-        Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 7));
+        Assert.True(Run(() => Convert.ToInt64(count.SingleReturnCall()) == 9));
         Assert.Equal("k=v+w", form);
         string Reply(string arg) => (string)GameHost.Eval("(function() for _, c in ipairs(calls) do if c[3] == '" + arg + "' then return c[4] .. '|' .. c[5] .. '|' .. c[6] end end end)()");
         Assert.Equal("got ?q=2|8|" + GameHost.Eval("get"), Reply("g"));
@@ -265,7 +277,7 @@ public class F_FilesTests
             strLen = mh:WriteStr('été')
             mh:WriteDouble(2.5)
             sent, sentElsewhere = mh:Send(netid), mh:Send(netid + 1)
-            net.onRecvMsg = function(id, cmd) got = {{ id == netid, cmd, mh:ReadInt(), mh:ReadStrN(3), mh:ReadResult() }} end");
+            net.onRecvMsg = function(id, cmd) got = {{ id == netid, cmd, mh:ReadInt(), mh:ReadStrN(3), mh:ReadStrN(4), mh:ReadResult() }} end");
         using TcpClient peer = server.AcceptTcpClient();
         server.Stop();
         NetworkStream stream = peer.GetStream();
@@ -279,10 +291,10 @@ public class F_FilesTests
         stream.ReadExactly(got);
         Assert.Equal(expected, got);
 
-        byte[] reply = { 7, 0, 0, 0, 9, 0, 42, 0, 0, 0, (byte)'x', (byte)'y', (byte)'z' };
+        byte[] reply = { 11, 0, 0, 0, 9, 0, 42, 0, 0, 0, (byte)'x', (byte)'y', (byte)'z', (byte)'a', (byte)'b', 0, (byte)'q' };
         stream.Write(reply);
         Assert.True(Run(() => GameHost.Eval("got") != null));
-        Assert.Equal("true|9|42|xyz|true", All("tostring(got[1]), got[2], got[3], got[4], tostring(got[5])"));
+        Assert.Equal("true|9|42|xyz|ab|true", All("tostring(got[1]), got[2], got[3], got[4], got[5], tostring(got[6])"));
 
         NetworkManager.Singleton().Unload();
         Assert.Equal(false, GameHost.Eval("mh:Send(netid)"));
@@ -307,14 +319,17 @@ public class F_FilesTests
         GameHost.Lua("T = CALNORIX.TextureToolToLua scaled = T.ScaleTexture(bw, 4, 1) T.SetData(loaded, T.GetDataPNG(scaled))");
         Assert.Equal(new[] { 0f, 0f, 0.5f, 1f }, loaded.GetPixels().Select(c => (float)Math.Round(c.r, 1)).ToArray());
         Assert.True(new Texture2D(2, 2).LoadImage(Bytes("T.GetDataJPG(scaled)")));
+
+        SetGlobals(("photo", WriteImage(Path.Combine(NewDir("f5j"), "photo.jpg"), Color.red, 8)));
+        Assert.Equal(0f, ((Texture2D)GameHost.Eval("T.CutTexture(CALNORIX.SelectImageToLua.GetTextureByPath(photo), 0.5)")).GetPixel(0, 0).a);
     }
 
-    static string WritePng(string path, Color color, int size)
+    static string WriteImage(string path, Color color, int size)
     {
         var tex = new Texture2D(size, size);
         tex.SetPixels(Enumerable.Repeat(color, size * size).ToArray());
         Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllBytes(path, tex.EncodeToPNG());
+        File.WriteAllBytes(path, path.EndsWith(".jpg") ? tex.EncodeToJPG() : tex.EncodeToPNG());
         return path;
     }
 
@@ -322,7 +337,7 @@ public class F_FilesTests
     public void F5_photos_picked_through_SelectImageToLua_SelectImage_and_the_Android_activity()
     {
         GameHost.Start();
-        string dir = NewDir("f5"), red = WritePng(Path.Combine(dir, "red.png"), Color.red, 4);
+        string dir = NewDir("f5"), red = WriteImage(Path.Combine(dir, "red.png"), Color.red, 4);
         com.nirvana.nativeaccess.ImagePicker.PickedPath = red;
         com.nirvana.nativeaccess.ImagePicker.ScaledPath = red + ".small";
         SetGlobals(("red", red), ("copy", Path.Combine(dir, "saved", "copy.png")));
@@ -347,13 +362,15 @@ public class F_FilesTests
         Assert.False(opened);
 
         new GameObject("Receiver").AddComponent<SelectImage>();
-        com.unity3d.player.UnityPlayer.Activity.PhotoPath = WritePng(Path.Combine(dir, "blue.png"), Color.blue, 2);
+        com.unity3d.player.UnityPlayer.Activity.PhotoPath = WriteImage(Path.Combine(dir, "blue.png"), Color.blue, 2);
         var android = new OpenFileAndroid();
         android.Init();
         android.SelectPhoto("Receiver", "AndroidSaveHeadImageOver");
         Engine.Step();
         Assert.True(SelectImage.SetTextureByPath(com.unity3d.player.UnityPlayer.Activity.PhotoPath, ui));
         Assert.Equal(Color.blue, ((Texture2D)ui.mainTexture).GetPixel(0, 0));
+        Assert.True(SelectImage.SetTextureByPath(WriteImage(Path.Combine(dir, "photo.jpg"), Color.red, 4), ui));
+        Assert.Equal(0f, ((Texture2D)ui.mainTexture).GetPixel(0, 0).a);
     }
 
     [Fact]
