@@ -47,6 +47,8 @@ typeof(Nirvana.PayRequest),
 
 	private static bool CheckMethod(Type classType, string methodName, Type[] paramType)
 	{
+		if (paramType != null)
+			return classType.GetMethod(methodName, paramType) != null;
 		var methodInfos = classType.GetMethods();
 		for (int i = 0; i < methodInfos.Length; ++i)
 		{

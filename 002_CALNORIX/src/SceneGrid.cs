@@ -53,11 +53,15 @@ public class SceneGrid
         this.row = row;
         this.column = column;
 
-        if (null == cells || 0 == cells.Length)
+        if (null == cells || this.row * this.column != cells.Length)
         {
             if (this.row > 0 && this.column > 0)
             {
                 cells = new SceneCell[this.row * this.column];
+                for (int i = 0; i < cells.Length; i++)
+                {
+                    cells[i] = new SceneCell();
+                }
             }
         }
     }
@@ -126,7 +130,7 @@ public class SceneGrid
 
     public Vector2 GetCellPosition(int row, int column)
     {
-        return new Vector2(row * (cellSize.x + .5f), column * (cellSize.y + .5f));
+        return new Vector2((row + .5f) * cellSize.x, (column + .5f) * cellSize.y);
     }
 
     public Vector3 GetCellPositionLT(int row, int column)

@@ -63,6 +63,21 @@ public class SC_SceneTests
         Assert.Same(withBoxes, SceneDataHolder.singleton());
         Assert.Equal(3f, withBoxes.GetSceneHeight(0.5f, 1.5f));
         Assert.Equal(2.5f, withBoxes.GetSceneHeight(3, 3));
+
+        // Int and string tables are saved with the scene, as the others are.
+        withBoxes.AddIntData("floor", 3);
+        withBoxes.AddStringData("music", "bgm");
+        string saved = JsonUtility.ToJson(withBoxes);
+        Assert.Contains("\"m_IntDatas\":{\"keys\":[\"floor\"],\"values\":[3]}", saved);
+        Assert.Contains("\"m_StringDatas\":{\"keys\":[\"music\"],\"values\":[\"bgm\"]}", saved);
+
+        // A grid has a cell for each row and column once built, and again once built with other dimensions.
+        var grid = new SceneGrid();
+        grid.Build(2, 3);
+        grid.GetCell(1, 2).HeightRB = 2;
+        Assert.Equal(new Vector3(1, 2, 1.5f), grid.GetCellPositionRB(1, 2));
+        grid.Build(4, 4);
+        Assert.Equal(new Vector3(2, 0, 2), grid.GetCellPositionRB(3, 3));
     }
 
     const string TouchLua = @"
@@ -105,7 +120,7 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
     }
 
     [Fact]
-    public void SceneTouch_ignores_ui_presses_short_moves_and_releases_off_the_scene()
+    public void SceneTouch_ignores_ui_presses_and_short_moves_and_ends_a_touch_released_off_the_scene()
     {
         TouchScene();
         var uiRoot = new GameObject("UI Root");
@@ -117,11 +132,11 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         UICamera.hoveredObject = uiRoot;    // the UI root itself is not UI
         Press(640, true);
         Press(700, true, 8);      // under 2 units from the down point
-        Press(4000, false);       // released off the wall: the touch goes on
+        Press(4000, false);       // released off the wall: up at the last point
         Assert.Equal(0, GameHost.Num("CALNORIX.SceneTouchDelegate.GetTouchObjectToLua()"));
         Press(640, true);
         Press(640, false);
-        Assert.Equal("down 0.0 0.0 9.5;up 0.0 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
+        Assert.Equal("down 0.0 0.0 9.5;up 0.0 0.0 9.5;down 0.0 0.0 9.5;up 0.0 0.0 9.5", GameHost.Eval("table.concat(events, ';')"));
         UICamera.hoveredObject = null;
         GameHost.Lua(NoTouch);
     }
@@ -172,6 +187,15 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
         XmlNode copy = doc.CreateElement("door");
         foreach (string k in keys) b.WriteProperty(k, copy);
         Assert.Equal(node.OuterXml, copy.OuterXml);
+
+        // A string property may be cleared or start out null; it is written as empty text.
+        b.SetData("name", null);
+        Assert.Null(b.GetString("name"));
+        b.AddProperty("note", "Note", typeof(string), null);
+        XmlNode cleared = doc.CreateElement("door");
+        b.WriteProperty("name", cleared);
+        b.WriteProperty("note", cleared);
+        Assert.Equal("<door><name></name><note></note></door>", cleared.OuterXml);
     }
 
     [Fact]
@@ -197,6 +221,6 @@ Touch = { down = log('down'), move = log('move'), up = log('up') }";
                 C.CheckHasMethodInClassByIndex(8, 'Login', nil), C.CheckHasMemberInClass('Nirvana.Missing', 'Login'),
                 C.CheckHasMemberNameInClassByIndex(0, 'LoginCallBack'), C.CheckHasKeyInEnum(typeof(Nirvana.BehaviourType), Nirvana.BehaviourType.LevelUp),
                 C.CheckHasKeyInEnum(typeof(Nirvana.BehaviourType), 999)}");
-        Assert.Equal("true|true|false|false|true|true|false", GameHost.Eval("table.concat((function() local t = {} for i, v in ipairs(found) do t[i] = tostring(v) end return t end)(), '|')"));
+        Assert.Equal("true|false|false|false|true|true|false", GameHost.Eval("table.concat((function() local t = {} for i, v in ipairs(found) do t[i] = tostring(v) end return t end)(), '|')"));
     }
 }

@@ -126,9 +126,20 @@ namespace CALNORIX
 
         public void SendTestPathFinding(Vector2 start, Vector2 dest)
         {
+            if (!Application.isPlaying)
+            {
+                Debug.LogError("SendGM only can be used when game running");
+                return;
+            }
+
             LuaManager luaManager = LuaManager.Singleton();
 
             LuaInterface.LuaFunction sendLuaFunc = luaManager.GetFunction("DevHelper.SendTestPathFinding");
+            if (sendLuaFunc == null)
+            {
+                Debug.LogError("DevHelper::CallTableFunc error!LuaFunction not find!!tableName= DevHelper ,functionName= SendTestPathFinding");
+                return;
+            }
             // Passes both points to Lua as Unity vectors.
             sendLuaFunc.Call(start, dest);
         }

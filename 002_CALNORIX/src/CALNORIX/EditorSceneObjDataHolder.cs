@@ -149,7 +149,7 @@ public class EditorSceneObjDataHolder : MonoBehaviour
         }
         else
         {
-            return perData.data.ToString();
+            return perData.data + "";
         }
 
     }
@@ -187,7 +187,7 @@ public class EditorSceneObjDataHolder : MonoBehaviour
             Debug.LogError("EditorSceneObjDataHolder::setDataByString error!type not exsit!!type=" + perData.type.ToString());
             return;
         }
-        if (oldData != perData.data)
+        if (!Equals(oldData, perData.data))
             SetDirty();
     }
     public int GetInt(string key)
@@ -206,14 +206,13 @@ public class EditorSceneObjDataHolder : MonoBehaviour
         var perData = getData(key);
         if(perData != null)
         {
-            if (perData.data == data)
+            if (Equals(perData.data, data))
                 return;
             // The value's runtime type must equal the declared type exactly, so an int given for
-            // an enum property is rejected; null only gets through when the stored value is
-            // already null, which returns above.
-            if (perData.type != data.GetType())
+            // an enum property is rejected; null is only taken by a property of a reference type.
+            if (data == null ? perData.type.IsValueType : perData.type != data.GetType())
             {
-                Debug.LogError("EditorSceneObjDataHolder::SetData error!type not fixed!data type=" + perData.type.ToString() + ",value type=" + data.GetType());
+                Debug.LogError("EditorSceneObjDataHolder::SetData error!type not fixed!data type=" + perData.type.ToString() + ",value type=" + data?.GetType());
                 return;
             }
             perData.data = data;

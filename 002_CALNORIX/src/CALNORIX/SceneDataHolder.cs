@@ -25,10 +25,12 @@ namespace CALNORIX{
         public class Vector3Dic : SerializableDictionary<string, Vector3>
         {
         }
+        [Serializable]
         public class IntDic : SerializableDictionary<string, int>
         {
 
         }
+        [Serializable]
         public class StringDic : SerializableDictionary<string, string>
         {
 

@@ -57,9 +57,11 @@ namespace CALNORIX{
             {
                 if (Input.GetMouseButtonUp(0))
                 {
-                    // The up event is sent only if the release point hits a collider; otherwise
-                    // m_IsTouch stays true until a later release does.
+                    // A release that hits no collider ends the touch at the last point sent.
                     touchEvent = onTouchUp;
+                    touchPos = getTouchScenePos(out touchedObject);
+                    if (touchPos == Vector3.zero)
+                        touchPos = showTouchPos;
                 }
                 else
                 {
@@ -91,7 +93,7 @@ namespace CALNORIX{
             }
             if (touchEvent != null)//最终计算发送点击事件
             {
-                // Down and up events raycast here, while a move reuses the point sampled above.
+                // Down events raycast here, while up and move events reuse the point found above.
                 if (touchPos == Vector3.zero)//满足判定时间的时候没有被使用
                 {
                     touchPos = getTouchScenePos(out touchedObject);
