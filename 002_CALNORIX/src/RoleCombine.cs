@@ -168,6 +168,10 @@ public class RoleCombine : MonoBehaviour
                         break;
                     }
                 }
+                if (bones.Count == i)
+                {
+                    bones.Add(renderer.bones[i]);
+                }
             }
             data.bonesBac = renderer.bones;
             renderer.bones = bones.ToArray();

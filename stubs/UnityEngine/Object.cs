@@ -12,11 +12,16 @@ namespace UnityEngine
     [Flags]
     public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 
+    public class MissingReferenceException : SystemException
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Object
     {
         string m_Name;
         internal bool m_Destroyed;
-        public virtual string name { get => m_Name ?? ""; set => m_Name = value; }
+        public virtual string name { get => m_Destroyed ? throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : m_Name ?? ""; set => m_Name = value; }
         public HideFlags hideFlags { get; set; }
 
         public int GetInstanceID() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);

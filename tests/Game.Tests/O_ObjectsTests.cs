@@ -47,6 +47,9 @@ public class O_ObjectsTests
         Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent((int)Num("G.GetComponent(found, 13)")));
         Assert.Equal(0.0, Num("G.TryGetComponent(root, 13)"));
         Assert.Same(GameHost.Eval("G.GetGameObject(hand)"), GameHost.Eval("G.GetGameObject(G.FindChildByComponent(root, 13))"));
+        // Asked every frame, the same component keeps its handle, which still names its own object.
+        GameHost.Lua("for i = 1, 10000 do G.GetComponent(found, 13) end last = G.GetComponent(found, 13)");
+        Assert.Same(LuaObjectPool.singleton().GetComponent(box), LuaObjectPool.singleton().GetComponent((int)Num("last")));
 
         GameHost.Lua("G.SetParent(hand, 0)");
         Assert.Equal(0.0, Num("G.GetChildCount(arm)"));
@@ -322,10 +325,24 @@ public class O_ObjectsTests
         Assert.Equal(150, hero.transform.localEulerAngles.y, 2);
         UICamera.Touch(ui, Vector2.zero);
         Assert.Equal(1L, Convert.ToInt64(GameHost.Eval("clicks")));
+        // A model deleted by name leaves the models that ChangeShowModel switches between.
+        GameHost.Lua($"CALNORIX.RenderTextureCreatorToLua.ShowModel(rt, {Handle(new GameObject("pet"))}, 'pet', 0, 2)");
+        ui.GetComponent<RenderTextureCreator>().DelModel("pet");
+        Engine.Step();
+        GameHost.Lua("CALNORIX.RenderTextureCreatorToLua.ChangeShowModel(rt, 'hero')");
+        Assert.True(hero.activeSelf);
 
         GameHost.Lua("CALNORIX.RenderTextureCreatorToLua.DestoryModelCamera(rt)");
         Assert.False(rigRoot.gameObject.activeSelf);
         Assert.Null(camera.targetTexture);
         Assert.Same(rigRoot.gameObject, GameObjectPool.Singleton().Get(RenderCamerHolder.GetRenderCamera(), (Transform)null));
+        // Released once more as its texture is destroyed, or released without a rig: the rig another user took stays
+        // with that user, and the shared layer count is not lowered again.
+        int layers = RenderCamerHolder.now_layer;
+        GameHost.Lua($@"WelveZo.GameObjectToLua.Destroy({Handle(ui)})
+            CALNORIX.RenderTextureCreatorToLua.DestoryModelCamera(CALNORIX.RenderTextureCreatorToLua.create({Handle(new GameObject("blank", typeof(UITexture)))}, 'role', {{x=8,y=8}}, 0))");
+        Engine.Step();
+        Assert.Equal((true, layers), (rigRoot.gameObject.activeSelf, RenderCamerHolder.now_layer));
+        Assert.NotSame(rigRoot.gameObject, GameObjectPool.Singleton().Get(RenderCamerHolder.GetRenderCamera(), (Transform)null));
     }
 }

@@ -5,7 +5,7 @@ namespace CALNORIX
 
     public class RenderTextureCreator : MonoBehaviour
     {
-        public static Dictionary<string, System.Action> onClick = new Dictionary<string, System.Action>();
+        public Dictionary<string, System.Action> onClick = new Dictionary<string, System.Action>();
         private static string key = "click";
         private bool is_first_create = true;
         private bool have_release;
@@ -246,6 +246,7 @@ namespace CALNORIX
                     Transform tmp = parent.GetChild(i);
                     if (tmp != null)
                     {
+                        ModelGameObject.Remove(tmp.gameObject);
                         Object.Destroy(tmp.gameObject);
                     }
                 }
@@ -273,6 +274,7 @@ namespace CALNORIX
             Transform tmp = FindModel(name);
             if (tmp != null)
             {
+                ModelGameObject.Remove(tmp.gameObject);
                 Object.Destroy(tmp.gameObject);
                 return true;
             }
@@ -459,9 +461,16 @@ namespace CALNORIX
 
         public void Release()
         {
+            if (have_release)
+            {
+                return;
+            }
             have_release = true;
-            RenderCamerHolder.now_layer -= 1;
-            RenderCamerHolder.layers.Remove(now_layer);
+            if (destory_renderCamerHolder != null)
+            {
+                RenderCamerHolder.now_layer -= 1;
+                RenderCamerHolder.layers.Remove(now_layer);
+            }
             if (lightCollection != null)
             {
                 lightCollection.Release();
@@ -483,6 +492,7 @@ namespace CALNORIX
             {
                 GameObjectPool.Singleton().Release( destory_renderCamerHolder.gameObject);
             }
+            destory_renderCamerHolder = null;
         }
 
         private void OnDestroy()

@@ -114,7 +114,7 @@ namespace WelveZo
 			}
 
 			Transform[] collection = obj.GetComponentsInChildren<Transform>();
-			for (int i = 0; i < collection.Length; i++)
+			for (int i = 0; parentTransform != null && i < collection.Length; i++)
 			{
                 collection[i].gameObject.layer = parentTransform.gameObject.layer;
 			}
@@ -131,7 +131,7 @@ namespace WelveZo
 				parentTransform = LuaObjectPool.singleton().GetTransform(brother);
 			}
 			Transform objTransform = obj.transform;
-			objTransform.parent = parentTransform.parent;
+			objTransform.parent = parentTransform != null ? parentTransform.parent : null;
 		}
 
 		public static int Find(int handle, string childStr){
@@ -355,7 +355,7 @@ namespace WelveZo
 			int componentHandle = GameObjectToLua.TryGetComponent(handle, comTypeId);
 			if (componentHandle == ToLuaAccelerator.NULL){
 				GameObject obj = LuaObjectPool.singleton().GetGameObject(handle);
-				ToLuaAccelerator.LogError("GameObjectToLua::GetComponent error!there are no com Type=" + s_ComponentTypes[comTypeId] + " in obj=" + obj.name);
+				ToLuaAccelerator.LogError("GameObjectToLua::GetComponent error!there are no com Type=" + s_ComponentTypes[comTypeId] + " in obj=" + (obj != null ? obj.name : "null"));
 			}
 			return componentHandle;
 		}

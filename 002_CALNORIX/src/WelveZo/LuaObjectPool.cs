@@ -76,6 +76,13 @@ namespace WelveZo
 
             public int AddComponent(Component com)
             {
+                foreach (KeyValuePair<int, Component> pair in m_Components)
+                {
+                    if (pair.Value == com)
+                    {
+                        return pair.Key;
+                    }
+                }
                 int comHandle = (componentCount++) + S_ComponnentHandleStart * handle;
                 m_Components.Add(comHandle, com);
                 return comHandle;
@@ -299,6 +306,10 @@ namespace WelveZo
         public void SetParent(int handle, int parent)
         {
             ObjHolder obj = m_Pool[handle - 1];
+            if (obj == null)
+            {
+                return;
+            }
             if (obj.parent != ToLuaAccelerator.NULL)
             {
                 ObjHolder oldParent = m_Pool[obj.parent - 1];

@@ -152,7 +152,10 @@ namespace WelveZo
 
         public void SetShader(string shaderName)
         {
-            material.shader = CALNORIX.ShaderHolder.Singleton().Find(shaderName);
+            if (material != null)
+            {
+                material.shader = CALNORIX.ShaderHolder.Singleton().Find(shaderName);
+            }
         }
     }
 }

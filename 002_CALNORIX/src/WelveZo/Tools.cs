@@ -89,6 +89,10 @@ public class Tools
     {
         int start = filePath.LastIndexOf("/") + 1;
         int end = filePath.LastIndexOf(".");
+        if (end < start)
+        {
+            end = filePath.Length;
+        }
         return filePath.Substring(start, end - start);
     }
 
@@ -133,14 +137,14 @@ public class Tools
     //整词匹配
     public static bool IsWholeWordMatch(string original, string word)
     {
-        string wordStr = formatString(@"\b{0}\b", word);
+        string wordStr = formatString(@"\b{0}\b", System.Text.RegularExpressions.Regex.Escape(word));
         return System.Text.RegularExpressions.Regex.IsMatch(original, wordStr);
     }
 
     //匹配整词数
     public static int GetWholeWordMatchCount(string original, string word)
     {
-        string wordStr = formatString(@"\b{0}\b", word);
+        string wordStr = formatString(@"\b{0}\b", System.Text.RegularExpressions.Regex.Escape(word));
         return System.Text.RegularExpressions.Regex.Matches(original, wordStr).Count;
     }
 
