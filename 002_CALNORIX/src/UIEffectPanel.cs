@@ -114,7 +114,7 @@ public class UIEffectPanel : MonoBehaviour
                     Material[] material_list = render_list[i].materials;
                     for (int j = 0; j != material_list.Length; j++)
                     {
-                        material_list[j].renderQueue = sort;
+                        if (material_list[j] != null) material_list[j].renderQueue = sort;
                         m_renderQueue = sort;
                     }
                 }
@@ -125,7 +125,7 @@ public class UIEffectPanel : MonoBehaviour
                     Material[] material_list = particle_system_list[i].GetComponent<Renderer>().materials;
                     for (int j = 0; j != material_list.Length; j++)
                     {
-                        material_list[j].renderQueue = sort;
+                        if (material_list[j] != null) material_list[j].renderQueue = sort;
                         m_renderQueue = sort;
                     }
                 }
@@ -148,7 +148,7 @@ public class UIEffectPanel : MonoBehaviour
                     for (int j = 0; j != material_list.Length; j++)
                     {
                         float alphav = 0;
-                        if (m_AlphaBac.TryGetValue(material_list[j], out alphav))
+                        if (material_list[j] != null && m_AlphaBac.TryGetValue(material_list[j], out alphav))
                         {
                             Color c = material_list[j].GetColor("_TintColor");
                             // Scales from the stored original alpha, not the current one. An
@@ -167,7 +167,7 @@ public class UIEffectPanel : MonoBehaviour
                     for (int j = 0; j != material_list.Length; j++)
                     {
                         float alphav = 0;
-                        if (m_AlphaBac.TryGetValue(material_list[j], out alphav))
+                        if (material_list[j] != null && m_AlphaBac.TryGetValue(material_list[j], out alphav))
                         {
                             Color c = material_list[j].GetColor("_TintColor");
                             material_list[j].SetColor("_TintColor", new Color(c.r, c.g, c.b, alphav * panel_alpha));

@@ -185,7 +185,8 @@ public class E_EffectsTests
     [Fact]
     public void E4_a_UI_effect_played_from_Lua_sorts_above_or_below_its_panel_and_is_clipped_to_it()
     {
-        StartGame(("4001", prefab => Sparks(prefab, 1f, 0.5f)));
+        // A trail renderer with an empty material slot comes before the sparks.
+        StartGame(("4001", prefab => { Child(prefab, "trail").AddComponent<MeshRenderer>().sharedMaterials = new Material[1]; Sparks(prefab, 1f, 0.5f); }));
         var ui = new GameObject("ui");
         ui.transform.localScale = Vector3.one * (2f / Screen.height);
         UIPanel Panel(int depth, params UIWidget[] widgets)
@@ -210,6 +211,8 @@ public class E_EffectsTests
         {
             new UIEffectTool.EffectData { type = UIEffectTool.LoadType.Play, effectsign = "glow", AssetName = "4001", ResPath = "effect/{0}",
                 root = window, paneltype = UIEffectTool.PanelType.Above, playtype = UIEffectTool.PlayType.Once },
+            new UIEffectTool.EffectData { type = UIEffectTool.LoadType.Ready, effectsign = "ready", AssetName = "4001", ResPath = "effect/{0}",
+                paneltype = UIEffectTool.PanelType.Above, playtype = UIEffectTool.PlayType.Once },
         };
         window.SetActive(true);
 
@@ -220,7 +223,7 @@ public class E_EffectsTests
         Assert.True(Engine.RunUntil(() => window.transform.Find("glow") != null, 30));
         GameObject glow = window.transform.Find("glow").gameObject;
         Engine.Run(2);
-        Material material = glow.GetComponentInChildren<Renderer>().material;
+        Material material = glow.transform.Find("sparks").GetComponent<Renderer>().material;
         Assert.Equal((3001, 3004, 3005), (panel.startingRenderQueue, material.renderQueue, next.startingRenderQueue));
         Assert.Equal(new Vector4(-100f / 640, -50f / 360, 100f / 640, 50f / 360), material.GetVector("_Clip"));
 
@@ -232,6 +235,13 @@ public class E_EffectsTests
         Assert.Equal(2, Lua("layer"));
         Assert.Same(panel.gameObject, LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(Lua("panelObj"))));
         Assert.True(Engine.RunUntil(() => Lua("ended") != null, 60));
+
+        // A ready effect played again from its cached prefab, with clipping asked but no panel, is not made.
+        GameHost.Lua($"CALNORIX.UIEffectToolToLua.PlayEffect({ComHandle(tool)}, 'ready', {Handle(window)}, {Handle(panel.gameObject)}, nil, 1, 0)");
+        Assert.True(Engine.RunUntil(() => window.transform.Find("ready0") != null, 30));
+        GameHost.Lua($"again = CALNORIX.UIEffectToolToLua.PlayEffect({ComHandle(tool)}, 'ready', {Handle(window)}, 0, nil, 1, 0)");
+        Assert.Equal("", Lua("again"));
+        Assert.Null(window.transform.Find("ready1"));
     }
 
     [Fact]

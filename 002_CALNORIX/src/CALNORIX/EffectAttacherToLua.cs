@@ -9,7 +9,7 @@ namespace CALNORIX
         {
             EffectAttacher attacher1 = EffectAttacherToLua.GetCom(attacherHandle);
             EffectAttacher attacher2 = EffectAttacherToLua.GetCom(dataSourceHandle);
-            if (attacher1 != null)
+            if (attacher1 != null && attacher2 != null)
             {
                 attacher1.CombineData(key, attacher2, filterSource.intToBool(), transfer.intToBool());
             }

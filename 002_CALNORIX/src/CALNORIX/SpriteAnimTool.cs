@@ -50,6 +50,10 @@ namespace CALNORIX
 		{
             anim_name = name;
             pic_num = picnum;
+            if (cur_idx > pic_num)
+            {
+                cur_idx = 1;
+            }
 		}
     }
 

@@ -51,7 +51,7 @@ namespace CALNORIX
 
 				for (int i = 0; i != mats.Count; ++i)
 				{
-					mats[i].SetVector("_Clip", clipRange);
+					if (mats[i] != null) mats[i].SetVector("_Clip", clipRange);
 				}
 			}
 		}

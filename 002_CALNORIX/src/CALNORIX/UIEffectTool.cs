@@ -260,6 +260,12 @@ namespace CALNORIX
                             {
                                 return;
                             }
+                            //加载期间重复播放的 不再实例化 只改变已加载特效的状态
+                            if (LoadCompeleteEffect.Contains(key))
+                            {
+                                PlayEffect(key, b, parent, panel, func, enable, root_panel);
+                                return;
+                            }
                             if (effectObjs[i].root == null)
                             {
                                 return;
@@ -400,6 +406,10 @@ namespace CALNORIX
                             //已加载预制件
                             if (PreLoadEffect.ContainsKey(key))
                             {
+                                if (enable && panel == null)
+                                {
+                                    return changekey_;
+                                }
                                 GameObject loadeffect_ = PreLoadEffect[key];
                                 GameObject effect_ = GameObject.Instantiate(loadeffect_) as GameObject;
 
