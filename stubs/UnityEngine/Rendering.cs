@@ -31,7 +31,8 @@ namespace UnityEngine
         public void SetColor(int id, Color value) { m_Values[id] = new Vector4(value.r, value.g, value.b, value.a); }
         public void SetFloat(int id, float value) { m_Values[id] = value; }
         public void SetMatrix(int id, Matrix4x4 value) { m_Values[id] = value; }
-        public void SetTexture(int id, Texture value) { m_Values[id] = value; }
+        /// <summary>A null texture is refused, as by the engine.</summary>
+        public void SetTexture(int id, Texture value) { if (value == null) throw new ArgumentNullException(nameof(value)); m_Values[id] = value; }
         public void SetVector(int id, Vector4 value) { m_Values[id] = value; }
         T Get<T>(int id) => m_Values.TryGetValue(id, out object v) && v is T t ? t : default;
         public Color GetColor(int id) { Vector4 v = Get<Vector4>(id); return new Color(v.x, v.y, v.z, v.w); }

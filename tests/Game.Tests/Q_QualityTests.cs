@@ -101,6 +101,34 @@ public class Q_QualityTests
     }
 
     [Fact]
+    public void Q1_SettingBuiltThroughItsPropertiesIsActivated()
+    {
+        Start("sky.cubemap", "skin.cubemap");
+        var scene = ScriptableObject.CreateInstance<QualityScene>();
+        scene.EnableReflectionCubemap = true;
+        scene.ReflectionCubemap = new UnreferenceCubmapField { AssetID = new AssetID("quality", "sky") };
+        var character = ScriptableObject.CreateInstance<QualityCharacter>();
+        character.EnableReflectionCubemap = true;
+        character.ReflectionCubemap = new UnreferenceCubmapField { AssetID = new AssetID("quality", "skin") };
+        NewQuality(("High", new QualitySetting { Scene = scene, Character = character, Bloom = ScriptableObject.CreateInstance<QualityBloom>() }));
+        Engine.Step();
+
+        GameHost.Lua("Crystal.Quality.CurrentQuality = 'High'");
+        Engine.Run(5);
+        Assert.Equal("sky", Shader.GetGlobalTexture("CSL_GReflectionCubemap0")?.name);
+        Assert.Equal("skin", Shader.GetGlobalTexture("CSL_GReflectionCubemap1")?.name);
+        Assert.True(Camera.main.GetComponent<PostEffectBloom>()?.enabled);
+
+        // The setting has no addition lights; a renderer's block still takes its ambient light.
+        var rock = new GameObject("Rock", typeof(RendererMaterialPropertyBlock));
+        GameHost.Lua("Crystal.Quality.ActivityRendererQuality('High', WelveZo.ComponentToLua_Crystal_RendererMaterialPropertyBlock.GetCom(" +
+            $"{GameHost.ComHandle(rock.GetComponent<RendererMaterialPropertyBlock>())}))");
+        var block = new MaterialPropertyBlock();
+        rock.GetComponent<Renderer>().GetPropertyBlock(block);
+        Assert.Equal(Color.white, block.GetColor(Shader.PropertyToID("glstate_lightmodel_ambient")));
+    }
+
+    [Fact]
     public void Q1_CubemapOfAnEarlierSwitchStillLoadingIsDropped()
     {
         Start("sky.cubemap");
@@ -167,16 +195,16 @@ public class Q_QualityTests
         var go = new GameObject("Rock");
         var pb = go.AddComponent<RendererMaterialPropertyBlock>();
         int handle = LuaObjectPool.singleton().AddComponent(LuaObjectPool.singleton().FindOrAddGameObjectHandle(go), pb);
-        int glow = Shader.PropertyToID("_Glow"), tint = Shader.PropertyToID("_Tint");
+        int glow = Shader.PropertyToID("_Glow"), tint = Shader.PropertyToID("_Tint"), mask = Shader.PropertyToID("_Mask");
         GameHost.Lua($"local B = CALNORIX.RendererMaterialPropertyBlockToLua; B.SetFloat({handle}, {glow}, 0.5); " +
-            $"B.SetColor({handle}, {tint}, {{r=1, g=0, b=0, a=1}})");
+            $"B.SetColor({handle}, {tint}, {{r=1, g=0, b=0, a=1}}); B.SetTexture({handle}, {mask}, nil)");
         var block = new MaterialPropertyBlock();
         go.GetComponent<Renderer>().GetPropertyBlock(block);
         Assert.Equal((0.5f, Color.red), (block.GetFloat(glow), block.GetColor(tint)));
 
         GameHost.Lua($"CALNORIX.RendererMaterialPropertyBlockToLua.RemoveFloat({handle}, {glow})");
         go.GetComponent<Renderer>().GetPropertyBlock(block);
-        Assert.False(block.HasProperty(glow));
+        Assert.False(block.HasProperty(glow) || block.HasProperty(mask));
         Assert.Equal(Color.red, block.GetColor(tint));
     }
 

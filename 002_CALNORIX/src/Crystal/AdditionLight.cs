@@ -75,6 +75,7 @@ namespace Crystal
             get { return layer; }
             set 
             { 
+                ShaderParamHandler.SetGlobalColor(ShaderPropertyName.GetAdditionLightColor((int)layer), Color.black);
                 layer = value;
                 if(Application.isPlaying)
                 {

@@ -36,6 +36,7 @@ namespace Crystal
         public UnreferenceCubmapField ReflectionCubemap{
             get{ return reflectionCubemap;}
             set{
+                reflectionCubemap = value;
                 setDirty();
             }
         }

@@ -58,6 +58,7 @@ namespace Crystal
         public UnreferenceCubmapField ReflectionCubemap{
             get{ return reflectionCubemap;}
             set{
+                reflectionCubemap = value;
                 setDirty();
             }
         }

@@ -16,7 +16,7 @@ namespace Crystal
         public QualityScene Scene
         {
             get { return scene; }
-            set { setDirty(); }
+            set { scene = value; setDirty(); }
         }
 
         [SerializeField][SetProperty("Character")]
@@ -24,7 +24,7 @@ namespace Crystal
         public QualityCharacter Character
         {
             get { return character; }
-            set { setDirty(); }
+            set { character = value; setDirty(); }
         }
 
         // bloom
@@ -33,7 +33,7 @@ namespace Crystal
         public QualityBloom Bloom
         {
             get { return bloom; }
-            set { setDirty(); }
+            set { bloom = value; setDirty(); }
         }
 
 		//sun
@@ -303,7 +303,7 @@ namespace Crystal
 				LightExtension.CleanMaterialPropertyBlock(property);
 			}
 			
-			for(int i = 0; i != AdditionLights.Length; ++ i)
+			for(int i = 0; AdditionLights != null && i != AdditionLights.Length; ++ i)
 			{
 				var add = AdditionLights[i];
 				if(add != null)

@@ -238,7 +238,11 @@ namespace Crystal
                 dict.Add(nameID, value);
             }
 
-            if (!needRebuild && value != null)
+            if (value == null)
+            {
+                needRebuild = true;
+            }
+            else if (!needRebuild)
             {
                 PropertyBlock.SetTexture(nameID, value);
             }
@@ -436,7 +440,10 @@ namespace Crystal
             {
                 foreach (var item in texturedict)
                 {
-                    PropertyBlock.SetTexture(item.Key, item.Value);
+                    if (item.Value != null)
+                    {
+                        PropertyBlock.SetTexture(item.Key, item.Value);
+                    }
                 }
             }
 
