@@ -75,7 +75,8 @@ namespace Crystal
             get { return layer; }
             set 
             { 
-                ShaderParamHandler.SetGlobalColor(ShaderPropertyName.GetAdditionLightColor((int)layer), Color.black);
+                if (enabled)
+                    ShaderParamHandler.SetGlobalColor(ShaderPropertyName.GetAdditionLightColor((int)layer), Color.black);
                 layer = value;
                 if(Application.isPlaying)
                 {
