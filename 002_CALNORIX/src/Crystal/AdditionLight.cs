@@ -75,6 +75,8 @@ namespace Crystal
             get { return layer; }
             set 
             { 
+                if (enabled)
+                    ShaderParamHandler.SetGlobalColor(ShaderPropertyName.GetAdditionLightColor((int)layer), Color.black);
                 layer = value;
                 if(Application.isPlaying)
                 {
