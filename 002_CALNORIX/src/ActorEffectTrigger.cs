@@ -223,6 +223,8 @@ public class ActorEffectTrigger : ActorEventTrigger
                 releaseEffectObj(i.gameObject);
             }
         }
+        effects.Clear();
+        m_HasinstallRes = false;
         if(!syncLoad)
         {
             if (MonoSingleton<CALNORIX.GameObjectPool>.Singleton() != null)
@@ -248,9 +250,10 @@ public class ActorEffectTrigger : ActorEventTrigger
     public override void Reset()
     {
         base.Reset();
-        // These fields are set directly, bypassing the setters, so Reset never installs anything.
+        // The filter override is set directly; Enable goes through its setter, so a trigger that was
+        // disabled during Init installs its resource now.
         m_IgnoreEffectFilter = false;
-        m_Enable = true;
+        Enable = true;
 
         m_FlyerEve = null;
     }
@@ -308,10 +311,12 @@ public class ActorEffectTrigger : ActorEventTrigger
     }
     void destroyEffect(EffectControl eff)
     {
-        // Removes the effect from tracking before returning the object, so uninstall cannot
-        // release it a second time.
-        effects.Remove(eff);
-        releaseEffectObj(eff.gameObject);
+        // Returns the object only while it is still tracked, so neither uninstall nor a finish or
+        // arrival after uninstall releases it a second time.
+        if (effects.Remove(eff))
+        {
+            releaseEffectObj(eff.gameObject);
+        }
     }
     Transform getReference()
     {

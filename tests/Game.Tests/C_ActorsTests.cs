@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using CALNORIX;
 using CinemaDirector;
@@ -130,7 +131,7 @@ public class C_ActorsTests
         new GameObject("hand").transform.SetParent(actor.transform, false);
         Transform camera = SceneCameraDelegate.Singleton().camera.transform;
         var animator = actor.GetComponent<Animator>();
-        GameHost.Lua($"hero = {ComHandle(actor)} CALNORIX.ActorObjectToLua.Init(hero)");
+        GameHost.Lua($"hero = {ComHandle(actor)} CALNORIX.ActorObjectToLua.SetEffectShowEnable(hero, 0) CALNORIX.ActorObjectToLua.Init(hero) CALNORIX.ActorObjectToLua.Reset(hero)");
 
         animator.FireEvent("AnimatorEvent", "attack/kick");
         Engine.Step();
@@ -149,6 +150,48 @@ public class C_ActorsTests
         Near(Vector3.zero, camera.localPosition);
         Assert.False(sound.isPlaying);
         Assert.Empty(GameHost.Errors);
+    }
+
+    [Fact]
+    public void C2_a_pooled_flyer_of_cleared_data_goes_back_once_and_the_data_combined_again_still_launches()
+    {
+        GameHost.Setup("function onFlyer(h) flyer = h end function arrived() done = true end");
+        string root = Path.Combine(Application.streamingAssetsPath, "AssetBundle");
+        File.AppendAllText(Path.Combine(root, "AssetBundle"), "\nfx h1\n");
+        Directory.CreateDirectory(Path.Combine(root, "fx"));
+        File.WriteAllText(Path.Combine(root, "fx", "ball.prefab"), "");
+        Engine.RegisterPrefab("ball", prefab =>
+        {
+            With(prefab.AddComponent<PoolStrategyComponent>(), ("Data", new GameObjectPool.PoolStrategy(0, -1, 1)));
+            prefab.AddComponent<EffectControl>();
+            prefab.AddComponent<ActorFlyer>();
+        });
+        Engine.Start(Program.BootScene);
+        Assert.True(Engine.RunUntil(() => LuaManager.Singleton() != null && LuaManager.Singleton().GetFunction("print") != null, 300));
+        var weapon = new GameObject("weapon data");
+        With(weapon.AddComponent<ActorObjectData>(), ("effects", new[] { Trigger<ActorEffectTrigger>("attack", "",
+            ("effectType", ActorEffectTrigger.EffectType.Flyer), ("assetId", new AssetID("fx", "ball"))) }));
+        var target = new GameObject("target");
+        target.transform.position = new Vector3(0, 0, 20);
+        ActorObject actor = Actor(new List<ActorEffectTrigger>());
+        var animator = actor.GetComponent<Animator>();
+        GameHost.Lua($@"A = CALNORIX.ActorObjectToLua hero, data, target = {ComHandle(actor)}, {GameHost.Handle(weapon)}, {GameHost.Handle(target)}
+            A.Init(hero) A.ListenFlyerEvent(hero, onFlyer) A.CombineData(hero, 'weapon', data)");
+        Engine.Run(10);
+        animator.FireEvent("AnimatorEvent", "attack");
+        GameHost.Lua("A.LaunchFlyer(hero, flyer, target, arrived)");
+        Engine.Run(3);
+        GameHost.Lua("A.ClearData(hero, 'weapon') A.CombineData(hero, 'weapon', data)");
+        Engine.Run(40);
+        animator.FireEvent("AnimatorEvent", "attack");
+        GameHost.Lua("A.LaunchFlyer(hero, flyer, target, arrived)");
+        Assert.Null(GameHost.Eval("done"));
+
+        GameHost.Lua("A.ClearData(hero, 'weapon') G = CALNORIX.GameObjectPoolToLua a, b = G.GetByAssetBundleName('fx', 'ball'), G.GetByAssetBundleName('fx', 'ball')");
+        GameObject a = LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(GameHost.Eval("a")));
+        Assert.NotSame(a, LuaObjectPool.singleton().GetGameObject(Convert.ToInt32(GameHost.Eval("b"))));
+        Engine.Run(40);
+        Assert.True(a.activeSelf);
     }
 
     [Fact]

@@ -54,7 +54,10 @@ namespace WelveZo
         {
             Animator animator = GetCom(comHandle);
 
-            animator.UnlistenEvent(eventName, del);
+            if (animator != null)
+            {
+                animator.UnlistenEvent(eventName, del);
+            }
         }
 
         public static void SetInt(int comHandle, string iName, int i)
@@ -94,7 +97,10 @@ namespace WelveZo
 				func.Call(param);
 			});
 
-            animator.WaitEvent(eventName, cb);
+            if (animator != null)
+            {
+                animator.WaitEvent(eventName, cb);
+            }
         }
 
         public static void SetController(int comHandle, RuntimeAnimatorController con)
