@@ -142,6 +142,9 @@ namespace DG.Tweening
 
         internal void Drop() { m_Killed = true; m_Playing = false; }
 
+        /// <summary>False once the tween is killed (by Kill, auto-kill after completing, KillAll or Clear).</summary>
+        public bool IsActive() => !m_Killed;
+
         internal void Update(float dt)
         {
             if (m_Killed || !m_Playing || m_Frame == Time.frameCount) return;

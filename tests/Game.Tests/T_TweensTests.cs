@@ -75,6 +75,120 @@ public class T_TweensTests
     }
 
     [Fact]
+    public void T1_DoTweenAlpha_loops_until_Kill_pingpongs_a_label_replays_after_auto_kill_or_Kill_and_keeps_its_direction()
+    {
+        GameHost.Start("done = 0 function OnDone() done = done + 1 end");
+        var sprite = new GameObject("icon").AddComponent<UISprite>();
+        var loop = sprite.gameObject.AddComponent<DoTweenAlpha>();
+        loop.StartAlpha = 1;
+        loop.style = DoTweener.Style.Loop;
+        GameHost.Lua($"F, a = CALNORIX.DoTweenAlphaToLua, {ComHandle(loop)} F.SetTime(a, 0.5) F.PlayForward(a)");
+        Engine.Run(22);
+        Assert.InRange(sprite.alpha, 0.1f, 0.9f); // the second fade, again from 1
+        GameHost.Lua("F.Kill(a, 0)");
+        float alpha = sprite.alpha;
+        Engine.Run(30);
+        Assert.Equal(alpha, sprite.alpha);
+
+        var label = new GameObject("title").AddComponent<UILabel>();
+        var pingPong = label.gameObject.AddComponent<DoTweenAlpha>();
+        pingPong.StartAlpha = 1;
+        pingPong.style = DoTweener.Style.PingPong;
+        GameHost.Lua($"local com = {ComHandle(pingPong)} F.SetTime(com, 0.5) F.PlayForward(com)");
+        Engine.Run(15);
+        Assert.Equal(0, label.alpha, 3);
+        Engine.Run(15);
+        Assert.Equal(1, label.alpha, 3);
+
+        var once = new GameObject("badge").AddComponent<UISprite>();
+        var fade = once.gameObject.AddComponent<DoTweenAlpha>();
+        fade.StartAlpha = 1;
+        GameHost.Lua($"b = {ComHandle(fade)} F.SetTime(b, 0.5) F.SetIsAutoKill(b, 1) F.SetComleteCallBack(b, OnDone) F.PlayForward(b)");
+        Engine.Run(15);
+        Assert.Equal(1, Lua("done"));
+        GameHost.Lua("F.PlayForward(b)");
+        Engine.Run(7);
+        Assert.InRange(once.alpha, 0.1f, 0.9f);
+        Engine.Run(8);
+        Assert.Equal(2, Lua("done"));
+        GameHost.Lua("F.PlayForward(b)");
+        Engine.Run(5);
+        GameHost.Lua("F.Kill(b, 0) F.PlayForward(b)");
+        Engine.Run(15);
+        Assert.Equal(0, once.alpha, 3);
+        Assert.Equal(3, Lua("done"));
+
+        var back = new GameObject("mask").AddComponent<UISprite>();
+        var reverse = back.gameObject.AddComponent<DoTweenAlpha>();
+        reverse.StartAlpha = 1;
+        reverse.durtion = 0.5f;
+        reverse.PlayReverse();
+        Engine.Run(15);
+        Assert.Equal(1, back.alpha, 3);
+        GameHost.Lua($"F.PlayForward({ComHandle(reverse)})");
+        Engine.Run(15);
+        Assert.Equal(0, back.alpha, 3);
+        reverse.PlayReverse();
+        Engine.Run(15);
+        Assert.Equal(1, back.alpha, 3);
+        Assert.Empty(GameHost.Errors);
+    }
+
+    [Fact]
+    public void T1_DoTweenRotate_loops_until_Kill_and_replays_after_auto_kill_DoTweenScale_replays_too()
+    {
+        GameHost.Start("done = 0 function OnDone() done = done + 1 end");
+        var wheel = new GameObject("wheel");
+        var spin = wheel.AddComponent<DoTweenRotate>();
+        spin.toRotate = new Vector3(0, 0, 90);
+        spin.style = DoTweener.Style.Loop;
+        GameHost.Lua($"R, r = CALNORIX.DoTweenRotateToLua, {ComHandle(spin)} R.SetTime(r, 0.5) R.PlayForward(r)");
+        Engine.Run(22);
+        Assert.InRange(wheel.transform.localEulerAngles.z, 20, 70); // the second turn, again from 0
+        GameHost.Lua("R.Kill(r, 0)");
+        float z = wheel.transform.localEulerAngles.z;
+        Engine.Run(30);
+        Assert.Equal(z, wheel.transform.localEulerAngles.z);
+        Object.Destroy(wheel);
+        Engine.Step();
+
+        var dial = new GameObject("dial");
+        var turn = dial.AddComponent<DoTweenRotate>();
+        turn.toRotate = new Vector3(0, 0, 90);
+        GameHost.Lua($"t = {ComHandle(turn)} R.SetTime(t, 0.5) R.SetIsAutoKill(t, 1) R.SetCompleteCallBack(t, OnDone) R.PlayForward(t)");
+        Engine.Run(15);
+        GameHost.Lua("R.PlayForward(t)");
+        Engine.Run(7);
+        Assert.InRange(dial.transform.localEulerAngles.z, 20, 70);
+        Engine.Run(8);
+        Assert.Equal(90, dial.transform.localEulerAngles.z, 2);
+        Assert.Equal(2, Lua("done"));
+        turn.style = DoTweener.Style.Repeatedly;
+        turn.PlayForward();
+        Engine.Run(7);
+        Assert.InRange(dial.transform.localEulerAngles.z, 20, 70); // from 0, not from where it stood
+
+        var badge = new GameObject("badge");
+        var grow = badge.AddComponent<DoTweenScale>();
+        grow.toScale = new Vector3(2, 2, 2);
+        grow.isAutoKill = true;
+        grow.SetTime(0.5f);
+        grow.PlayForward();
+        Engine.Run(15);
+        grow.PlayForward();
+        Engine.Run(7);
+        Assert.InRange(badge.transform.localScale.x, 0.3f, 1.7f);
+        grow.style = DoTweener.Style.PingPong;
+        grow.PlayForward();
+        Engine.Run(5);
+        grow.Kill(false);
+        float x = badge.transform.localScale.x;
+        Engine.Run(30);
+        Assert.Equal(x, badge.transform.localScale.x);
+        Assert.Empty(GameHost.Errors);
+    }
+
+    [Fact]
     public void T2_Lua_DoLocalMove_eases_to_its_target_and_calls_back_KillAll_stops_a_tween()
     {
         GameHost.Start();
@@ -142,5 +256,11 @@ public class T_TweensTests
         Engine.Run(30);
         Assert.Equal(1, Lua("arrived"));
         Assert.Equal(end, coin.transform.localPosition);
+
+        var late = new GameObject("late coin").AddComponent<CurverMove>();
+        Engine.Run(40); // woke up longer ago than its journey time
+        GameHost.Lua($"local C, com = CALNORIX.CurverMoveToLua, {ComHandle(late)} C.SetTime(com, 1) C.SetPos(com, {Handle(target)}, nil)");
+        Engine.Step();
+        Assert.True(Vector3.Distance(late.transform.localPosition, target.transform.localPosition) > 100, "it sets off, not jumps");
     }
 }

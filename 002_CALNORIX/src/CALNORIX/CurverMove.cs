@@ -55,6 +55,7 @@ namespace CALNORIX
 			centerPy=new Vector3(Random.Range(RandX.x,RandX.y),Random.Range(RandY.x,RandY.y),0);
 			center -= centerPy;
 			this.func = func;
+			startTime = Time.time;
 			startMove = true;
 		}
 

@@ -12,11 +12,13 @@ public class DoTweenAlpha : DoTweener {
 	public float EndAlpha;
     public float durtion = 1;
     public bool isPlayForward = true;
+    private bool isTweenerForward;
 	private UISprite mSprite;
 	private UIWidget mWidget;
 	private bool mCached;
 	private bool isOnlySprite;
     public Tweener mTweener;
+    public Tweener mTweener3;
 
     LuaFunction func;
 
@@ -105,7 +107,7 @@ public class DoTweenAlpha : DoTweener {
 				
 				break;
 			case Style.Loop:
-				One(fromAlpha, toAlpha, animTime);
+				Loop(fromAlpha, toAlpha, animTime);
 				break;
 			case Style.Repeatedly:
 				Repeatedly(fromAlpha, toAlpha, animTime);
@@ -131,8 +133,9 @@ public class DoTweenAlpha : DoTweener {
 		
 		if(mWidget)
 		{
-            if (mTweener == null)
+            if (mTweener == null || !mTweener.IsActive())
 			{
+				isTweenerForward = isPlayForward;
 				mWidget.color = new Color(mWidget.color.r,mWidget.color.g, mWidget.color.b,fromAlpha);
 				mTweener = DOTween.ToAlpha(()=> mWidget.color, x=> mWidget.color = x, toAlpha , time);
 				mTweener.SetAutoKill(isAutoKill?true:false);
@@ -152,7 +155,7 @@ public class DoTweenAlpha : DoTweener {
 			}
 			else
 			{
-                if(isPlayForward)
+                if(isPlayForward == isTweenerForward)
                 {
                     
                     mTweener.Restart(true);
@@ -166,8 +169,9 @@ public class DoTweenAlpha : DoTweener {
 			
 		}else if(mSprite)
 		{
-            if (mTweener == null)
+            if (mTweener == null || !mTweener.IsActive())
 			{
+				isTweenerForward = isPlayForward;
 				mSprite.color = new Color(mSprite.color.r,mSprite.color.g, mSprite.color.b,fromAlpha);
 				mTweener = DOTween.ToAlpha(()=> mSprite.color, x=> mSprite.color = x, toAlpha , time);
 				mTweener.SetAutoKill(isAutoKill?true:false);
@@ -187,7 +191,7 @@ public class DoTweenAlpha : DoTweener {
 			}
 			else
 			{
-                if (isPlayForward)
+                if (isPlayForward == isTweenerForward)
 				{
 					
 					mTweener.Restart(true);
@@ -202,11 +206,11 @@ public class DoTweenAlpha : DoTweener {
 	
 	void Repeatedly (float fromAlpha,float toAlpha,float time )
 	{
-		mSprite.color = new Color(mSprite.color.r,mSprite.color.g, mSprite.color.b,fromAlpha);
-		DOTween.ToAlpha(()=> mSprite.color, x=> mSprite.color = x, toAlpha, time).OnComplete(
+		mWidget.color = new Color(mWidget.color.r,mWidget.color.g, mWidget.color.b,fromAlpha);
+		DOTween.ToAlpha(()=> mWidget.color, x=> mWidget.color = x, toAlpha, time).OnComplete(
 			()=> 
 		{	
-			DOTween.ToAlpha(()=> mSprite.color, x=> mSprite.color = x, fromAlpha, time);
+			DOTween.ToAlpha(()=> mWidget.color, x=> mWidget.color = x, fromAlpha, time);
 		}
 		             ).SetAutoKill(false);
 
@@ -214,8 +218,8 @@ public class DoTweenAlpha : DoTweener {
 	
 	void Loop (float fromAlpha,float toAlpha,float time)
 	{
-		mSprite.color = new Color(mSprite.color.r,mSprite.color.g, mSprite.color.b,fromAlpha);
-		DOTween.ToAlpha(()=> mSprite.color, x=> mSprite.color = x, EndAlpha, time).OnComplete
+		mWidget.color = new Color(mWidget.color.r,mWidget.color.g, mWidget.color.b,fromAlpha);
+		mTweener3 = DOTween.ToAlpha(()=> mWidget.color, x=> mWidget.color = x, toAlpha, time).OnComplete
 			(
 			()=> 
 			{
@@ -226,7 +230,7 @@ public class DoTweenAlpha : DoTweener {
 	
 	void PingPong(float fromAlpha,float toAlpha,float time)
 	{
-		DOTween.ToAlpha(()=> mSprite.color, x=> mSprite.color = x, toAlpha, time).OnComplete
+		mTweener3 = DOTween.ToAlpha(()=> mWidget.color, x=> mWidget.color = x, toAlpha, time).OnComplete
 			(
 				()=> 
 				{
@@ -258,7 +262,12 @@ public class DoTweenAlpha : DoTweener {
 
     public void Kill(bool flag)
     {
-        mTweener.Kill(flag);
+        if (mTweener != null)
+            mTweener.Kill(flag);
+        mTweener = null;
+        // A Loop or PingPong chain has no end to jump to, so it is only stopped.
+        if (mTweener3 != null)
+            mTweener3.Kill();
     }
 
     public void SetComleteCallBack(LuaFunction func )
@@ -268,8 +277,11 @@ public class DoTweenAlpha : DoTweener {
 
     void OnDestroy()
     {
-        mTweener.Kill();
+        if (mTweener != null)
+            mTweener.Kill();
         mTweener = null;
+        if (mTweener3 != null)
+            mTweener3.Kill();
     }
 }
 }

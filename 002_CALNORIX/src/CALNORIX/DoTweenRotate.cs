@@ -5,8 +5,7 @@
  * which dispatches to the method for the current style. The one-shot style builds one tweener per
  * direction on first use and restarts it on later calls, while the repeating styles chain fresh
  * tweens from completion callbacks. StartValue and EndValue capture the current angles into the
- * endpoints. SetCompleteCallBack must have stored a function before a one-shot tween completes,
- * because OnFinish calls it.
+ * endpoints. OnFinish calls the function stored by SetCompleteCallBack, if any.
  */
 using UnityEngine;
 using LuaInterface;
@@ -31,7 +30,7 @@ namespace CALNORIX
 
         /// <summary>
         /// Holds the forward one-shot tween for Restart, Play and Kill; mTweener2 holds the reverse
-        /// one.
+        /// one, and mTweener3 the running tween of a Loop or PingPong chain, for Kill.
         /// </summary>
         public Tweener mTweener;
         public Tweener mTweener2;
@@ -112,9 +111,10 @@ namespace CALNORIX
             mTransform.localEulerAngles = From;
             if(isPlayForward)
             {
-                // Built only on the first call; later calls restart the same tweener, so endpoint
-                // or animTime changes made after that don't reach it.
-                if(mTweener == null)
+                // Built on the first call and again once the tweener was killed (auto-kill or Kill);
+                // other calls restart the same tweener, so endpoint or animTime changes made after
+                // that don't reach it.
+                if(mTweener == null || !mTweener.IsActive())
                 {
                     mTweener = mTransform.DOLocalRotate(To, animTime, rotateMode);
                     mTweener.SetAutoKill(isAutoKill ? true : false);
@@ -134,7 +134,7 @@ namespace CALNORIX
             }
             else
             {
-                if(mTweener2 == null)
+                if(mTweener2 == null || !mTweener2.IsActive())
                 {
                     // The reverse tween always uses FastBeyond360 instead of rotateMode, so it
                     // turns through the full angle difference, even past 360 degrees.
@@ -156,7 +156,8 @@ namespace CALNORIX
         }
         private void Repeatedly(Vector3 From, Vector3 To)
         {
-            // Runs two legs, to To and then back to From, once; neither leg calls OnFinish.
+            // Runs two legs from From, to To and then back to From, once; neither leg calls OnFinish.
+            mTransform.localEulerAngles = From;
             mTransform.DOLocalRotate(To, animTime).OnComplete(() =>
             {
                 mTransform.DOLocalRotate(From, animTime);
@@ -164,9 +165,10 @@ namespace CALNORIX
         }
         private void Loop(Vector3 From, Vector3 To)
         {
-            // Each completion starts a fresh tween toward the same target, so the chain never ends
-            // by itself and never calls OnFinish.
-            mTransform.DOLocalRotate(To, animTime).OnComplete(() =>
+            mTransform.localEulerAngles = From;
+            // Snaps back to From before each cycle, so 0 to 90 repeats as 0 to 90, 0 to 90, with no
+            // end and no OnFinish.
+            mTweener3 = mTransform.DOLocalRotate(To, animTime).OnComplete(() =>
             {
                 Loop(From, To);
             });
@@ -175,7 +177,7 @@ namespace CALNORIX
         {
             // Swaps the endpoints on each completion, so with 0 and 90 the rotation goes to 90,
             // then to 0, then to 90 again, without end.
-            mTransform.DOLocalRotate(To, animTime).OnComplete(() =>
+            mTweener3 = mTransform.DOLocalRotate(To, animTime).OnComplete(() =>
             {
                 PingPong(To, From);
             });
@@ -221,7 +223,8 @@ namespace CALNORIX
         public void OnFinish()
         {
             // Calls the Lua function stored by SetCompleteCallBack with no arguments.
-            func.Call();
+            if (func != null)
+                func.Call();
         }
 
         /// <summary>
@@ -236,15 +239,17 @@ namespace CALNORIX
 
         public void Kill(bool flag)
         {
-            // Only the forward tweener is killed and cleared; flag is DOTween's complete argument,
-            // which jumps the tween to its end before killing it.
-            mTweener.Kill(flag);
+            // The forward tweener is killed and cleared, and a Loop or PingPong chain stopped; flag
+            // is DOTween's complete argument, which jumps the forward tween to its end before killing
+            // it (the chain has no end to jump to).
+            if (mTweener != null) mTweener.Kill(flag);
             mTweener = null;
+            if (mTweener3 != null) mTweener3.Kill();
         }
 
         private void OnDestroy()
         {
-            mTweener.Kill();
+            if (mTweener != null) mTweener.Kill();
             mTweener = null;
         }
     }

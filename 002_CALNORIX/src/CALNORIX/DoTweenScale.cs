@@ -4,8 +4,8 @@
  * PlayForward and PlayReverse set the direction and pass the endpoints to StyleFunction, which
  * dispatches by style. The one-shot style builds one tweener per direction on first use and
  * restarts it afterwards, while the repeating styles chain new tweens from completion callbacks.
- * StartValue and EndValue copy the current scale into the endpoints. SetCompleteCallBack must have
- * stored a function before a one-shot tween completes, because OnFinish calls it.
+ * StartValue and EndValue copy the current scale into the endpoints. OnFinish calls the function
+ * stored by SetCompleteCallBack, if any.
  */
 using UnityEngine;
 using LuaInterface;
@@ -28,7 +28,8 @@ namespace CALNORIX
         private bool mCache = false;
 
         /// <summary>
-        /// Forward one-shot tween kept for Restart, Play and Kill; mTweener2 is the reverse one.
+        /// Forward one-shot tween kept for Restart, Play and Kill; mTweener2 is the reverse one, and
+        /// mTweener3 the running tween of a Loop or PingPong chain, for Kill.
         /// </summary>
         public Tweener mTweener;
         public Tweener mTweener2;
@@ -108,9 +109,9 @@ namespace CALNORIX
             mTransform.localScale = From;
             if(isPlayForward)
             {
-                // Built only on the first call; later calls restart it, so endpoint or animTime
-                // changes made afterwards don't reach it.
-                if(mTweener == null)
+                // Built on the first call and again once it was killed (auto-kill or Kill); other
+                // calls restart it, so endpoint or animTime changes made afterwards don't reach it.
+                if(mTweener == null || !mTweener.IsActive())
                 {
                     mTweener = mTransform.DOScale(To, animTime);
                     mTweener.SetAutoKill(isAutoKill ? true : false);
@@ -130,7 +131,7 @@ namespace CALNORIX
             }
             else
             {
-                if(mTweener2 == null)
+                if(mTweener2 == null || !mTweener2.IsActive())
                 {
                     mTweener2 = mTransform.DOScale(To, animTime);
                     mTweener2.SetAutoKill(isAutoKill ? true : false);
@@ -163,7 +164,7 @@ namespace CALNORIX
             mTransform.localScale = From;
             // Snaps back to From before each cycle, so 1 to 2 repeats as 1 to 2, 1 to 2, with no
             // end and no OnFinish.
-            mTransform.DOScale(To, animTime).OnComplete(() =>
+            mTweener3 = mTransform.DOScale(To, animTime).OnComplete(() =>
             {
                 Loop(From, To);
             });
@@ -172,7 +173,7 @@ namespace CALNORIX
         {
             // Swaps the endpoints on each completion, alternating between them indefinitely; e.g.
             // 1 and 2 go to 2, then to 1, then to 2.
-            mTransform.DOScale(To, animTime).OnComplete(() =>
+            mTweener3 = mTransform.DOScale(To, animTime).OnComplete(() =>
             {
                 PingPong(To, From);
             });
@@ -218,7 +219,8 @@ namespace CALNORIX
         public void OnFinish()
         {
             // Calls the Lua function stored by SetCompleteCallBack with no arguments.
-            func.Call();
+            if (func != null)
+                func.Call();
         }
 
         /// <summary>
@@ -233,15 +235,17 @@ namespace CALNORIX
 
         public void Kill(bool flag)
         {
-            // Only the forward tweener is killed and cleared; flag is DOTween's complete argument,
-            // which first jumps the tween to its end.
-            mTweener.Kill(flag);
+            // The forward tweener is killed and cleared, and a Loop or PingPong chain stopped; flag
+            // is DOTween's complete argument, which first jumps the forward tween to its end (the
+            // chain has no end to jump to).
+            if (mTweener != null) mTweener.Kill(flag);
             mTweener = null;
+            if (mTweener3 != null) mTweener3.Kill();
         }
 
         private void OnDestroy()
         {
-            mTweener.Kill();
+            if (mTweener != null) mTweener.Kill();
             mTweener = null;
         }
     }
