@@ -3,9 +3,10 @@
  * styles chosen by the inherited style field, and reports the end of a one-shot run to a Lua
  * function. PlayForward and PlayReverse set the direction and pass the endpoints to StyleFunction,
  * which dispatches to the method for the current style. The one-shot style builds one tweener per
- * direction on first use and restarts it on later calls, while the repeating styles chain fresh
- * tweens from completion callbacks. StartValue and EndValue capture the current angles into the
- * endpoints. OnFinish calls the function stored by SetCompleteCallBack, if any.
+ * direction on first use (and again once it was killed) and restarts it on later calls, while the
+ * repeating styles chain fresh tweens from completion callbacks. StartValue and EndValue capture
+ * the current angles into the endpoints. OnFinish calls the function stored by
+ * SetCompleteCallBack, if any.
  */
 using UnityEngine;
 using LuaInterface;

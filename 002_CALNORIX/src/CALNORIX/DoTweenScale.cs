@@ -2,8 +2,9 @@
  * Scales this object's local scale between two stored vectors with DOTween, in one of four styles
  * chosen by the inherited style field, and reports the end of a one-shot run to a Lua function.
  * PlayForward and PlayReverse set the direction and pass the endpoints to StyleFunction, which
- * dispatches by style. The one-shot style builds one tweener per direction on first use and
- * restarts it afterwards, while the repeating styles chain new tweens from completion callbacks.
+ * dispatches by style. The one-shot style builds one tweener per direction on first use (and again
+ * once it was killed) and restarts it afterwards, while the repeating styles chain new tweens from
+ * completion callbacks.
  * StartValue and EndValue copy the current scale into the endpoints. OnFinish calls the function
  * stored by SetCompleteCallBack, if any.
  */
