@@ -51,8 +51,7 @@ namespace Nirvana
             }
 
             var dataAndroid = JsonUtility.ToJson(data);
-            var flag = localNotificationAdapter.CallStatic<bool>("add", dataAndroid);
-            return flag;
+            return localNotificationAdapter.CallStatic<bool>("add", dataAndroid);
         }
 
         /// <summary>

@@ -62,8 +62,7 @@ namespace Nirvana
             int len = data.Length;
             for (int i = 0; i < len; i++)
             {
-                bool flag = singleton().add(data[i]);
-                if (!flag)
+                if (!singleton().add(data[i]))
                 {
                     failCount++;
                 }
