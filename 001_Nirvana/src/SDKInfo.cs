@@ -19,8 +19,7 @@ namespace Nirvana {
 
 		internal static SdkInfo CreateByJson(string jsonData)
 		{		
-			SdkInfo sdkInfodata = JsonUtility.FromJson<SdkInfo>(jsonData);		
-			return sdkInfodata;
+			return JsonUtility.FromJson<SdkInfo>(jsonData);
 		}
 
 		#region GetMethod
