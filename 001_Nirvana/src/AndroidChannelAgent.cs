@@ -112,8 +112,8 @@ namespace Nirvana
         internal static void GetSdkInfo()
         {
             AndroidJavaObject activity = GetActivity();
-            AndroidJavaObject javaUserData = activity.Call<AndroidJavaObject>("GetSdkInfo");
-            ChannelAgent.SdkData.FillAndroidDataSource(javaUserData);
+            AndroidJavaObject javaSdkInfo = activity.Call<AndroidJavaObject>("GetSdkInfo");
+            ChannelAgent.SdkData.FillAndroidDataSource(javaSdkInfo);
         }
 
         internal static void ConnectSdkGM()
@@ -148,8 +148,8 @@ namespace Nirvana
         {
             if (activity == null)
             {
-                AndroidJavaClass unityPlayer = new AndroidJavaClass("com.nirvana.channelagent.Accessor");
-                activity = unityPlayer.CallStatic<AndroidJavaObject>("Singleton");
+                AndroidJavaClass accessorClass = new AndroidJavaClass("com.nirvana.channelagent.Accessor");
+                activity = accessorClass.CallStatic<AndroidJavaObject>("Singleton");
                 activity.Call("SetEventListener", javaListener);
             }
             return activity;

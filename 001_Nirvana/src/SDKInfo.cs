@@ -55,14 +55,14 @@ namespace Nirvana {
 		}
 		#endregion
 
-		internal void FillAndroidDataSource(AndroidJavaObject javaUserInfo)
+		internal void FillAndroidDataSource(AndroidJavaObject javaSdkInfo)
 		{
-			facebookShow = javaUserInfo.Call<int>("GetFacebookShow");
-			morePayShow = javaUserInfo.Call<int>("GetMorePayShow");
-			facebookEffectShow = javaUserInfo.Call<int>("GetFacebookEffectShow");
-			evalShow = javaUserInfo.Call<int>("GetEvalShow");
-			sdkInfoZoneId = javaUserInfo.Call<string>("GetSDKInfoZoneId");
-			isSDKInfoReady = javaUserInfo.Call<bool>("GetSDKInfoReady");
+			facebookShow = javaSdkInfo.Call<int>("GetFacebookShow");
+			morePayShow = javaSdkInfo.Call<int>("GetMorePayShow");
+			facebookEffectShow = javaSdkInfo.Call<int>("GetFacebookEffectShow");
+			evalShow = javaSdkInfo.Call<int>("GetEvalShow");
+			sdkInfoZoneId = javaSdkInfo.Call<string>("GetSDKInfoZoneId");
+			isSDKInfoReady = javaSdkInfo.Call<bool>("GetSDKInfoReady");
 		}
 	}
 }
