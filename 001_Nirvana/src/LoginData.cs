@@ -97,7 +97,7 @@ namespace Nirvana
         {
 			Dictionary<LoginKey, string> custom = new Dictionary<LoginKey, string>();
 
-            for (int i = 0; i < 6; i++)
+            for (int i = 0; i < (int)LoginKey.count; i++)
             {
                 if (map.Call<bool>("containsKey", ((LoginKey)i).ToString()) == true)
                 {
