@@ -127,8 +127,8 @@ namespace Nirvana
                 return false;
             }
 
-            var r = RecordData.StartRecord(m_audio);
-            if (!r)
+            var started = RecordData.StartRecord(m_audio);
+            if (!started)
             {
                 return false;
             }
@@ -143,7 +143,7 @@ namespace Nirvana
             // FileMode.Create truncates any earlier recording, because the path is always the
             // same.
             stream = new FileStream(inputPath, FileMode.Create);
-            return r;
+            return started;
         }
 
         /// <summary>

@@ -70,13 +70,13 @@ namespace Nirvana
                 audio.clip = AudioClip.Create("PlayRecordClip", 30 * 8000, 1, 8000, false);
                 for (int i = 0; i < list.Count; i++)
                 {
-                    var tmp = list[i];
-                    var tmpCompress = new byte[tmp.DataLength];
+                    var pkg = list[i];
+                    var tmpCompress = new byte[pkg.DataLength];
                     // Bytes past Length stay zero, giving the decoder a DataLength-sized buffer
                     // like the one the encoder produced.
-                    System.Buffer.BlockCopy(tmp.Data, 0, tmpCompress, 0, tmp.Length);
+                    System.Buffer.BlockCopy(pkg.Data, 0, tmpCompress, 0, pkg.Length);
 
-                    var tmpBuff = RecordUtilty.DeCompress(speexDec, tmpCompress, tmp.Length);
+                    var tmpBuff = RecordUtilty.DeCompress(speexDec, tmpCompress, pkg.Length);
                     audio.clip.SetData(tmpBuff, index);
                     index += tmpBuff.Length;
                 }
