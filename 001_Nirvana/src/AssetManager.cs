@@ -684,7 +684,7 @@ namespace Nirvana
 
         public static WaitUpdateAssetBundle UpdateBundle(string bundleName)
         {
-            return UpdateBundle(bundleName, (string)null);
+            return UpdateBundle(bundleName, null);
         }
 
         public static WaitUpdateAssetBundle UpdateBundle(string bundleName, string hash)
