@@ -57,8 +57,7 @@ namespace CALNORIX
             {
                 if (func != null)
                 {
-                    var targetPos = (Vector3)func.SingleReturnCall(null);
-                    return targetPos;
+                    return (Vector3)func.SingleReturnCall(null);
                 }
                 return Vector3.zero;
             });
@@ -97,8 +96,8 @@ namespace CALNORIX
             {
                 return ToLuaAccelerator.NULL;
             }
-            var overHandle = LuaObjectPool.ObjHolder.comHandleToObjHandle(actorHandle);
-            return LuaObjectPool.singleton().NewGameObject(centerTrans.gameObject, overHandle);
+            var parentHandle = LuaObjectPool.ObjHolder.comHandleToObjHandle(actorHandle);
+            return LuaObjectPool.singleton().NewGameObject(centerTrans.gameObject, parentHandle);
         }
 
         public static int GetTopPoint(int actorHandle)
@@ -109,15 +108,14 @@ namespace CALNORIX
             {
                 return ToLuaAccelerator.NULL;
             }
-            var overHandle = LuaObjectPool.ObjHolder.comHandleToObjHandle(actorHandle);
-            return LuaObjectPool.singleton().NewGameObject(topTrans.gameObject, overHandle);
+            var parentHandle = LuaObjectPool.ObjHolder.comHandleToObjHandle(actorHandle);
+            return LuaObjectPool.singleton().NewGameObject(topTrans.gameObject, parentHandle);
         }
 
         public static float GetRadius(int actorHandle)
         {
             var actor = GetCom(actorHandle);
-            float getRadius = actor.Radius;
-            return getRadius;
+            return actor.Radius;
         }
 
         /// <summary>
