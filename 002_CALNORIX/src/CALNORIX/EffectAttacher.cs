@@ -286,11 +286,11 @@ namespace CALNORIX
             {
                 List<Data> newlist = new List<Data>(m_Data);
                 // A null or empty key removes every entry.
-                bool showDelAll = string.IsNullOrEmpty(key);
+                bool deleteAll = string.IsNullOrEmpty(key);
                 bool dirty = false;
                 foreach (Data d in m_Data)
                 {
-                    if (showDelAll || string.Equals(d.key, key))
+                    if (deleteAll || string.Equals(d.key, key))
                     {
                         if (d.obj != null)
                         {
@@ -312,7 +312,7 @@ namespace CALNORIX
             }
         }
 
-        public void SetVisible(string key, bool b)
+        public void SetVisible(string key, bool visible)
         {
             for (int i = 0; i != m_Data.Length; ++i)
             {
@@ -320,24 +320,24 @@ namespace CALNORIX
                 // Matches exact keys only; a null key matches entries whose key is null.
                 if (string.Equals(data.key, key))
                 {
-                    data.visible = b;
+                    data.visible = visible;
                     if (data.obj != null)
                     {
-                        data.obj.SetActive(b);
+                        data.obj.SetActive(visible);
                     }
                 }
             }
         }
 
-        public void SetAllVisible(bool b)
+        public void SetAllVisible(bool visible)
         {
             for (int i = 0; i != m_Data.Length; ++i)
             {
                 Data data = m_Data[i];
-                data.visible = b;
+                data.visible = visible;
                 if (data.obj != null)
                 {
-                    data.obj.SetActive(b);
+                    data.obj.SetActive(visible);
                 }
             }
         }
@@ -345,9 +345,9 @@ namespace CALNORIX
         /// <summary>
         /// Affects only loads started afterwards.
         /// </summary>
-        private void SetForceShow(bool b)
+        private void SetForceShow(bool forceShow)
         {
-            m_ForceShow = b;
+            m_ForceShow = forceShow;
         }
     }
 }
