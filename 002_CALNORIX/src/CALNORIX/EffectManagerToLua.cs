@@ -68,8 +68,7 @@ namespace CALNORIX
 
         public static int CanPlay(int effId)
         {
-            bool result = MonoSingleton<EffectManager>.Singleton().CanPlay(effId);
-            return result.boolToInt();
+            return MonoSingleton<EffectManager>.Singleton().CanPlay(effId).boolToInt();
         }
 
         public static void SetFilterLevel(int filterLevel)
