@@ -163,7 +163,7 @@ public class EditorSceneObjDataHolder : MonoBehaviour
         // as "true".
         if (perData.type == typeof(int))
         {
-            perData.data = int.Parse(data.ToString());
+            perData.data = int.Parse(data);
         }
         else if (perData.type == typeof(string))
         {
