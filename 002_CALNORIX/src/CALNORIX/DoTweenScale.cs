@@ -46,7 +46,7 @@ namespace CALNORIX
         /// <summary>
         /// Alias of value holding the local scale, read by StartValue and EndValue.
         /// </summary>
-        public Vector3 position
+        public Vector3 scale
         {
             set { this.value = value; }
             get { return value; }
@@ -183,12 +183,12 @@ namespace CALNORIX
         protected override void StartValue()
         {
             // Captures the current local scale as the start endpoint.
-            fromScale = position;
+            fromScale = scale;
         }
 
         protected override void EndValue()
         {
-            toScale = position;
+            toScale = scale;
         }
 
         void SetIsAutoKill(bool flag)
