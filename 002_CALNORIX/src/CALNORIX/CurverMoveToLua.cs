@@ -19,7 +19,7 @@ namespace CALNORIX
         {
             CurverMove curver = GetCom(comHandl);
             Transform t = null;
-            if (tobjhangle != 0)
+            if (tobjhangle != ToLuaAccelerator.NULL)
             {
                 t = LuaObjectPool.singleton().GetTransform(tobjhangle);
             }
