@@ -56,8 +56,7 @@ namespace CALNORIX
 
         private void bootGame()
         {
-            string sc = "Boot";
-            UnityEngine.SceneManagement.SceneManager.LoadScene(sc);
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Boot");
             Destroy(gameObject);
         }
 
