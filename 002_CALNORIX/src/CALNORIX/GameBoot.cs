@@ -83,9 +83,9 @@ namespace CALNORIX
 			}
 		}
 
-		public static void SetNewInterfaceActive(bool b)
+		public static void SetNewInterfaceActive(bool active)
 		{
-			PlayerPrefs.SetInt("NewInterfaceActive", b ? 1 : 0);
+			PlayerPrefs.SetInt("NewInterfaceActive", active ? 1 : 0);
 			HasSetNewInterfaceFlag = true;
 		}
 
