@@ -45,9 +45,9 @@ namespace CALNORIX
 
         public static void DownloadFile(Request request)
         {          
-            string rootURL = Path.GetFileName(request.localPath);
+            string fileName = Path.GetFileName(request.localPath);
             string dowmloadCachePath = Path.Combine(Application.persistentDataPath, "DownloadCache");
-            string localTempPath = Path.Combine(dowmloadCachePath, rootURL);
+            string localTempPath = Path.Combine(dowmloadCachePath, fileName);
             if (string.IsNullOrEmpty(request.md5))
                 localTempPath += ".temp";
             else
