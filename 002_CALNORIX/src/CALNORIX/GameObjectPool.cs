@@ -54,15 +54,15 @@ namespace CALNORIX
 
             private PoolStrategy strategy;
 
-            internal Pool(AssetID assetId, Dictionary<GameObject, Pool> lu, GameObjectPool poolCollect)
+            internal Pool(AssetID assetId, Dictionary<GameObject, Pool> lookUp, GameObjectPool poolCollect)
             {
                 this.assetId = assetId;
-                this.lookUp = lu;
+                this.lookUp = lookUp;
                 this.poolCollect = poolCollect;
             }
-            internal Pool(Dictionary<GameObject, Pool> lu, GameObjectPool poolCollect)
+            internal Pool(Dictionary<GameObject, Pool> lookUp, GameObjectPool poolCollect)
             {
-                this.lookUp = lu;
+                this.lookUp = lookUp;
                 this.poolCollect = poolCollect;
             }
 
@@ -224,7 +224,7 @@ namespace CALNORIX
                     }
                     else
                     {
-                        GameObject go = Object.Instantiate(clone) as GameObject;
+                        GameObject go = Object.Instantiate(clone);
                         go.name = clone.name;
                         lookUp.Add(go, this);
                         return go;
@@ -470,8 +470,8 @@ namespace CALNORIX
                 while (node != null)
                 {
                     next = node.Next;
-                    PoolWaitCreate pwg = node.Value;
-                    if (!pwg.Update())
+                    PoolWaitCreate pwc = node.Value;
+                    if (!pwc.Update())
                     {
                         waitCreatePool.Remove(node);
                     }
