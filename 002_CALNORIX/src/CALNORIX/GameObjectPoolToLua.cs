@@ -173,8 +173,8 @@ namespace CALNORIX
             GameObject obj = LuaObjectPool.singleton().GetGameObject(objHandle);
             if (obj != null)
             {
-                GameObject obj2 = MonoSingleton<GameObjectPool>.Singleton().Get(obj);
-                return (obj2 == null) ? ToLuaAccelerator.NULL : LuaObjectPool.singleton().NewGameObject(obj2, ToLuaAccelerator.NULL);
+                GameObject instance = MonoSingleton<GameObjectPool>.Singleton().Get(obj);
+                return (instance == null) ? ToLuaAccelerator.NULL : LuaObjectPool.singleton().NewGameObject(instance, ToLuaAccelerator.NULL);
             }
             return ToLuaAccelerator.NULL;
         }
@@ -206,8 +206,8 @@ namespace CALNORIX
             Transform parent = LuaObjectPool.singleton().GetTransform(parentHandle);
             if (obj != null)
             {
-                GameObject obj2 = MonoSingleton<GameObjectPool>.Singleton().Get(obj, parent);
-                return (obj2 == null) ? ToLuaAccelerator.NULL : LuaObjectPool.singleton().NewGameObject(obj2, ToLuaAccelerator.NULL);
+                GameObject instance = MonoSingleton<GameObjectPool>.Singleton().Get(obj, parent);
+                return (instance == null) ? ToLuaAccelerator.NULL : LuaObjectPool.singleton().NewGameObject(instance, ToLuaAccelerator.NULL);
             }
             return ToLuaAccelerator.NULL;
         }
