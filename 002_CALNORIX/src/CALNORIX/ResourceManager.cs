@@ -73,9 +73,7 @@ namespace CALNORIX
     
     		for (int i = 0; i != residentBundleNames.Length; ++i)
     		{
-    			var ab = AssetManager.LoadBundleSync(residentBundleNames[i]);
-    
-    			residentBundles[i] = ab;
+    			residentBundles[i] = AssetManager.LoadBundleSync(residentBundleNames[i]);
     
     		}
     
@@ -128,9 +126,9 @@ namespace CALNORIX
     	public Object LoadObjectSync(string path)
     	{
     
-    		AssetID at = pathToAssetID(path);
+    		AssetID assetID = pathToAssetID(path);
     
-    		return AssetManager.LoadObjectSync(at.BundleName, at.AssetName, typeof(Object));
+    		return AssetManager.LoadObjectSync(assetID.BundleName, assetID.AssetName, typeof(Object));
     	}
     
     	static Dictionary<string, AssetID> s_AssetMap = new Dictionary<string, AssetID>();
