@@ -59,10 +59,9 @@ namespace CALNORIX {
 			if(obj != null && obj is GameObject)
 			{
 				GameObject reObj = (obj as GameObject);
-				bool b = instance.intToBool();
-				if(b)
+				if(instance.intToBool())
 				{
-					reObj = GameObject.Instantiate( reObj) as GameObject;
+					reObj = GameObject.Instantiate( reObj);
 					reObj.name = obj.name;
 				}
 				int reHandle = LuaObjectPool.singleton().NewGameObject(reObj);
@@ -95,10 +94,9 @@ namespace CALNORIX {
 				if(obj != null && obj is GameObject)
 				{
 					GameObject reObj = (obj as GameObject);
-					bool b = instance.intToBool();
-					if(b)
+					if(instance.intToBool())
 					{
-						reObj = GameObject.Instantiate( reObj) as GameObject;
+						reObj = GameObject.Instantiate( reObj);
 						reObj.name = obj.name;
 					}
 					int reHandle = LuaObjectPool.singleton().NewGameObject(reObj);
@@ -158,7 +156,7 @@ namespace CALNORIX {
 			GameObject gObj = obj as GameObject;
 			if(instance.intToBool())
 			{
-				gObj = GameObject.Instantiate( gObj) as GameObject;
+				gObj = GameObject.Instantiate( gObj);
 				gObj.name = obj.name;
 			}
 			return LuaObjectPool.singleton().NewGameObject(gObj);
