@@ -337,8 +337,7 @@ namespace CALNORIX
                 RenderCamerHolder.m_camera.Add(s_renderCamerHolder.gameObject);
             }
             RenderCamerHolder.SetLight();
-            var fix_rate = uvRate;
-            m_uiTexture.uvRect = new Rect(fix_rate / 2, 0, 1 - fix_rate, 1);
+            m_uiTexture.uvRect = new Rect(uvRate / 2, 0, 1 - uvRate, 1);
             m_renderCamera = rendercamera;
             destory_renderCamerHolder = s_renderCamerHolder;
             UIEventListener listener = UIEventListener.Get( tex_owner );

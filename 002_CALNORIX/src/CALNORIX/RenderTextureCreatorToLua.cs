@@ -14,10 +14,9 @@ namespace CALNORIX
             {
                 uiObj = LuaObjectPool.singleton().GetGameObject(objHandle);
             }
-            float cameraSize = uvRate / 10.0f;
-            RenderTextureCreator rn = RenderTextureCreator.create(uiObj, type, size, 0, 0, cameraSize);
-            int jiObje = GameObjectToLua.GetComponent(objHandle, 34);
-            return jiObje;
+            float rate = uvRate / 10.0f;
+            RenderTextureCreator.create(uiObj, type, size, 0, 0, rate);
+            return GameObjectToLua.GetComponent(objHandle, 34);
         }
 
         public static void SetRenderTextureParam(int comHandle, int antiAliasing, int rendertextureformat, int depthbuffer, int wrapmode, int filtermodel)
