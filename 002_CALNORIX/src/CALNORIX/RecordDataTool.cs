@@ -27,8 +27,8 @@ namespace CALNORIX
        //开始录音
        public static void StartRecord(AudioSource audio)
        {
-            string[] s = Microphone.devices;
-            if (s.Length == 0)
+            string[] devices = Microphone.devices;
+            if (devices.Length == 0)
             {
                 Debug.LogError("没有设备");
                 return;
@@ -91,21 +91,21 @@ namespace CALNORIX
             }
             // Each two bytes form one sample, so an odd trailing byte is ignored; BitConverter
             // uses the machine's byte order, matching GetClipData.
-            float[] f = new float[data.Length / 2];
+            float[] samples = new float[data.Length / 2];
             float MAX_LIMIT = short.MaxValue;//最大值
-            for (var i = 0; i < f.Length; i++)
+            for (var i = 0; i < samples.Length; i++)
             {
                 var d = new byte[2];
                 d[0] = data[i * 2];
                 d[1] = data[i * 2+1];
                 short v = BitConverter.ToInt16(d, 0);
                 // Scales back into roughly -1 to 1; for example, 16383 becomes about 0.49998.
-                f[i] = (float)v / MAX_LIMIT;
+                samples[i] = (float)v / MAX_LIMIT;
             }
             // The rebuilt clip is always mono at Frequency, whatever the layout of the recorded
             // clip.
-            audio.clip = AudioClip.Create("PlayRecordClip", f.Length, 1, Frequency, false);
-            audio.clip.SetData(f, 0);
+            audio.clip = AudioClip.Create("PlayRecordClip", samples.Length, 1, Frequency, false);
+            audio.clip.SetData(samples, 0);
            
         }
 
@@ -183,16 +183,16 @@ namespace CALNORIX
                 return false;
             }
             Debug.LogError("压缩前长度：" + data.Length);
-            byte[] data2= ZipTool.BZIP2Compress(data, 5);
-            int first = data2.Length;
+            byte[] compressed= ZipTool.BZIP2Compress(data, 5);
+            int compressedLength = compressed.Length;
             // The compressed length is stored as a 4-byte int before the payload so ReadFile knows
             // how many bytes to read.
-            byte[] firstBytes = BitConverter.GetBytes(first);
-            Debug.LogError("压缩字节流长度：" + first);
+            byte[] lengthBytes = BitConverter.GetBytes(compressedLength);
+            Debug.LogError("压缩字节流长度：" + compressedLength);
             using (var stream = new FileStream(filepath, FileMode.OpenOrCreate))
             {
-                stream.Write(firstBytes, 0, 4);
-                stream.Write(data2, 0, first);
+                stream.Write(lengthBytes, 0, 4);
+                stream.Write(compressed, 0, compressedLength);
             }
             return true;
         }
@@ -212,17 +212,17 @@ namespace CALNORIX
             {
                 using (var sr = new BufferedStream(stream))
                 {
-                    byte[] sum = new byte[4];
+                    byte[] lengthBytes = new byte[4];
                     // Expects the layout Save writes: a 4-byte length, then that many compressed
                     // bytes.
-                    sr.Read(sum, 0, 4);
-                    int first =  BitConverter.ToInt32(sum, 0);
-                    byte[] data2 = new byte[first];
-                    Debug.LogError("读取压缩数据长度：" + first);
-                    sr.Read(data2, 0, first);
+                    sr.Read(lengthBytes, 0, 4);
+                    int compressedLength =  BitConverter.ToInt32(lengthBytes, 0);
+                    byte[] compressed = new byte[compressedLength];
+                    Debug.LogError("读取压缩数据长度：" + compressedLength);
+                    sr.Read(compressed, 0, compressedLength);
                    
                     //解压
-                    data = ZipTool.BZIP2DeCompress(data2);
+                    data = ZipTool.BZIP2DeCompress(compressed);
                     Debug.LogError("解压后数据长度：" + data.Length);
 
                 }
