@@ -6,10 +6,10 @@ namespace CALNORIX
 {
     public class PanelManagerToLua
     {
-        public static void CacheFontCharactersFromLabel(int label)
+        public static void CacheFontCharactersFromLabel(int labelHandle)
         {
-            UILabel lb = LuaObjectPool.singleton().GetComponent(label) as UILabel;
-            MonoSingleton<PanelManager>.Singleton().CacheFontCharacters(lb.trueTypeFont);
+            UILabel label = LuaObjectPool.singleton().GetComponent(labelHandle) as UILabel;
+            MonoSingleton<PanelManager>.Singleton().CacheFontCharacters(label.trueTypeFont);
         }
     }
 }
