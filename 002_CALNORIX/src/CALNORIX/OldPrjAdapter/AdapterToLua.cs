@@ -83,8 +83,7 @@ namespace CALNORIX.OldPrjAdapter
         /// <returns></returns>
         public static int utf8FontCount(string utf8)
         {
-            int len = Encoding.UTF8.GetBytes(utf8).Length;
-            return len;
+            return Encoding.UTF8.GetBytes(utf8).Length;
         }
 
         // and
@@ -150,8 +149,7 @@ namespace CALNORIX.OldPrjAdapter
             {
                 max_count--;
             }
-            string result = System.Text.Encoding.UTF8.GetString(strByte, 0, max_count);
-            return result;
+            return System.Text.Encoding.UTF8.GetString(strByte, 0, max_count);
         }
 
         public static string GetStringByData(byte[] data)
@@ -171,8 +169,7 @@ namespace CALNORIX.OldPrjAdapter
 
 		public static string GetCachePath()
 		{
-			string cachePath = Application.persistentDataPath;
-			return cachePath;
+			return Application.persistentDataPath;
 		}
 
 		public static int GetFileKey(string path)
@@ -184,15 +181,13 @@ namespace CALNORIX.OldPrjAdapter
 
 			using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read))
 			{
-				int key = (int)file.Length;
-				return key;
+				return (int)file.Length;
 			}
 		}
 
 		public static int GetBatteryLevel()
 		{
-			int level = DeviceTool.GetBatteryLevel();
-			return level;
+			return DeviceTool.GetBatteryLevel();
 		}
 
 		public static void InitBugly()
@@ -205,36 +200,28 @@ namespace CALNORIX.OldPrjAdapter
 		public static string ChangeToBase64(string str)
 		{
 			byte[] byteStr = Encoding.Default.GetBytes(str);
-			string strBase64 = Convert.ToBase64String(byteStr);
-			return strBase64;
+			return Convert.ToBase64String(byteStr);
 		}
 
 		public static string B64ToString(string b64_str)
 		{
 			byte[] byteCode = Convert.FromBase64String(b64_str);
-			string origStr = Encoding.Default.GetString(byteCode);
-			return origStr;
+			return Encoding.Default.GetString(byteCode);
 		}
 		//获取机器码
 		public static string UniqueIdentifier()
 		{
-			string id = SystemInfo.deviceUniqueIdentifier;
-
-			return id ?? string.Empty;
+			return SystemInfo.deviceUniqueIdentifier ?? string.Empty;
 		}
 		//获取设备ID
 		public static string GetDeviceId()
 		{
-            string id = " 0";
-
-			return id;
+			return " 0";
 		}
 		//获取设备机型
 		public static string GetDeviceModel()
 		{
-			string dev = SystemInfo.deviceModel;
-
-			return dev;
+			return SystemInfo.deviceModel;
 		}
 
 		public static string GetLocalIPAddress()
