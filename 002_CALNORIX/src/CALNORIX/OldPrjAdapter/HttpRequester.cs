@@ -183,8 +183,7 @@ namespace CALNORIX.OldPrjAdapter
 		
         public static HttpRequester create()
         {
-            HttpRequester _httpReq = new HttpRequester();
-            return _httpReq;
+            return new HttpRequester();
         }
 		
     }

@@ -161,10 +161,9 @@ namespace CALNORIX.OldPrjAdapter
                 return;
             }
             m_write_count++;
-            byte[] byteData = data;
             for (int i = 0; i < typeSize; ++i)
             {
-                this.m_send_msg[this.m_send_msg_body_index + i] = byteData[i];
+                this.m_send_msg[this.m_send_msg_body_index + i] = data[i];
             }
 
             this.m_send_msg_body_index += data.Length;
@@ -289,9 +288,7 @@ namespace CALNORIX.OldPrjAdapter
 
 		public bool Send(uint netid) 
         {
-			bool ret = netMgr.send(netid, m_send_msg_type, m_send_msg, m_send_msg_body_index);
-
-			return ret;
+			return netMgr.send(netid, m_send_msg_type, m_send_msg, m_send_msg_body_index);
         }
         #endregion
 

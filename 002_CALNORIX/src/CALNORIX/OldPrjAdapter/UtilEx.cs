@@ -34,8 +34,7 @@ namespace CALNORIX.OldPrjAdapter
             {
                 return string.Empty;
             }
-            string data = File.ReadAllText(filepath);
-            return data;
+            return File.ReadAllText(filepath);
         }
 
         public static string getDataPath()
