@@ -71,13 +71,13 @@ namespace CALNORIX{
 
             // A missing TerHeight entry is logged as an error by GetGameObjectData and otherwise
             // leaves m_HeightData null.
-            GameObject tercount = GetGameObjectData("TerHeight");
-            if (tercount != null)
+            GameObject terheight = GetGameObjectData("TerHeight");
+            if (terheight != null)
             {
-                if (tercount.transform.childCount != 0)
+                if (terheight.transform.childCount != 0)
                 {
                     m_HeightData = new List<HeightData>();
-                    var con = tercount.transform;
+                    var con = terheight.transform;
                     for (int i = 0; i != con.childCount; i++)
                     {
                         var child = con.GetChild(i);
