@@ -69,11 +69,11 @@ namespace CALNORIX
 
             // Scale is truncated to int and both ends are included, e.g. an x scale of 256.7 gives
             // columns 0 through 256.
-            int terSizeY = (int)tersizegameobj.transform.localScale.x;
+            int terSizeX = (int)tersizegameobj.transform.localScale.x;
             int terSizeZ = (int)tersizegameobj.transform.localScale.z;
             heightData = new XToY();
             int mask = LayerMask.GetMask(LayerMask.LayerToName(this.gameObject.layer));
-            for (int xIndex = 0; xIndex <= terSizeY; xIndex++)
+            for (int xIndex = 0; xIndex <= terSizeX; xIndex++)
 			{
                 YToHeight yToHeight = new YToHeight();
                 for (int zIndex = 0; zIndex <= terSizeZ; zIndex++)
