@@ -16,14 +16,12 @@ namespace CALNORIX
 			{
 				return ToLuaAccelerator.NULL;
 			}
-			int reHandle = LuaObjectPool.singleton().NewGameObject(data);
-			return reHandle;
+			return LuaObjectPool.singleton().NewGameObject(data);
 		}
 		public static Vector3 GetVector3Data(string key)
 		{
 			SceneDataHolder instance = SceneDataHolder.singleton ();
-			Vector3 data = instance.GetVector3Data (key);
-			return data;
+			return instance.GetVector3Data (key);
 		}
 	}
 

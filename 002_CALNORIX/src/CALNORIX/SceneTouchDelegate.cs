@@ -134,7 +134,6 @@ namespace CALNORIX{
                 return Vector3.zero;
             }
 
-            Camera cam = Camera.main;
             if(Camera.main == null)
             {
                 touchObj = null;
