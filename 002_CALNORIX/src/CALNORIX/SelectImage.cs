@@ -154,9 +154,7 @@ namespace CALNORIX
 
             if (value != null)
             {
-                int x = cut_X;
-                int y = cut_Y;
-                img_tex = new Texture2D(x, y);
+                img_tex = new Texture2D(cut_X, cut_Y);
                 img_tex.LoadImage(value);
                 img_tex = ScaleTexture(img_tex, cut_X, cut_Y);
 
@@ -186,7 +184,7 @@ namespace CALNORIX
                 UnityEngine.Debug.LogError("路径不能为空！");
                 return;
             }
-            byte[] value = (byte[])img_tex.EncodeToPNG();
+            byte[] value = img_tex.EncodeToPNG();
 
             using (FileStream fs = new FileStream(filepath, FileMode.Create))
             {
@@ -204,7 +202,7 @@ namespace CALNORIX
         /// <returns></returns>
         public static Texture2D CutTexture(Texture2D source)
         {
-            Texture2D nTex = new Texture2D((int)source.width, (int)source.height, TextureFormat.RGBA32, false);
+            Texture2D nTex = new Texture2D(source.width, source.height, TextureFormat.RGBA32, false);
             var oneW = 1f / nTex.width;
             var oneH = 1f / nTex.height;
             for (int i = 0; i < nTex.height; i++)

@@ -68,7 +68,7 @@ namespace CALNORIX
         public static void SaveTexture(Texture2D tex, string path)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            byte[] value = (byte[])tex.EncodeToPNG();
+            byte[] value = tex.EncodeToPNG();
             FileTool.WriteFile(value, path);
         }
 

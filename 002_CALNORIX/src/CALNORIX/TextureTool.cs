@@ -15,7 +15,7 @@ namespace CALNORIX
         /// <returns></returns>
         public static Texture2D CutTexture(Texture2D source, float radius = .5f)
         {
-            Texture2D nTex = new Texture2D((int)source.width, (int)source.height, TextureFormat.RGBA32, false);
+            Texture2D nTex = new Texture2D(source.width, source.height, TextureFormat.RGBA32, false);
             var oneW = 1f / nTex.width;
             var oneH = 1f / nTex.height;
             float radiusMul = radius * radius;
