@@ -15,24 +15,20 @@ namespace CALNORIX
 
 		public static Texture2D CutTexture(Texture2D tex ,float radius = 0.5f)
 		{
-			Texture2D reData = TextureTool.CutTexture (tex, radius);
-			return reData;
+			return TextureTool.CutTexture (tex, radius);
 		}
 		public static Texture2D ScaleTexture(Texture2D tex ,int target_width ,int target_height)
 		{
-			Texture2D reData = TextureTool.ScaleTexture (tex, target_width, target_height);
-			return reData;
+			return TextureTool.ScaleTexture (tex, target_width, target_height);
 		}
 
 		public static byte[] GetDataPNG(Texture2D tex)
 		{
-			byte[] data = tex.EncodeToPNG ();
-			return data;
+			return tex.EncodeToPNG ();
 		}
 		public static byte[] GetDataJPG(Texture2D tex)
 		{
-			byte[] data = tex.EncodeToJPG ();
-			return data;
+			return tex.EncodeToJPG ();
 		}
 
 		public static void SetData(Texture2D tex , byte[] data)
