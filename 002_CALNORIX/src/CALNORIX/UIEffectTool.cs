@@ -192,7 +192,7 @@ namespace CALNORIX
             m_Destroyed = true;
         }
         //播放特效
-        public string PlayEffect(string key, bool b, GameObject parent, GameObject panel, LuaInterface.LuaFunction func, bool enable, GameObject root_panel = null)
+        public string PlayEffect(string key, bool play, GameObject parent, GameObject panel, LuaInterface.LuaFunction func, bool enable, GameObject root_panel = null)
         {
             for (int i = 0; i != effectObjs.Length; i++)
             {
@@ -202,7 +202,7 @@ namespace CALNORIX
                     //---类型为begin的特效可以直接播放---
                     if (effectObjs[i].type == LoadType.Begin)
                     {
-                        if (b)
+                        if (play)
                         {
                             effectObjs[i].loadcomeffect.Reset();
                             effectObjs[i].loadcomeffect.Play();
@@ -222,7 +222,7 @@ namespace CALNORIX
                         {
                             if (key == LoadCompeleteEffect[k])
                             {
-                                if (b)
+                                if (play)
                                 {
                                     effectObjs[i].loadcomeffect.Reset();
                                     effectObjs[i].loadcomeffect.Play();
@@ -263,7 +263,7 @@ namespace CALNORIX
                             //加载期间重复播放的 不再实例化 只改变已加载特效的状态
                             if (LoadCompeleteEffect.Contains(key))
                             {
-                                PlayEffect(key, b, parent, panel, func, enable, root_panel);
+                                PlayEffect(key, play, parent, panel, func, enable, root_panel);
                                 return;
                             }
                             if (effectObjs[i].root == null)
@@ -345,7 +345,7 @@ namespace CALNORIX
                             //偏移值
                             pane_.m_RenderQueueOffset = effectObjs[i].paneloffset;
 
-                            if (b)
+                            if (play)
                             {
                                 effectObjs[i].loadcomeffect.Reset();
                                 effectObjs[i].loadcomeffect.Play();
@@ -374,7 +374,7 @@ namespace CALNORIX
                         //已经加载且预制件已保存过
                         if (PreEffectData.ContainsKey(key))
                         {
-                            if (b)
+                            if (play)
                             {
                                 //添加播放结束的监听事件
                                 PreEffectData[key].Reset();
@@ -497,7 +497,7 @@ namespace CALNORIX
 
                                 PreEffectData[changekey_] = eff_;
 
-                                if (b)
+                                if (play)
                                 {
                                     if (func != null)
                                     {
@@ -637,7 +637,7 @@ namespace CALNORIX
 
                                 PreEffectData[changekey_] = eff_;
 
-                                if (b)
+                                if (play)
                                 {
                                     if (func != null)
                                     {
@@ -670,7 +670,7 @@ namespace CALNORIX
             //key 有可能是预加载状态下原key的改变值
             if (PreEffectData.ContainsKey(key))
             {
-                if (b)
+                if (play)
                 {
                     //添加播放结束的监听事件
                     PreEffectData[key].Reset();
