@@ -18,17 +18,17 @@ namespace CALNORIX
 
 			bool enable_b = enable.intToBool ();
 			GameObject refGameObj = null;
-			if(objHandle != 0)
+			if(objHandle != ToLuaAccelerator.NULL)
 			{
 				refGameObj = LuaObjectPool.singleton().GetGameObject(objHandle);
 			}
 			GameObject panelGameObj = null;
-			if(panelHandle != 0)
+			if(panelHandle != ToLuaAccelerator.NULL)
 			{
 				panelGameObj = LuaObjectPool.singleton().GetGameObject(panelHandle);
 			}
 			GameObject rootObj = null;
-			if(rootHandle != 0)
+			if(rootHandle != ToLuaAccelerator.NULL)
 			{
 				rootObj = LuaObjectPool.singleton ().GetGameObject (rootHandle);
 			}
