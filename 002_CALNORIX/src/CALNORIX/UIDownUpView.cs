@@ -117,9 +117,9 @@ namespace CALNORIX
             if (is_reposition)
             {
                 m_table.Reposition();
-                List<Transform> tmp = m_table.GetChildList();
+                List<Transform> children = m_table.GetChildList();
                 table_height = 0;
-                foreach (var item in tmp)
+                foreach (var item in children)
                 {
                     table_height += item.GetComponent<UIWidget>().height;
                 }
