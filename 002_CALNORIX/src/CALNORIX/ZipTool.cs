@@ -81,8 +81,7 @@ namespace CALNORIX
             ms.Close();
             outStream.Close();
 
-            byte[] data = outStream.ToArray();
-            return data;
+            return outStream.ToArray();
         }
         public static byte[] GZIPCompress(byte[] data)
         {
