@@ -7,20 +7,20 @@ namespace WelveZo
 {
     public class DoTweenToLua
     {
-        public static void DoMove(int handle, Vector3 from, Vector3 to, float time, LuaFunction func1, LuaFunction func2,
+        public static void DoMove(int handle, Vector3 from, Vector3 to, float time, LuaFunction playFunc, LuaFunction completeFunc,
             int easetype,float overshoot = 0.70158f)
         {
             Transform tran = LuaObjectPool.singleton().GetTransform(handle);
             tran.position = from;
             Tweener tween = tran.DOMove(to, time);
             tween.SetEase(GetEaseType(easetype),overshoot);
-            if (func1 != null)
+            if (playFunc != null)
             {
-                tween.onPlay = delegate { func1.Call(); };
+                tween.onPlay = delegate { playFunc.Call(); };
             }
-            if (func2 != null)
+            if (completeFunc != null)
             {
-                tween.onComplete = delegate { func2.Call(); };
+                tween.onComplete = delegate { completeFunc.Call(); };
             }
             tween.onKill = delegate
             {
@@ -28,21 +28,21 @@ namespace WelveZo
             };
         }
 
-        public static void DoLocalMove(int handle, Vector3 from, Vector3 to, float time, LuaFunction func1,
-            LuaFunction func2, int easetype, float overshoot = 0.70158f)
+        public static void DoLocalMove(int handle, Vector3 from, Vector3 to, float time, LuaFunction playFunc,
+            LuaFunction completeFunc, int easetype, float overshoot = 0.70158f)
         {
             Transform tran = LuaObjectPool.singleton().GetTransform(handle);
             tran.localPosition = from;
             Tweener tween = tran.DOLocalMove(to, time);
             tween.SetEase(GetEaseType(easetype),overshoot);
              
-            if (func1 != null)
+            if (playFunc != null)
             {
-                tween.onPlay = delegate { func1.Call(); };
+                tween.onPlay = delegate { playFunc.Call(); };
             }
-            if (func2 != null)
+            if (completeFunc != null)
             {
-                tween.onComplete = delegate { func2.Call(); };
+                tween.onComplete = delegate { completeFunc.Call(); };
             }
             tween.onKill = delegate
             {
@@ -50,7 +50,7 @@ namespace WelveZo
             };
         }
 
-        public static void DoAlpha(int handle, float from, float to, float time, LuaFunction func1, LuaFunction func2,
+        public static void DoAlpha(int handle, float from, float to, float time, LuaFunction playFunc, LuaFunction completeFunc,
             int easetype, float overshoot = 0.70158f)
         {
             Transform tran = LuaObjectPool.singleton().GetTransform(handle);
@@ -58,13 +58,13 @@ namespace WelveZo
             widget.color = new Color(widget.color.r, widget.color.g, widget.color.b, from);
             Tweener tween = DOTween.ToAlpha(() => widget.color, x => widget.color = x, to, time);
             tween.SetEase(GetEaseType(easetype),overshoot);
-            if (func1 != null)
+            if (playFunc != null)
             {
-                tween.onPlay = delegate { func1.Call(); };
+                tween.onPlay = delegate { playFunc.Call(); };
             }
-            if (func2 != null)
+            if (completeFunc != null)
             {
-                tween.onComplete = delegate { func2.Call(); };
+                tween.onComplete = delegate { completeFunc.Call(); };
             }
             tween.onKill = delegate
             {
@@ -72,7 +72,7 @@ namespace WelveZo
             };
         }
 
-        public static void DoScale(int handle, Vector3 from, Vector3 to, float time, LuaFunction func1, LuaFunction func2,
+        public static void DoScale(int handle, Vector3 from, Vector3 to, float time, LuaFunction playFunc, LuaFunction completeFunc,
             int easetype,float overshoot = 0.70158f)
         {
             Transform tran = LuaObjectPool.singleton().GetTransform(handle);
@@ -80,13 +80,13 @@ namespace WelveZo
             Tweener tween = tran.DOScale(to, time);
             tween.SetEase(GetEaseType(easetype),overshoot);
 
-            if (func1 != null)
+            if (playFunc != null)
             {
-                tween.onPlay = delegate { func1.Call(); };
+                tween.onPlay = delegate { playFunc.Call(); };
             }
-            if (func2 != null)
+            if (completeFunc != null)
             {
-                tween.onComplete = delegate { func2.Call(); };
+                tween.onComplete = delegate { completeFunc.Call(); };
             }
             tween.onKill = delegate
             {
@@ -94,7 +94,7 @@ namespace WelveZo
             };
         }
 
-        public static void DoRotate(int handle, Vector3 from, Vector3 to, float time, LuaFunction func1, LuaFunction func2,
+        public static void DoRotate(int handle, Vector3 from, Vector3 to, float time, LuaFunction playFunc, LuaFunction completeFunc,
             int rotateMode,float overshoot = 0.70158f)
         {
             Transform tran = LuaObjectPool.singleton().GetTransform(handle);
@@ -102,13 +102,13 @@ namespace WelveZo
 
             Tweener tween = tran.DOLocalRotate(to, time, GetRotateMode(rotateMode));
 
-            if (func1 != null)
+            if (playFunc != null)
             {
-                tween.onPlay = delegate { func1.Call(); };
+                tween.onPlay = delegate { playFunc.Call(); };
             }
-            if (func2 != null)
+            if (completeFunc != null)
             {
-                tween.onComplete = delegate { func2.Call(); };
+                tween.onComplete = delegate { completeFunc.Call(); };
             }
             tween.onKill = delegate
             {
@@ -117,20 +117,20 @@ namespace WelveZo
         }
 
         public static void DoLocalMovePath(int handle, Vector3 pos1, Vector3 pos2, Vector3 pos3, float time,
-            LuaFunction func1, LuaFunction func2, int pathType, float overshoot = 0.70158f)
+            LuaFunction playFunc, LuaFunction completeFunc, int pathType, float overshoot = 0.70158f)
         {
             Transform tran = LuaObjectPool.singleton().GetTransform(handle);
             Vector3[] Points = new[] { pos1, pos2, pos3 };
             tran.localPosition = pos1;
             Tweener tween = tran.DOLocalPath(Points, time, GetPathType(pathType), PathMode.Full3D);
 
-            if (func1 != null)
+            if (playFunc != null)
             {
-                tween.onPlay = delegate { func1.Call(); };
+                tween.onPlay = delegate { playFunc.Call(); };
             }
-            if (func2 != null)
+            if (completeFunc != null)
             {
-                tween.onComplete = delegate { func2.Call(); };
+                tween.onComplete = delegate { completeFunc.Call(); };
             }
             tween.onKill = delegate
             {
