@@ -28,7 +28,7 @@ namespace WelveZo
         /// <summary>
         /// Sentinel returned when a camera is missing; it lies far outside the visible area.
         /// </summary>
-        Vector3 v3 = new Vector3(10000, 10000, 10000);
+        Vector3 offScreenPos = new Vector3(10000, 10000, 10000);
 
         void Awake()
         {
@@ -149,9 +149,9 @@ namespace WelveZo
                 }
 
                 //规避bug，如果遇到跟随还在相机视野范围内的人，位置更新不了的问题
-                if (cacheTransform.localPosition == v3)
+                if (cacheTransform.localPosition == offScreenPos)
                 {
-                    // A position equal to v3 means an earlier conversion had no camera; resyncing
+                    // A position equal to offScreenPos means an earlier conversion had no camera; resyncing
                     // here retries once a camera exists.
                     SyncPosition();
                 }
@@ -193,7 +193,7 @@ namespace WelveZo
 
                 if (sceneCamera == null)
                 {
-                    return v3;
+                    return offScreenPos;
                 }
             }
 
@@ -202,7 +202,7 @@ namespace WelveZo
                 uiCamera = UICamera.currentCamera;
                 if (uiCamera == null)
                 {
-                    return v3;
+                    return offScreenPos;
                 }
             }
 
