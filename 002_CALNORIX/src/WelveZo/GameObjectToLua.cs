@@ -41,7 +41,7 @@ namespace WelveZo
 			GameObject obj = LuaObjectPool.singleton().GetGameObject(handle);
 			int resultHandle = ToLuaAccelerator.NULL;
 			if (obj != null){
-				GameObject insObj = (GameObject)GameObject.Instantiate(obj);
+				GameObject insObj = GameObject.Instantiate(obj);
 				insObj.name = obj.name;
 				resultHandle = LuaObjectPool.singleton().NewGameObject(insObj, ToLuaAccelerator.NULL);
 			}
@@ -55,7 +55,7 @@ namespace WelveZo
 			int resultHandle = ToLuaAccelerator.NULL;
 
 			if (obj != null){
-				GameObject insObj = (GameObject)GameObject.Instantiate(obj);
+				GameObject insObj = GameObject.Instantiate(obj);
 				resultHandle = LuaObjectPool.singleton().NewGameObject(insObj, parent);
 				Transform parentTransform = LuaObjectPool.singleton().GetTransform(parent);
 				Transform objTransform = insObj.transform;
@@ -79,7 +79,7 @@ namespace WelveZo
 
 		public static int InstantiateByBrother(int handle, int brother){
 			GameObject obj = LuaObjectPool.singleton().GetGameObject(handle);
-			GameObject insObj = (GameObject)GameObject.Instantiate(obj);
+			GameObject insObj = GameObject.Instantiate(obj);
 			int resultHandle = LuaObjectPool.singleton().NewGameObject(insObj, ToLuaAccelerator.NULL);
 			Transform brotherTransform = LuaObjectPool.singleton().GetTransform(brother);
 			Transform objTransform = insObj.transform;
@@ -482,10 +482,10 @@ namespace WelveZo
 			return max;
 		}
 
-        public static int[] GetComponentInChildren(int handle, int type, int includeInactive)
+        public static int[] GetComponentInChildren(int handle, int comTypeId, int includeInactive)
         {
             GameObject obj = LuaObjectPool.singleton().GetGameObject(handle);
-            Type comType = getType(type);
+            Type comType = getType(comTypeId);
             bool isIncludeInactive = ToLuaAccelerator.intToBool(includeInactive);
             Component[] components = obj.GetComponentsInChildren(comType, isIncludeInactive);
             if (components == null || components.Length == 0)
@@ -501,9 +501,9 @@ namespace WelveZo
             }
         }
 
-        public static int[] GetComponentInChildren(int handle, int type)
+        public static int[] GetComponentInChildren(int handle, int comTypeId)
         {
-            return GetComponentInChildren(handle, type, ToLuaAccelerator.boolToInt(false));
+            return GetComponentInChildren(handle, comTypeId, ToLuaAccelerator.boolToInt(false));
         }
 
         public static int GetChild(int handle, int index)
@@ -587,12 +587,12 @@ namespace WelveZo
             }
             else
             {
-                int[] comHandles = new int[components.Length];
+                int[] objHandles = new int[components.Length];
                 for (int i = 0; i != components.Length; ++i)
                 {
-                    comHandles[i] = LuaObjectPool.singleton().GetGameObjectHandle(components[i].gameObject, ToLuaAccelerator.NULL);
+                    objHandles[i] = LuaObjectPool.singleton().GetGameObjectHandle(components[i].gameObject, ToLuaAccelerator.NULL);
                 }
-                return comHandles;
+                return objHandles;
             }
         }
 
@@ -601,12 +601,12 @@ namespace WelveZo
            
             if (objs != null)
             {
-                bool isInvisible = ToLuaAccelerator.intToBool(active);
+                bool isActive = ToLuaAccelerator.intToBool(active);
                 foreach (GameObject obj in objs)
                 {
                     if (null != obj)
                     {
-                        obj.SetActive(isInvisible);
+                        obj.SetActive(isActive);
                     }
                 }
             }
