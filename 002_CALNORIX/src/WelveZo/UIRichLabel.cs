@@ -63,19 +63,19 @@ namespace WelveZo
             GameObject go = new GameObject(m_Widgets.Count.ToString());
             Transform t = go.transform;
             t.parent = m_Tran;
-			UILabel label2 = go.AddComponent<UILabel>();
+			UILabel newLabel = go.AddComponent<UILabel>();
 
             if (s_Font != null)
             {
-				label2.trueTypeFont = s_Font;
+				newLabel.trueTypeFont = s_Font;
 			}
-            label2.overflowMethod = UILabel.Overflow.ResizeFreely;
-            label2.color = color;
-            label2.fontSize = size;
-            label2.depth = this.depth + 10000;
-            label2.text = text;
+            newLabel.overflowMethod = UILabel.Overflow.ResizeFreely;
+            newLabel.color = color;
+            newLabel.fontSize = size;
+            newLabel.depth = this.depth + 10000;
+            newLabel.text = text;
 
-			m_Widgets.Add(label2);
+			m_Widgets.Add(newLabel);
 
             table.Reposition();
 		}
