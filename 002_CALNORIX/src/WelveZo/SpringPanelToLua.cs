@@ -3,9 +3,9 @@ using UnityEngine;
 namespace WelveZo
 {
     public class SpringPanelToLua : ComponentToLua<SpringPanel> {
-        public static void BeginMove(int comHandle, Vector3 v,int sth) {
-            GameObject go = LuaObjectPool.singleton().GetGameObject(comHandle);
-            SpringPanel.Begin(go, v, sth);
+        public static void BeginMove(int handle, Vector3 pos,int strength) {
+            GameObject go = LuaObjectPool.singleton().GetGameObject(handle);
+            SpringPanel.Begin(go, pos, strength);
         }
     }
 }
