@@ -4,7 +4,7 @@ namespace WelveZo
 {
     public class UITextureToLua : ComponentToLua<UITexture>
     {
-        static Rect ret = new Rect();
+        static Rect s_UVRect = new Rect();
 
 
         //把mainTexture给UITexture
@@ -61,8 +61,8 @@ namespace WelveZo
         public static void SetUVRect(int comHandle, float x, float y, float width, float height)
         {
             UITexture bindcom = GetCom(comHandle);
-            ret.Set(x, y, width, height);
-            bindcom.uvRect = ret;
+            s_UVRect.Set(x, y, width, height);
+            bindcom.uvRect = s_UVRect;
 
         }
         public static void GetUVRect(int comHandle, out float x, out float y, out float width, out float height)
