@@ -24,14 +24,14 @@ namespace WelveZo
         {
             // Sets only x and y and forces z to 0, so (2, 3) gives a flat (2, 3, 0) box; SetSize
             // keeps the depth.
-            Collider c = GetCom(comHandle);
-            (c as BoxCollider).size = new Vector3(v2.x, v2.y, 0);
+            BoxCollider c = GetCom(comHandle);
+            c.size = new Vector3(v2.x, v2.y, 0);
         }
         public static void SetCenterPosition(int comHandle, Vector3 v3)
         {
             // Same effect as SetCenter below.
-            Collider c = GetCom(comHandle);
-            (c as BoxCollider).center = v3;
+            BoxCollider c = GetCom(comHandle);
+            c.center = v3;
         }
         public static Vector3 GetSize(int comHandle)
         {
