@@ -95,9 +95,7 @@ namespace WelveZo
                 {
                     return ToLuaAccelerator.NULL;
                 }
-                int comHandle = ToLuaAccelerator.NULL;
-                comHandle = AddComponent(com);
-                return comHandle;
+                return AddComponent(com);
             }
             public Component GetComponent(int comHandle)
             {
