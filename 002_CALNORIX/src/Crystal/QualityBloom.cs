@@ -136,13 +136,13 @@ namespace Crystal
         /// With the flag true a missing PostEffectBloom is added to the main camera; with false the
         /// lookup never creates one. Returns null when there is no main camera.
         /// </summary>
-        private static PostEffectBloom getBloom(bool whatever){
+        private static PostEffectBloom getBloom(bool create){
             var main = Camera.main;
             if(main == null){
                 return null;
             }
             var ret = main.gameObject.GetComponent<PostEffectBloom>();
-            if(whatever && ret == null){
+            if(create && ret == null){
                 ret = main.gameObject.AddComponent<PostEffectBloom>();
             }
             return ret;

@@ -27,9 +27,9 @@ namespace Crystal
         }
 
         Dictionary<int, float> floatPropertys;
-        Dictionary<int, float> getFloatPropertys(bool whatever = true)
+        Dictionary<int, float> getFloatPropertys(bool create = true)
         {
-            if (whatever && floatPropertys == null)
+            if (create && floatPropertys == null)
             {
                 floatPropertys = new Dictionary<int, float>();
             }
@@ -37,9 +37,9 @@ namespace Crystal
         }
 
         Dictionary<int, Color> colorPropertys;
-        Dictionary<int, Color> getColorPropertys(bool whatever = true)
+        Dictionary<int, Color> getColorPropertys(bool create = true)
         {
-            if (whatever && colorPropertys == null)
+            if (create && colorPropertys == null)
             {
                 colorPropertys = new Dictionary<int, Color>();
             }
@@ -47,9 +47,9 @@ namespace Crystal
         }
 
         Dictionary<int, Matrix4x4> matrixPropertys;
-        Dictionary<int, Matrix4x4> getMatrixPropertys(bool whatever = true)
+        Dictionary<int, Matrix4x4> getMatrixPropertys(bool create = true)
         {
-            if (whatever && matrixPropertys == null)
+            if (create && matrixPropertys == null)
             {
                 matrixPropertys = new Dictionary<int, Matrix4x4>();
             }
@@ -57,9 +57,9 @@ namespace Crystal
         }
 
         Dictionary<int, Texture> texturePropertys;
-        Dictionary<int, Texture> getTexturePropertys(bool whatever = true)
+        Dictionary<int, Texture> getTexturePropertys(bool create = true)
         {
-            if (whatever && texturePropertys == null)
+            if (create && texturePropertys == null)
             {
                 texturePropertys = new Dictionary<int, Texture>();
             }
@@ -67,9 +67,9 @@ namespace Crystal
         }
 
         Dictionary<int, Vector4> vectorPropertys;
-        Dictionary<int, Vector4> getVectorPropertys(bool whatever = true)
+        Dictionary<int, Vector4> getVectorPropertys(bool create = true)
         {
-            if (whatever && vectorPropertys == null)
+            if (create && vectorPropertys == null)
             {
                 vectorPropertys = new Dictionary<int, Vector4>();
             }
