@@ -107,8 +107,7 @@ public class ActorFlyer : MonoBehaviour {
         }
         else
         {
-            var ret = m_EventDelegate = (System.Action<ActorFlyer, Event>)System.Delegate.Combine(m_EventDelegate, del);
-            return ret;
+            return m_EventDelegate = (System.Action<ActorFlyer, Event>)System.Delegate.Combine(m_EventDelegate, del);
         }
     }
 
