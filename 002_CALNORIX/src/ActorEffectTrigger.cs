@@ -292,7 +292,7 @@ public class ActorEffectTrigger : ActorEventTrigger
             // flight callback in LaunchFlyer instead.
             if (effectType != EffectType.Flyer)
             {
-                var node = effects.AddLast(effect);
+                effects.AddLast(effect);
                 effect.FinishEvent += () => {
 
                     destroyEffect(effect);
@@ -301,7 +301,7 @@ public class ActorEffectTrigger : ActorEventTrigger
             }
             else
             {
-                var node = effects.AddLast(effect);
+                effects.AddLast(effect);
             }
             // Reset runs before each use because the same pooled object can be handed out again.
             effect.Reset();
