@@ -79,15 +79,15 @@ public class SceneEditorMainRoleCon : MonoBehaviour {
             // vertical drop divided by the cosine between ray and down; e.g. a camera at y 60
             // gives h 20, and a ray with dot 0.5 reaches the plane 40 units along.
             float h = cameraPos.y - height;
-            float Cosdown = h / Vector3.Dot(ray.direction.normalized, down);
-            touchPos = ray.GetPoint(Cosdown);
+            float rayDistance = h / Vector3.Dot(ray.direction.normalized, down);
+            touchPos = ray.GetPoint(rayDistance);
             NavMeshHit hit;
-            if (NavMesh.SamplePosition(touchPos, out hit, 10, -1))
+            if (NavMesh.SamplePosition(touchPos, out hit, 10, NavMesh.AllAreas))
             {
-                float cos = cameraPos.y - hit.position.y;
+                float hitDrop = cameraPos.y - hit.position.y;
                 // Rescales the point along the ray to the sampled nav mesh height; e.g. a hit at y
                 // 50 with h 20 gives rate 10/20 = 0.5, halving the distance from the ray origin.
-                float rate = cos / h;
+                float rate = hitDrop / h;
                 //touchpos 点方向*h/hdy+cam
                 touchPos = ray.origin + (touchPos - ray.origin) * rate;
             }
