@@ -18,7 +18,7 @@ namespace Crystal
         [SetCustomDrawerProperty("ReflectionCubemap")]
         private UnreferenceCubmapField reflectionCubemap = new UnreferenceCubmapField();
 
-        public static readonly int QualityObjLayer = 9;
+        public static readonly int QualityObjLayer = CALNORIX.Layers.QualityRole;
 
         /// <summary>
         /// Starts true, so a freshly loaded config counts as changed until a consumer calls

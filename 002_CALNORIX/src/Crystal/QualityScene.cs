@@ -40,7 +40,7 @@ namespace Crystal
         [SetProperty("TopLightPower")]
         private float topLightPower = 1;
 
-        public static readonly int QualityObjLayer = 8;
+        public static readonly int QualityObjLayer = CALNORIX.Layers.QualityScene;
 
         /// <summary>
         /// Starts true, so a newly loaded asset counts as changed; only CleanDirty clears it, so
