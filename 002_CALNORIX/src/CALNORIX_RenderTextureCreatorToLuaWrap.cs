@@ -37,19 +37,19 @@ public class CALNORIX_RenderTextureCreatorToLuaWrap
 		int result;
 		try
 		{
-			// Argument order is width, name, Vector2 size, then id; the count must be exactly four
-			// or a Lua error is raised.
+			// Argument order is object handle, type name, Vector2 size, then UV rate; the count must
+			// be exactly four or a Lua error is raised.
 			ToLua.CheckArgsCount(L, 4);
-			int width = (int)LuaDLL.luaL_checknumber(L, 1);
-			string pName = ToLua.CheckString(L, 2);
+			int objHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			string type = ToLua.CheckString(L, 2);
 			// The size is read with ToVector2 rather than a Check call, unlike the other
 			// arguments.
 			Vector2 size = ToLua.ToVector2(L, 3);
-			int id = (int)LuaDLL.luaL_checknumber(L, 4);
-			int num = CALNORIX.RenderTextureCreatorToLua.create(width, pName, size, id);
+			int uvRate = (int)LuaDLL.luaL_checknumber(L, 4);
+			int comHandle = CALNORIX.RenderTextureCreatorToLua.create(objHandle, type, size, uvRate);
 			// The int result of create is widened to long for lua_pushinteger and is the single
 			// value Lua receives.
-			LuaDLL.lua_pushinteger(L, (long)num);
+			LuaDLL.lua_pushinteger(L, comHandle);
 			result = 1;
 		}
 		catch (Exception e)
@@ -68,12 +68,12 @@ public class CALNORIX_RenderTextureCreatorToLuaWrap
 			// with no range check here.
 			ToLua.CheckArgsCount(L, 6);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			int depth = (int)LuaDLL.luaL_checknumber(L, 2);
-			int format = (int)LuaDLL.luaL_checknumber(L, 3);
-			int readWrite = (int)LuaDLL.luaL_checknumber(L, 4);
-			int filterMode = (int)LuaDLL.luaL_checknumber(L, 5);
-			int antiAliasing = (int)LuaDLL.luaL_checknumber(L, 6);
-			CALNORIX.RenderTextureCreatorToLua.SetRenderTextureParam(id, depth, format, readWrite, filterMode, antiAliasing);
+			int antiAliasing = (int)LuaDLL.luaL_checknumber(L, 2);
+			int renderTextureFormat = (int)LuaDLL.luaL_checknumber(L, 3);
+			int depthBuffer = (int)LuaDLL.luaL_checknumber(L, 4);
+			int wrapMode = (int)LuaDLL.luaL_checknumber(L, 5);
+			int filterMode = (int)LuaDLL.luaL_checknumber(L, 6);
+			CALNORIX.RenderTextureCreatorToLua.SetRenderTextureParam(id, antiAliasing, renderTextureFormat, depthBuffer, wrapMode, filterMode);
 			result = 0;
 		}
 		catch (Exception e)
@@ -90,13 +90,12 @@ public class CALNORIX_RenderTextureCreatorToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 5);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			// Clear flags, background and both masks are truncated to int, so a mask must fit in
-			// an int to arrive intact.
-			int clearFlags = (int)LuaDLL.luaL_checknumber(L, 2);
-			int background = (int)LuaDLL.luaL_checknumber(L, 3);
-			int cullingMask = (int)LuaDLL.luaL_checknumber(L, 4);
-			int lightingMask = (int)LuaDLL.luaL_checknumber(L, 5);
-			CALNORIX.RenderTextureCreatorToLua.SetCameraParam(id, clearFlags, background, cullingMask, lightingMask);
+			// Field of view, far clip plane, start layer and offset are all truncated to int.
+			int fieldOfView = (int)LuaDLL.luaL_checknumber(L, 2);
+			int farClipPlane = (int)LuaDLL.luaL_checknumber(L, 3);
+			int layerStart = (int)LuaDLL.luaL_checknumber(L, 4);
+			int offset = (int)LuaDLL.luaL_checknumber(L, 5);
+			CALNORIX.RenderTextureCreatorToLua.SetCameraParam(id, fieldOfView, farClipPlane, layerStart, offset);
 			result = 0;
 		}
 		catch (Exception e)
@@ -113,12 +112,13 @@ public class CALNORIX_RenderTextureCreatorToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 5);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			string pathName = ToLua.CheckString(L, 2);
-			string name = ToLua.CheckString(L, 3);
-			int layer = (int)LuaDLL.luaL_checknumber(L, 4);
-			// The size is narrowed from a Lua double to float, so very precise values lose digits.
-			float size = (float)LuaDLL.luaL_checknumber(L, 5);
-			CALNORIX.RenderTextureCreatorToLua.AddModel(id, pathName, name, layer, size);
+			string modelPath = ToLua.CheckString(L, 2);
+			string modelName = ToLua.CheckString(L, 3);
+			int enable = (int)LuaDLL.luaL_checknumber(L, 4);
+			// The base height is narrowed from a Lua double to float, so very precise values lose
+			// digits.
+			float baseHeight = (float)LuaDLL.luaL_checknumber(L, 5);
+			CALNORIX.RenderTextureCreatorToLua.AddModel(id, modelPath, modelName, enable, baseHeight);
 			result = 0;
 		}
 		catch (Exception e)
@@ -154,12 +154,12 @@ public class CALNORIX_RenderTextureCreatorToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 5);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			// Zoom is truncated to int, so 1.5 arrives as 1, while size stays a float.
-			int zoom = (int)LuaDLL.luaL_checknumber(L, 2);
-			string pathName = ToLua.CheckString(L, 3);
-			int layer = (int)LuaDLL.luaL_checknumber(L, 4);
-			float size = (float)LuaDLL.luaL_checknumber(L, 5);
-			CALNORIX.RenderTextureCreatorToLua.ShowModel(id, zoom, pathName, layer, size);
+			// The model handle is truncated to int, while the base height stays a float.
+			int modelHandle = (int)LuaDLL.luaL_checknumber(L, 2);
+			string modelName = ToLua.CheckString(L, 3);
+			int enable = (int)LuaDLL.luaL_checknumber(L, 4);
+			float baseHeight = (float)LuaDLL.luaL_checknumber(L, 5);
+			CALNORIX.RenderTextureCreatorToLua.ShowModel(id, modelHandle, modelName, enable, baseHeight);
 			result = 0;
 		}
 		catch (Exception e)
@@ -233,12 +233,12 @@ public class CALNORIX_RenderTextureCreatorToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 4);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			// Only flowType is truncated to int; the two tuning values keep their fractions as
-			// floats.
-			int flowType = (int)LuaDLL.luaL_checknumber(L, 2);
-			float sendBlurMaxSpeed = (float)LuaDLL.luaL_checknumber(L, 3);
-			float pushModeParam = (float)LuaDLL.luaL_checknumber(L, 4);
-			CALNORIX.RenderTextureCreatorToLua.SetModelCameraFlow(id, flowType, sendBlurMaxSpeed, pushModeParam);
+			// Only the model handle is truncated to int; the camera's y and z positions keep their
+			// fractions as floats.
+			int modelHandle = (int)LuaDLL.luaL_checknumber(L, 2);
+			float cameraPositionY = (float)LuaDLL.luaL_checknumber(L, 3);
+			float cameraPositionZ = (float)LuaDLL.luaL_checknumber(L, 4);
+			CALNORIX.RenderTextureCreatorToLua.SetModelCameraFlow(id, modelHandle, cameraPositionY, cameraPositionZ);
 			result = 0;
 		}
 		catch (Exception e)
