@@ -31,9 +31,9 @@ public class CALNORIX_RecordToolToLuaWrap
 			ToLua.CheckArgsCount(L, 2);
 			// luaL_checknumber raises a Lua error for a non-number, and the cast to int drops any
 			// fraction, so 2.9 arrives as 2.
-			int howMany = (int)LuaDLL.luaL_checknumber(L, 1);
-			int eventMask = (int)LuaDLL.luaL_checknumber(L, 2);
-			CALNORIX.RecordToolToLua.SetRecord(howMany, eventMask);
+			int samplingRate = (int)LuaDLL.luaL_checknumber(L, 1);
+			int recordSize = (int)LuaDLL.luaL_checknumber(L, 2);
+			CALNORIX.RecordToolToLua.SetRecord(samplingRate, recordSize);
 			// Zero tells Lua that nothing was pushed, so the call returns no values.
 			result = 0;
 		}
@@ -84,8 +84,8 @@ public class CALNORIX_RecordToolToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			string recordName = ToLua.CheckString(L, 1);
-			bool b = CALNORIX.RecordToolToLua.PlayRecord(recordName);
+			string path = ToLua.CheckString(L, 1);
+			bool b = CALNORIX.RecordToolToLua.PlayRecord(path);
 			LuaDLL.lua_pushboolean(L, b);
 			result = 1;
 		}
