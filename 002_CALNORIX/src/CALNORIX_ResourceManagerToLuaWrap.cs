@@ -123,8 +123,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 			ToLua.CheckArgsCount(L, 3);
 			string objName = ToLua.CheckString(L, 1);
 			LuaFunction handler = ToLua.CheckLuaFunction(L, 2);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 3);
-			CALNORIX.ResourceManagerToLua.LoadGameObject(objName, handler, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 3);
+			CALNORIX.ResourceManagerToLua.LoadGameObject(objName, handler, instantiate);
 			return 0;
 		}
 		catch (Exception e)
@@ -141,8 +141,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 			ToLua.CheckArgsCount(L, 3);
 			string objName = ToLua.CheckString(L, 1);
 			LuaFunction handler = ToLua.CheckLuaFunction(L, 2);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 3);
-			CALNORIX.ResourceManagerToLua.LoadGameObjectFree(objName, handler, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 3);
+			CALNORIX.ResourceManagerToLua.LoadGameObjectFree(objName, handler, instantiate);
 			return 0;
 		}
 		catch (Exception e)
@@ -160,8 +160,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 			string assetbundlename = ToLua.CheckString(L, 1);
 			string objName = ToLua.CheckString(L, 2);
 			LuaFunction handler = ToLua.CheckLuaFunction(L, 3);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 4);
-			CALNORIX.ResourceManagerToLua.LoadGameObjectByAssetBundleName(assetbundlename, objName, handler, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 4);
+			CALNORIX.ResourceManagerToLua.LoadGameObjectByAssetBundleName(assetbundlename, objName, handler, instantiate);
 			return 0;
 		}
 		catch (Exception e)
@@ -179,8 +179,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 			string assetbundlename = ToLua.CheckString(L, 1);
 			string objName = ToLua.CheckString(L, 2);
 			LuaFunction handler = ToLua.CheckLuaFunction(L, 3);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 4);
-			CALNORIX.ResourceManagerToLua.LoadGameObjectByAssetBundleNameFree(assetbundlename, objName, handler, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 4);
+			CALNORIX.ResourceManagerToLua.LoadGameObjectByAssetBundleNameFree(assetbundlename, objName, handler, instantiate);
 			return 0;
 		}
 		catch (Exception e)
@@ -197,8 +197,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 			ToLua.CheckArgsCount(L, 3);
 			string[] objNames = ToLua.CheckStringArray(L, 1);
 			LuaFunction handler = ToLua.CheckLuaFunction(L, 2);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 3);
-			CALNORIX.ResourceManagerToLua.LoadMutiGameObject(objNames, handler, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 3);
+			CALNORIX.ResourceManagerToLua.LoadMutiGameObject(objNames, handler, instantiate);
 			return 0;
 		}
 		catch (Exception e)
@@ -215,8 +215,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 			ToLua.CheckArgsCount(L, 3);
 			string[] objNames = ToLua.CheckStringArray(L, 1);
 			LuaFunction handler = ToLua.CheckLuaFunction(L, 2);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 3);
-			CALNORIX.ResourceManagerToLua.LoadMutiGameObjectFree(objNames, handler, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 3);
+			CALNORIX.ResourceManagerToLua.LoadMutiGameObjectFree(objNames, handler, instantiate);
 			return 0;
 		}
 		catch (Exception e)
@@ -266,8 +266,8 @@ public class CALNORIX_ResourceManagerToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			string objName = ToLua.CheckString(L, 1);
-			int actorType = (int)LuaDLL.luaL_checknumber(L, 2);
-			int res = CALNORIX.ResourceManagerToLua.LoadGameObjectSync(objName, actorType);
+			int instantiate = (int)LuaDLL.luaL_checknumber(L, 2);
+			int res = CALNORIX.ResourceManagerToLua.LoadGameObjectSync(objName, instantiate);
 			LuaDLL.lua_pushinteger(L, res);
 			return 1;
 		}
