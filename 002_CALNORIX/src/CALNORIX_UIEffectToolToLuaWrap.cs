@@ -17,13 +17,13 @@ public class CALNORIX_UIEffectToolToLuaWrap {
 		try {
 			ToLua.CheckArgsCount(L, 7);
 			int nOwnerId = (int)LuaDLL.luaL_checknumber(L, 1);
-			string strEffectPath = ToLua.CheckString(L, 2);
-			int nSortOrder = (int)LuaDLL.luaL_checknumber(L, 3);
-			int bUI = (int)LuaDLL.luaL_checknumber(L, 4);
+			string sKey = ToLua.CheckString(L, 2);
+			int nObj = (int)LuaDLL.luaL_checknumber(L, 3);
+			int nPanel = (int)LuaDLL.luaL_checknumber(L, 4);
 			LuaFunction oFun = ToLua.CheckLuaFunction(L, 5);
-			int bPanel = (int)LuaDLL.luaL_checknumber(L, 6);
-			int bEffect = (int)LuaDLL.luaL_checknumber(L, 7);
-			string o = CALNORIX.UIEffectToolToLua.PlayEffect(nOwnerId, strEffectPath, nSortOrder, bUI, oFun, bPanel, bEffect);
+			int bEnable = (int)LuaDLL.luaL_checknumber(L, 6);
+			int nRoot = (int)LuaDLL.luaL_checknumber(L, 7);
+			string o = CALNORIX.UIEffectToolToLua.PlayEffect(nOwnerId, sKey, nObj, nPanel, oFun, bEnable, nRoot);
 			LuaDLL.lua_pushstring(L, o);
 			return 1;
 		}
