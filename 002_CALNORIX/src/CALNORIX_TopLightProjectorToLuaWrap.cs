@@ -29,8 +29,8 @@ public class CALNORIX_TopLightProjectorToLuaWrap {
 	static int SetEnable(IntPtr L) {
 		try {
 			ToLua.CheckArgsCount(L, 1);
-			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			CALNORIX.TopLightProjectorToLua.SetEnable(id);
+			int enable = (int)LuaDLL.luaL_checknumber(L, 1);
+			CALNORIX.TopLightProjectorToLua.SetEnable(enable);
 			return 0;
 		}
 		catch(Exception e) {
@@ -42,8 +42,8 @@ public class CALNORIX_TopLightProjectorToLuaWrap {
 	static int SetRange(IntPtr L) {
 		try {
 			ToLua.CheckArgsCount(L, 1);
-			float r = (float)LuaDLL.luaL_checknumber(L, 1);
-			CALNORIX.TopLightProjectorToLua.SetRange(r);
+			float range = (float)LuaDLL.luaL_checknumber(L, 1);
+			CALNORIX.TopLightProjectorToLua.SetRange(range);
 			return 0;
 		}
 		catch(Exception e) {
@@ -55,8 +55,8 @@ public class CALNORIX_TopLightProjectorToLuaWrap {
 	static int SetIntensity(IntPtr L) {
 		try {
 			ToLua.CheckArgsCount(L, 1);
-			float r = (float)LuaDLL.luaL_checknumber(L, 1);
-			CALNORIX.TopLightProjectorToLua.SetIntensity(r);
+			float intensity = (float)LuaDLL.luaL_checknumber(L, 1);
+			CALNORIX.TopLightProjectorToLua.SetIntensity(intensity);
 			return 0;
 		}
 		catch(Exception e) {
@@ -68,8 +68,8 @@ public class CALNORIX_TopLightProjectorToLuaWrap {
 	static int SetPower(IntPtr L) {
 		try {
 			ToLua.CheckArgsCount(L, 1);
-			float r = (float)LuaDLL.luaL_checknumber(L, 1);
-			CALNORIX.TopLightProjectorToLua.SetPower(r);
+			float power = (float)LuaDLL.luaL_checknumber(L, 1);
+			CALNORIX.TopLightProjectorToLua.SetPower(power);
 			return 0;
 		}
 		catch(Exception e) {
