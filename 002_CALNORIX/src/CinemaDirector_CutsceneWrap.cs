@@ -150,8 +150,8 @@ public class CinemaDirector_CutsceneWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			CinemaDirector.Cutscene cutscene = (CinemaDirector.Cutscene)LuaInterface.ToLua.CheckObject(L, 1, typeof(CinemaDirector.Cutscene));
-			float axis = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-			cutscene.UpdateCutscene(axis);
+			float deltaTime = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+			cutscene.UpdateCutscene(deltaTime);
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -206,8 +206,8 @@ public class CinemaDirector_CutsceneWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			CinemaDirector.Cutscene cutscene = (CinemaDirector.Cutscene)LuaInterface.ToLua.CheckObject(L, 1, typeof(CinemaDirector.Cutscene));
-			float axis = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-			cutscene.SetRunningTime(axis);
+			float time = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+			cutscene.SetRunningTime(time);
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -320,7 +320,7 @@ public class CinemaDirector_CutsceneWrap
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			CinemaDirector.Cutscene cutscene = (CinemaDirector.Cutscene)o;
 			float duration = cutscene.Duration;
-			LuaInterface.LuaDLL.lua_pushnumber(L, (double)duration);
+			LuaInterface.LuaDLL.lua_pushnumber(L, duration);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -360,7 +360,7 @@ public class CinemaDirector_CutsceneWrap
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			CinemaDirector.Cutscene cutscene = (CinemaDirector.Cutscene)o;
 			float runningTime = cutscene.RunningTime;
-			LuaInterface.LuaDLL.lua_pushnumber(L, (double)runningTime);
+			LuaInterface.LuaDLL.lua_pushnumber(L, runningTime);
 			result = 1;
 		}
 		catch (System.Exception e)
@@ -500,8 +500,8 @@ public class CinemaDirector_CutsceneWrap
 		{
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			CinemaDirector.Cutscene cutscene = (CinemaDirector.Cutscene)o;
-			float num = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-			cutscene.Duration = num;
+			float duration = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+			cutscene.Duration = duration;
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -520,8 +520,8 @@ public class CinemaDirector_CutsceneWrap
 		{
 			o = LuaInterface.ToLua.ToObject(L, 1);
 			CinemaDirector.Cutscene cutscene = (CinemaDirector.Cutscene)o;
-			float num = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-			cutscene.RunningTime = num;
+			float runningTime = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+			cutscene.RunningTime = runningTime;
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -622,7 +622,7 @@ public class CinemaDirector_CutsceneWrap
 				{
 					cutsceneHandler = (CinemaDirector.CutsceneHandler)invocationList[i];
 					LuaInterface.LuaDelegate luaDelegate = cutsceneHandler.Target as LuaInterface.LuaDelegate;
-					if (luaDelegate != (LuaInterface.LuaDelegate)null && luaDelegate.func == eventObject.func)
+					if (luaDelegate != null && luaDelegate.func == eventObject.func)
 					{
 						cutscene.CutsceneFinished -= cutsceneHandler;
 						luaState.DelayDispose(luaDelegate.func);
@@ -671,7 +671,7 @@ public class CinemaDirector_CutsceneWrap
 				{
 					cutsceneHandler = (CinemaDirector.CutsceneHandler)invocationList[i];
 					LuaInterface.LuaDelegate luaDelegate = cutsceneHandler.Target as LuaInterface.LuaDelegate;
-					if (luaDelegate != (LuaInterface.LuaDelegate)null && luaDelegate.func == eventObject.func)
+					if (luaDelegate != null && luaDelegate.func == eventObject.func)
 					{
 						cutscene.CutscenePaused -= cutsceneHandler;
 						luaState.DelayDispose(luaDelegate.func);
@@ -720,7 +720,7 @@ public class CinemaDirector_CutsceneWrap
 				{
 					cutsceneHandler = (CinemaDirector.CutsceneHandler)invocationList[i];
 					LuaInterface.LuaDelegate luaDelegate = cutsceneHandler.Target as LuaInterface.LuaDelegate;
-					if (luaDelegate != (LuaInterface.LuaDelegate)null && luaDelegate.func == eventObject.func)
+					if (luaDelegate != null && luaDelegate.func == eventObject.func)
 					{
 						cutscene.CutsceneCustom -= cutsceneHandler;
 						luaState.DelayDispose(luaDelegate.func);
