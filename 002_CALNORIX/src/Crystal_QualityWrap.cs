@@ -61,9 +61,9 @@ public class Crystal_QualityWrap
 		{
 			// CheckArgsCount raises a Lua error when the call does not pass exactly two arguments.
 			ToLua.CheckArgsCount(L, 2);
-			string arg = ToLua.CheckString(L, 1);
-			RendererMaterialPropertyBlock arg2 = (RendererMaterialPropertyBlock)((object)ToLua.CheckUnityObject(L, 2, typeof(RendererMaterialPropertyBlock)));
-			Quality.ActivityRendererQuality(arg, arg2);
+			string arg0 = ToLua.CheckString(L, 1);
+			RendererMaterialPropertyBlock arg1 = (RendererMaterialPropertyBlock)ToLua.CheckUnityObject(L, 2, typeof(RendererMaterialPropertyBlock));
+			Quality.ActivityRendererQuality(arg0, arg1);
 			result = 0;
 		}
 		catch (Exception ex)
@@ -80,8 +80,8 @@ public class Crystal_QualityWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			RendererMaterialPropertyBlock arg = (RendererMaterialPropertyBlock)((object)ToLua.CheckUnityObject(L, 1, typeof(RendererMaterialPropertyBlock)));
-			Quality.DeactivityRendererQuality(arg);
+			RendererMaterialPropertyBlock arg0 = (RendererMaterialPropertyBlock)ToLua.CheckUnityObject(L, 1, typeof(RendererMaterialPropertyBlock));
+			Quality.DeactivityRendererQuality(arg0);
 			result = 0;
 		}
 		catch (Exception ex)
