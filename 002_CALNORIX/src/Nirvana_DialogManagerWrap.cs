@@ -26,8 +26,8 @@ public class Nirvana_DialogManagerWrap
 			}
 			else
 			{
-				LuaInterface.LuaFunction func4 = LuaInterface.ToLua.ToLuaFunction(L, 4);
-				arg3 = DelegateFactory.CreateDelegate(typeof(System.Action), func4) as System.Action;
+				LuaInterface.LuaFunction func = LuaInterface.ToLua.ToLuaFunction(L, 4);
+				arg3 = DelegateFactory.CreateDelegate(typeof(System.Action), func) as System.Action;
 			}
 
 			Nirvana.DialogManager.showMessage(arg0, arg1, arg2, arg3);
@@ -57,8 +57,8 @@ public class Nirvana_DialogManagerWrap
 			}
 			else
 			{
-				LuaInterface.LuaFunction func4 = LuaInterface.ToLua.ToLuaFunction(L, 4);
-				arg3 = DelegateFactory.CreateDelegate(typeof(System.Action), func4) as System.Action;
+				LuaInterface.LuaFunction func = LuaInterface.ToLua.ToLuaFunction(L, 4);
+				arg3 = DelegateFactory.CreateDelegate(typeof(System.Action), func) as System.Action;
 			}
 
 			string arg4 = LuaInterface.ToLua.CheckString(L, 5);
@@ -71,8 +71,8 @@ public class Nirvana_DialogManagerWrap
 			}
 			else
 			{
-				LuaInterface.LuaFunction func6 = LuaInterface.ToLua.ToLuaFunction(L, 6);
-				arg5 = DelegateFactory.CreateDelegate(typeof(System.Action), func6) as System.Action;
+				LuaInterface.LuaFunction func = LuaInterface.ToLua.ToLuaFunction(L, 6);
+				arg5 = DelegateFactory.CreateDelegate(typeof(System.Action), func) as System.Action;
 			}
 
 			Nirvana.DialogManager.showConfirm(arg0, arg1, arg2, arg3, arg4, arg5);
