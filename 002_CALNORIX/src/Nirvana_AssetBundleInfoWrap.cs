@@ -59,87 +59,87 @@ public class Nirvana_AssetBundleInfoWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_CachedBundles(IntPtr L)
 	{
-		object result = null;
-		int result2;
+		object o = null;
+		int result;
 		try
 		{
-			// Index 1 is the object the property was read from. A nil there leaves result null,
+			// Index 1 is the object the property was read from. A nil there leaves o null,
 			// the cast yields null and the property access throws, which selects the nil-value
 			// message below.
-			result = ToLua.ToObject(L, 1);
-			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)result;
+			o = ToLua.ToObject(L, 1);
+			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)o;
 			string[] cachedBundles = assetBundleInfo.CachedBundles;
 			ToLua.Push(L, (Array)cachedBundles);
-			result2 = 1;
+			result = 1;
 		}
 		catch (Exception e)
 		{
 			// A non-null object of the wrong type fails the cast and reports the exception's own
 			// message instead.
-			result2 = LuaDLL.toluaL_exception(L, e, result == null ? "attempt to index CachedBundles on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index CachedBundles on a nil value" : e.Message);
 		}
-		return result2;
+		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_UnCachedBundles(IntPtr L)
 	{
-		object result = null;
-		int result2;
+		object o = null;
+		int result;
 		try
 		{
-			result = ToLua.ToObject(L, 1);
-			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)result;
+			o = ToLua.ToObject(L, 1);
+			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)o;
 			string[] unCachedBundles = assetBundleInfo.UnCachedBundles;
 			ToLua.Push(L, (Array)unCachedBundles);
-			result2 = 1;
+			result = 1;
 		}
 		catch (Exception e)
 		{
-			result2 = LuaDLL.toluaL_exception(L, e, result == null ? "attempt to index UnCachedBundles on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index UnCachedBundles on a nil value" : e.Message);
 		}
-		return result2;
+		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_DownloadingBundles(IntPtr L)
 	{
-		object result = null;
-		int result2;
+		object o = null;
+		int result;
 		try
 		{
-			result = ToLua.ToObject(L, 1);
-			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)result;
+			o = ToLua.ToObject(L, 1);
+			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)o;
 			string[] downloadingBundles = assetBundleInfo.DownloadingBundles;
 			ToLua.Push(L, (Array)downloadingBundles);
-			result2 = 1;
+			result = 1;
 		}
 		catch (Exception e)
 		{
-			result2 = LuaDLL.toluaL_exception(L, e, result == null ? "attempt to index DownloadingBundles on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index DownloadingBundles on a nil value" : e.Message);
 		}
-		return result2;
+		return result;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_IsCached(IntPtr L)
 	{
-		object result = null;
-		int result2;
+		object o = null;
+		int result;
 		try
 		{
-			result = ToLua.ToObject(L, 1);
-			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)result;
+			o = ToLua.ToObject(L, 1);
+			AssetBundleInfo assetBundleInfo = (AssetBundleInfo)o;
 			bool isCached = assetBundleInfo.IsCached;
 			// IsCached goes back as a Lua boolean, while the other three getters push string
 			// arrays.
 			LuaDLL.lua_pushboolean(L, isCached);
-			result2 = 1;
+			result = 1;
 		}
 		catch (Exception e)
 		{
-			result2 = LuaDLL.toluaL_exception(L, e, result == null ? "attempt to index IsCached on a nil value" : e.Message);
+			result = LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index IsCached on a nil value" : e.Message);
 		}
-		return result2;
+		return result;
 	}
 }
