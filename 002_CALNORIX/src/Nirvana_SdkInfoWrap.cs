@@ -19,114 +19,114 @@ public class Nirvana_SdkInfoWrap
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_FacebookShow(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Nirvana.SdkInfo obj2 = (Nirvana.SdkInfo)obj;
-			int ret = obj2.FacebookShow;
+			o = ToLua.ToObject(L, 1);
+			Nirvana.SdkInfo obj = (Nirvana.SdkInfo)o;
+			int ret = obj.FacebookShow;
 			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj == null ? "attempt to index FacebookShow on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index FacebookShow on a nil value" : e.Message);
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_MorePayShow(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Nirvana.SdkInfo obj2 = (Nirvana.SdkInfo)obj;
-			int ret = obj2.MorePayShow;
+			o = ToLua.ToObject(L, 1);
+			Nirvana.SdkInfo obj = (Nirvana.SdkInfo)o;
+			int ret = obj.MorePayShow;
 			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj == null ? "attempt to index MorePayShow on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index MorePayShow on a nil value" : e.Message);
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_FacebookEffectShow(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Nirvana.SdkInfo obj2 = (Nirvana.SdkInfo)obj;
-			int ret = obj2.FacebookEffectShow;
+			o = ToLua.ToObject(L, 1);
+			Nirvana.SdkInfo obj = (Nirvana.SdkInfo)o;
+			int ret = obj.FacebookEffectShow;
 			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj == null ? "attempt to index FacebookEffectShow on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index FacebookEffectShow on a nil value" : e.Message);
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_EvalShow(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Nirvana.SdkInfo obj2 = (Nirvana.SdkInfo)obj;
-			int ret = obj2.EvalShow;
+			o = ToLua.ToObject(L, 1);
+			Nirvana.SdkInfo obj = (Nirvana.SdkInfo)o;
+			int ret = obj.EvalShow;
 			LuaDLL.lua_pushinteger(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj == null ? "attempt to index EvalShow on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index EvalShow on a nil value" : e.Message);
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_ZoneId(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Nirvana.SdkInfo obj2 = (Nirvana.SdkInfo)obj;
-			string ret = obj2.ZoneId;
+			o = ToLua.ToObject(L, 1);
+			Nirvana.SdkInfo obj = (Nirvana.SdkInfo)o;
+			string ret = obj.ZoneId;
 			LuaDLL.lua_pushstring(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj == null ? "attempt to index ZoneId on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index ZoneId on a nil value" : e.Message);
 		}
 	}
 
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]
 	private static int get_IsReady(System.IntPtr L)
 	{
-		object obj = null;
+		object o = null;
 
 		try
 		{
-			obj = ToLua.ToObject(L, 1);
-			Nirvana.SdkInfo obj2 = (Nirvana.SdkInfo)obj;
-			bool ret = obj2.IsReady;
+			o = ToLua.ToObject(L, 1);
+			Nirvana.SdkInfo obj = (Nirvana.SdkInfo)o;
+			bool ret = obj.IsReady;
 			LuaDLL.lua_pushboolean(L, ret);
 			return 1;
 		}
 		catch (Exception e)
 		{
-			return LuaDLL.toluaL_exception(L, e, obj == null ? "attempt to index IsReady on a nil value" : e.Message);
+			return LuaDLL.toluaL_exception(L, e, o == null ? "attempt to index IsReady on a nil value" : e.Message);
 		}
 	}
 }
