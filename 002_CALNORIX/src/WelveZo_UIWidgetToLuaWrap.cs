@@ -46,8 +46,8 @@ public class WelveZo_UIWidgetToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			int d = UIWidgetToLua.GetDepth(id);
-			LuaDLL.lua_pushinteger(L, d);
+			int depth = UIWidgetToLua.GetDepth(id);
+			LuaDLL.lua_pushinteger(L, depth);
 			return 1;
 		}
 		catch (Exception e)
@@ -80,8 +80,8 @@ public class WelveZo_UIWidgetToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			int d = UIWidgetToLua.GetWidth(id);
-			LuaDLL.lua_pushinteger(L, d);
+			int width = UIWidgetToLua.GetWidth(id);
+			LuaDLL.lua_pushinteger(L, width);
 			return 1;
 		}
 		catch (Exception e)
@@ -114,8 +114,8 @@ public class WelveZo_UIWidgetToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			int d = UIWidgetToLua.GetHeight(id);
-			LuaDLL.lua_pushinteger(L, d);
+			int height = UIWidgetToLua.GetHeight(id);
+			LuaDLL.lua_pushinteger(L, height);
 			return 1;
 		}
 		catch (Exception e)
@@ -182,8 +182,8 @@ public class WelveZo_UIWidgetToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
-			int i = (int)LuaDLL.luaL_checknumber(L, 2);
-			UIWidgetToLua.SetAnchor(id, i);
+			int target = (int)LuaDLL.luaL_checknumber(L, 2);
+			UIWidgetToLua.SetAnchor(id, target);
 			return 0;
 		}
 		catch (Exception e)
@@ -200,11 +200,11 @@ public class WelveZo_UIWidgetToLuaWrap
 			ToLua.CheckArgsCount(L, 6);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
 			int target = (int)LuaDLL.luaL_checknumber(L, 2);
-			int i = (int)LuaDLL.luaL_checknumber(L, 3);
-			int param4 = (int)LuaDLL.luaL_checknumber(L, 4);
-			int param5 = (int)LuaDLL.luaL_checknumber(L, 5);
-			int param6 = (int)LuaDLL.luaL_checknumber(L, 6);
-			UIWidgetToLua.SetAnchorWithData(id, target, i, param4, param5, param6);
+			int left = (int)LuaDLL.luaL_checknumber(L, 3);
+			int bottom = (int)LuaDLL.luaL_checknumber(L, 4);
+			int right = (int)LuaDLL.luaL_checknumber(L, 5);
+			int top = (int)LuaDLL.luaL_checknumber(L, 6);
+			UIWidgetToLua.SetAnchorWithData(id, target, left, bottom, right, top);
 			return 0;
 		}
 		catch (Exception e)
@@ -221,10 +221,10 @@ public class WelveZo_UIWidgetToLuaWrap
 			ToLua.CheckArgsCount(L, 5);
 			int id = (int)LuaDLL.luaL_checknumber(L, 1);
 			int target = (int)LuaDLL.luaL_checknumber(L, 2);
-			int i = (int)LuaDLL.luaL_checknumber(L, 3);
+			int dir = (int)LuaDLL.luaL_checknumber(L, 3);
 			float relative = (float)LuaDLL.luaL_checknumber(L, 4);
 			float absolute = (float)LuaDLL.luaL_checknumber(L, 5);
-			UIWidgetToLua.SetSingleAnchor(id, target, i, relative, absolute);
+			UIWidgetToLua.SetSingleAnchor(id, target, dir, relative, absolute);
 			return 0;
 		}
 		catch (Exception e)
