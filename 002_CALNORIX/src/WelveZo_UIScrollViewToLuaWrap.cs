@@ -70,8 +70,7 @@ public class WelveZo_UIScrollViewToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int i = 2;
-			LuaFunction onFunction = ToLua.CheckLuaFunction(L, i);
+			LuaFunction onFunction = ToLua.CheckLuaFunction(L, 2);
 			WelveZo.UIScrollViewToLua.SetOnDragStarted(hashCode, onFunction);
 			return 0;
 		}
@@ -87,8 +86,7 @@ public class WelveZo_UIScrollViewToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int i = 2;
-			LuaFunction onFunction = ToLua.CheckLuaFunction(L, i);
+			LuaFunction onFunction = ToLua.CheckLuaFunction(L, 2);
 			WelveZo.UIScrollViewToLua.SetOnDragFinished(hashCode, onFunction);
 			return 0;
 		}
