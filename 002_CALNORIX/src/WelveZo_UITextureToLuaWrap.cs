@@ -110,11 +110,11 @@ public class WelveZo_UITextureToLuaWrap
         {
             ToLua.CheckArgsCount(L, 5);
             int key = (int)LuaDLL.luaL_checknumber(L, 1);
-            float x1 = (float)LuaDLL.luaL_checknumber(L, 2);
-            float y1 = (float)LuaDLL.luaL_checknumber(L, 3);
-            float x2 = (float)LuaDLL.luaL_checknumber(L, 4);
-            float y2 = (float)LuaDLL.luaL_checknumber(L, 5);
-            UITextureToLua.SetUVRect(key, x1, y1, x2, y2);
+            float x = (float)LuaDLL.luaL_checknumber(L, 2);
+            float y = (float)LuaDLL.luaL_checknumber(L, 3);
+            float width = (float)LuaDLL.luaL_checknumber(L, 4);
+            float height = (float)LuaDLL.luaL_checknumber(L, 5);
+            UITextureToLua.SetUVRect(key, x, y, width, height);
             return 0;
         }
         catch (Exception e)
@@ -129,15 +129,15 @@ public class WelveZo_UITextureToLuaWrap
         {
             ToLua.CheckArgsCount(L, 5);
             int key = (int)LuaDLL.luaL_checknumber(L, 1);
-            float x1;
-            float y1;
-            float x2;
-            float y2;
-            UITextureToLua.GetUVRect(key, out x1, out y1, out x2, out y2);
-            LuaDLL.lua_pushnumber(L, x1);
-            LuaDLL.lua_pushnumber(L, y1);
-            LuaDLL.lua_pushnumber(L, x2);
-            LuaDLL.lua_pushnumber(L, y2);
+            float x;
+            float y;
+            float width;
+            float height;
+            UITextureToLua.GetUVRect(key, out x, out y, out width, out height);
+            LuaDLL.lua_pushnumber(L, x);
+            LuaDLL.lua_pushnumber(L, y);
+            LuaDLL.lua_pushnumber(L, width);
+            LuaDLL.lua_pushnumber(L, height);
             return 4;
         }
         catch (Exception e)
@@ -203,8 +203,8 @@ public class WelveZo_UITextureToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			int key = (int)LuaDLL.luaL_checknumber(L, 1);
-			int b = (int)LuaDLL.luaL_checknumber(L, 2);
-			UITextureToLua.MakeGray(key, b);
+			int toGray = (int)LuaDLL.luaL_checknumber(L, 2);
+			UITextureToLua.MakeGray(key, toGray);
 			return 0;
 		}
 		catch (Exception e)
