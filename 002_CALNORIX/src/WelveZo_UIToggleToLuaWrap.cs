@@ -70,8 +70,8 @@ public class WelveZo_UIToggleToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 2);
 			int key = (int)LuaDLL.luaL_checknumber(L, 1);
-			int select = (int)LuaDLL.luaL_checknumber(L, 2);
-			UIToggleToLua.SetEnabled(key, select);
+			int enable = (int)LuaDLL.luaL_checknumber(L, 2);
+			UIToggleToLua.SetEnabled(key, enable);
 			return 0;
 		}
 		catch (Exception ex)
