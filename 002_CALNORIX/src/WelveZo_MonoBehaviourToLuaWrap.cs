@@ -39,8 +39,8 @@ public class WelveZo_MonoBehaviourToLuaWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			int instId = (int)LuaDLL.luaL_checknumber(L, 1);
-			int b = WelveZo.MonoBehaviourToLua.GetEnable(instId);
-			LuaDLL.lua_pushinteger(L, b);
+			int enable = WelveZo.MonoBehaviourToLua.GetEnable(instId);
+			LuaDLL.lua_pushinteger(L, enable);
 			result = 1;
 		}
 		catch (Exception e)
