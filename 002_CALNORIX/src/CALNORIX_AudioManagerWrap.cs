@@ -25,8 +25,8 @@ public class CALNORIX_AudioManagerWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.CheckObject(L, 1, typeof(CALNORIX.AudioManager));
-			bool visible = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
-			audioManager.SetBgFlag(visible);
+			bool flag = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
+			audioManager.SetBgFlag(flag);
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -44,8 +44,8 @@ public class CALNORIX_AudioManagerWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.CheckObject(L, 1, typeof(CALNORIX.AudioManager));
-			bool visible = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
-			audioManager.SetEffectFlag(visible);
+			bool flag = LuaInterface.LuaDLL.luaL_checkboolean(L, 2);
+			audioManager.SetEffectFlag(flag);
 			result = 0;
 		}
 		catch (System.Exception e)
@@ -83,22 +83,22 @@ public class CALNORIX_AudioManagerWrap
 			if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AudioItem)))
 			{
 				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AudioItem uri = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
-				audioManager.PlayBg(uri);
+				Nirvana.AudioItem audioItem = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
+				audioManager.PlayBg(audioItem);
 				result = 0;
 			}
 			else if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AssetID)))
 			{
-				CALNORIX.AudioManager audioManager2 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AssetID uri2 = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
-				audioManager2.PlayBg(uri2);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				Nirvana.AssetID assetId = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
+				audioManager.PlayBg(assetId);
 				result = 0;
 			}
 			else if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(string)))
 			{
-				CALNORIX.AudioManager audioManager3 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				string uri3 = LuaInterface.ToLua.ToString(L, 2);
-				audioManager3.PlayBg(uri3);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				string path = LuaInterface.ToLua.ToString(L, 2);
+				audioManager.PlayBg(path);
 				result = 0;
 			}
 			else
@@ -123,57 +123,57 @@ public class CALNORIX_AudioManagerWrap
 			if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AssetID)))
 			{
 				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AssetID uri = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
-				audioManager.PlayEffect(uri);
+				Nirvana.AssetID assetId = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
+				audioManager.PlayEffect(assetId);
 				result = 0;
 			}
 			else if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AudioItem)))
 			{
-				CALNORIX.AudioManager audioManager2 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AudioItem uri2 = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
-				CALNORIX.AudioPlayer d = audioManager2.PlayEffect(uri2);
-				LuaInterface.ToLua.PushObject(L, d);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				Nirvana.AudioItem audioItem = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
+				CALNORIX.AudioPlayer audioPlayer = audioManager.PlayEffect(audioItem);
+				LuaInterface.ToLua.PushObject(L, audioPlayer);
 				result = 1;
 			}
 			else if (num == 2 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(string)))
 			{
-				CALNORIX.AudioManager audioManager3 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				string uri3 = LuaInterface.ToLua.ToString(L, 2);
-				audioManager3.PlayEffect(uri3);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				string path = LuaInterface.ToLua.ToString(L, 2);
+				audioManager.PlayEffect(path);
 				result = 0;
 			}
 			else if (num == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AudioItem), typeof(UnityEngine.Transform)))
 			{
-				CALNORIX.AudioManager audioManager4 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AudioItem uri4 = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				Nirvana.AudioItem audioItem = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
 				UnityEngine.Transform relativeObject = (UnityEngine.Transform)LuaInterface.ToLua.ToObject(L, 3);
-				CALNORIX.AudioPlayer d2 = audioManager4.PlayEffect(uri4, relativeObject);
-				LuaInterface.ToLua.PushObject(L, d2);
+				CALNORIX.AudioPlayer audioPlayer = audioManager.PlayEffect(audioItem, relativeObject);
+				LuaInterface.ToLua.PushObject(L, audioPlayer);
 				result = 1;
 			}
 			else if (num == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AssetID), typeof(UnityEngine.Transform)))
 			{
-				CALNORIX.AudioManager audioManager5 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AssetID uri5 = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
-				UnityEngine.Transform relativeObject2 = (UnityEngine.Transform)LuaInterface.ToLua.ToObject(L, 3);
-				audioManager5.PlayEffect(uri5, relativeObject2);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				Nirvana.AssetID assetId = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
+				UnityEngine.Transform relativeObject = (UnityEngine.Transform)LuaInterface.ToLua.ToObject(L, 3);
+				audioManager.PlayEffect(assetId, relativeObject);
 				result = 0;
 			}
 			else if (num == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AudioItem), typeof(UnityEngine.Vector3)))
 			{
-				CALNORIX.AudioManager audioManager6 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AudioItem uri6 = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				Nirvana.AudioItem audioItem = (Nirvana.AudioItem)LuaInterface.ToLua.ToObject(L, 2);
 				UnityEngine.Vector3 position = LuaInterface.ToLua.ToVector3(L, 3);
-				CALNORIX.AudioPlayer d3 = audioManager6.PlayEffect(uri6, position);
-				LuaInterface.ToLua.PushObject(L, d3);
+				CALNORIX.AudioPlayer audioPlayer = audioManager.PlayEffect(audioItem, position);
+				LuaInterface.ToLua.PushObject(L, audioPlayer);
 				result = 1;
 			}
 			else if (num == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(CALNORIX.AudioManager), typeof(Nirvana.AssetID), typeof(UnityEngine.Vector3)))
 			{
-				CALNORIX.AudioManager audioManager7 = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
-				Nirvana.AssetID uri7 = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
-				UnityEngine.Vector3 position2 = LuaInterface.ToLua.ToVector3(L, 3);
-				audioManager7.PlayEffect(uri7, position2);
+				CALNORIX.AudioManager audioManager = (CALNORIX.AudioManager)LuaInterface.ToLua.ToObject(L, 1);
+				Nirvana.AssetID assetId = (Nirvana.AssetID)LuaInterface.ToLua.ToObject(L, 2);
+				UnityEngine.Vector3 position = LuaInterface.ToLua.ToVector3(L, 3);
+				audioManager.PlayEffect(assetId, position);
 				result = 0;
 			}
 			else
