@@ -32,9 +32,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			string text = ToLua.CheckString(L, 2);
-			WelveZo.UILabelToLua.SetText(hashCode, text);
+			WelveZo.UILabelToLua.SetText(comHandle, text);
 			return 0;
 		}
 		catch (Exception e)
@@ -48,8 +48,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			string text = WelveZo.UILabelToLua.GetText(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			string text = WelveZo.UILabelToLua.GetText(comHandle);
 			LuaDLL.lua_pushstring(L, text);
 			return 1;
 		}
@@ -64,9 +64,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			float alpha = (float)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UILabelToLua.SetTextAlpha(hashCode, alpha);
+			WelveZo.UILabelToLua.SetTextAlpha(comHandle, alpha);
 			return 0;
 		}
 		catch (Exception e)
@@ -80,9 +80,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			Color color = ToLua.ToColor(L, 2);
-			WelveZo.UILabelToLua.SetTextColor(hashCode, color);
+			WelveZo.UILabelToLua.SetTextColor(comHandle, color);
 			return 0;
 		}
 		catch (Exception e)
@@ -96,8 +96,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			Color textColor = WelveZo.UILabelToLua.GetTextColor(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			Color textColor = WelveZo.UILabelToLua.GetTextColor(comHandle);
 			ToLua.Push(L, textColor);
 			return 1;
 		}
@@ -112,9 +112,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int size = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UILabelToLua.SetFontSize(hashCode, size);
+			WelveZo.UILabelToLua.SetFontSize(comHandle, size);
 			return 0;
 		}
 		catch (Exception e)
@@ -128,8 +128,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int fontSize = WelveZo.UILabelToLua.GetFontSize(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			int fontSize = WelveZo.UILabelToLua.GetFontSize(comHandle);
 			LuaDLL.lua_pushinteger(L, fontSize);
 			return 1;
 		}
@@ -144,9 +144,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			Color color = ToLua.ToColor(L, 2);
-			WelveZo.UILabelToLua.SetEffectColor(hashCode, color);
+			WelveZo.UILabelToLua.SetEffectColor(comHandle, color);
 			return 0;
 		}
 		catch (Exception e)
@@ -160,8 +160,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			Color effectColor = WelveZo.UILabelToLua.GetEffectColor(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			Color effectColor = WelveZo.UILabelToLua.GetEffectColor(comHandle);
 			ToLua.Push(L, effectColor);
 			return 1;
 		}
@@ -176,8 +176,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int length = WelveZo.UILabelToLua.GetLength(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			int length = WelveZo.UILabelToLua.GetLength(comHandle);
 			LuaDLL.lua_pushinteger(L, length);
 			return 1;
 		}
@@ -192,8 +192,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int spacingY = WelveZo.UILabelToLua.GetSpacingY(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			int spacingY = WelveZo.UILabelToLua.GetSpacingY(comHandle);
 			LuaDLL.lua_pushinteger(L, spacingY);
 			return 1;
 		}
@@ -208,9 +208,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int spacingY = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UILabelToLua.SetSpacingY(hashCode, spacingY);
+			WelveZo.UILabelToLua.SetSpacingY(comHandle, spacingY);
 			return 0;
 		}
 		catch (Exception e)
@@ -224,9 +224,9 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int spacingX = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UILabelToLua.SetSpacingX(hashCode, spacingX);
+			WelveZo.UILabelToLua.SetSpacingX(comHandle, spacingX);
 			return 0;
 		}
 		catch (Exception e)
@@ -240,8 +240,8 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int width = WelveZo.UILabelToLua.GetWidth(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			int width = WelveZo.UILabelToLua.GetWidth(comHandle);
 			LuaDLL.lua_pushinteger(L, width);
 			return 1;
 		}
@@ -256,11 +256,11 @@ public class WelveZo_UILabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 4);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			Color color = ToLua.ToColor(L, 2);
 			Color color2 = ToLua.ToColor(L, 3);
 			bool value = LuaDLL.luaL_checkboolean(L, 4);
-			WelveZo.UILabelToLua.SetGradientColor(hashCode, color, color2, value);
+			WelveZo.UILabelToLua.SetGradientColor(comHandle, color, color2, value);
 			return 0;
 		}
 		catch (Exception e)

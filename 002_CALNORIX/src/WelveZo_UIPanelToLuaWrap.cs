@@ -29,9 +29,9 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int depth = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIPanelToLua.SetDepth(hashCode, depth);
+			WelveZo.UIPanelToLua.SetDepth(comHandle, depth);
 			return 0;
 		}
 		catch (Exception e)
@@ -45,8 +45,8 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			int depth = WelveZo.UIPanelToLua.GetDepth(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			int depth = WelveZo.UIPanelToLua.GetDepth(comHandle);
 			LuaDLL.lua_pushinteger(L, depth);
 			return 1;
 		}
@@ -61,9 +61,9 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			Vector2 clipOffset = ToLua.ToVector2(L, 2);
-			WelveZo.UIPanelToLua.SetClipOffset(hashCode, clipOffset);
+			WelveZo.UIPanelToLua.SetClipOffset(comHandle, clipOffset);
 			return 0;
 		}
 		catch (Exception e)
@@ -77,9 +77,9 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int width = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIPanelToLua.SetWidth(hashCode, width);
+			WelveZo.UIPanelToLua.SetWidth(comHandle, width);
 			return 0;
 		}
 		catch (Exception e)
@@ -93,9 +93,9 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int height = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIPanelToLua.SetHeight(hashCode, height);
+			WelveZo.UIPanelToLua.SetHeight(comHandle, height);
 			return 0;
 		}
 		catch (Exception e)
@@ -109,10 +109,10 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 3);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int width = (int)LuaDLL.luaL_checknumber(L, 2);
 			int height = (int)LuaDLL.luaL_checknumber(L, 3);
-			WelveZo.UIPanelToLua.SetWidthAndHeight(hashCode, width, height);
+			WelveZo.UIPanelToLua.SetWidthAndHeight(comHandle, width, height);
 			return 0;
 		}
 		catch (Exception e)
@@ -126,8 +126,8 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			float width = WelveZo.UIPanelToLua.GetWidth(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			float width = WelveZo.UIPanelToLua.GetWidth(comHandle);
 			LuaDLL.lua_pushnumber(L, width);
 			return 1;
 		}
@@ -142,8 +142,8 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			float height = WelveZo.UIPanelToLua.GetHeight(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			float height = WelveZo.UIPanelToLua.GetHeight(comHandle);
 			LuaDLL.lua_pushnumber(L, height);
 			return 1;
 		}
@@ -158,9 +158,9 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			float alpha = (float)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIPanelToLua.SetAlpha(hashCode, alpha);
+			WelveZo.UIPanelToLua.SetAlpha(comHandle, alpha);
 			return 0;
 		}
 		catch (Exception e)
@@ -174,8 +174,8 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			WelveZo.UIPanelToLua.Refresh(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			WelveZo.UIPanelToLua.Refresh(comHandle);
 			return 0;
 		}
 		catch (Exception e)
@@ -189,8 +189,8 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			float clipY = WelveZo.UIPanelToLua.GetClipY(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			float clipY = WelveZo.UIPanelToLua.GetClipY(comHandle);
 			LuaDLL.lua_pushnumber(L, clipY);
 			return 1;
 		}
@@ -205,8 +205,8 @@ public class WelveZo_UIPanelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			float clipX = WelveZo.UIPanelToLua.GetClipX(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			float clipX = WelveZo.UIPanelToLua.GetClipX(comHandle);
 			LuaDLL.lua_pushnumber(L, clipX);
 			return 1;
 		}

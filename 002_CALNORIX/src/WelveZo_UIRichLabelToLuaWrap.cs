@@ -19,8 +19,8 @@ public class WelveZo_UIRichLabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			WelveZo.UIRichLabelToLua.ClearElement(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			WelveZo.UIRichLabelToLua.ClearElement(comHandle);
 			return 0;
 		}
 		catch (Exception e)
@@ -34,9 +34,9 @@ public class WelveZo_UIRichLabelToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int resID = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIRichLabelToLua.PushBackElement(hashCode, resID);
+			WelveZo.UIRichLabelToLua.PushBackElement(comHandle, resID);
 			return 0;
 		}
 		catch (Exception e)

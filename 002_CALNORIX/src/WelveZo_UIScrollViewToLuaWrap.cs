@@ -23,9 +23,9 @@ public class WelveZo_UIScrollViewToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int movement = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIScrollViewToLua.SetMovement(hashCode, movement);
+			WelveZo.UIScrollViewToLua.SetMovement(comHandle, movement);
 			return 0;
 		}
 		catch (Exception e)
@@ -39,8 +39,8 @@ public class WelveZo_UIScrollViewToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			WelveZo.UIScrollViewToLua.ResetPosition(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			WelveZo.UIScrollViewToLua.ResetPosition(comHandle);
 			return 0;
 		}
 		catch (Exception e)
@@ -54,8 +54,8 @@ public class WelveZo_UIScrollViewToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 1);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
-			WelveZo.UIScrollViewToLua.DisableSpring(hashCode);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
+			WelveZo.UIScrollViewToLua.DisableSpring(comHandle);
 			return 0;
 		}
 		catch (Exception e)
@@ -69,9 +69,9 @@ public class WelveZo_UIScrollViewToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			LuaFunction onFunction = ToLua.CheckLuaFunction(L, 2);
-			WelveZo.UIScrollViewToLua.SetOnDragStarted(hashCode, onFunction);
+			WelveZo.UIScrollViewToLua.SetOnDragStarted(comHandle, onFunction);
 			return 0;
 		}
 		catch (Exception e)
@@ -85,9 +85,9 @@ public class WelveZo_UIScrollViewToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			LuaFunction onFunction = ToLua.CheckLuaFunction(L, 2);
-			WelveZo.UIScrollViewToLua.SetOnDragFinished(hashCode, onFunction);
+			WelveZo.UIScrollViewToLua.SetOnDragFinished(comHandle, onFunction);
 			return 0;
 		}
 		catch (Exception e)
@@ -101,9 +101,9 @@ public class WelveZo_UIScrollViewToLuaWrap
 		try
 		{
 			ToLua.CheckArgsCount(L, 2);
-			int hashCode = (int)LuaDLL.luaL_checknumber(L, 1);
+			int comHandle = (int)LuaDLL.luaL_checknumber(L, 1);
 			int effectType = (int)LuaDLL.luaL_checknumber(L, 2);
-			WelveZo.UIScrollViewToLua.SetDragEffect(hashCode, effectType);
+			WelveZo.UIScrollViewToLua.SetDragEffect(comHandle, effectType);
 			return 0;
 		}
 		catch (Exception e)
